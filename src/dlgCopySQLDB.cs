@@ -10,8 +10,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using static LorsaRix.modGlobal;
-using static LorsaRix.modSQLite;
 using System.Collections;
 
 

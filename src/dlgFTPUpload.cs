@@ -1,4 +1,3 @@
-using LorsaRix.DataReports.Core;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;

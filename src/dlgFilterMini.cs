@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using LorsaRix;
 
 namespace BaseCode6 {
     /// <summary>

@@ -1,4 +1,3 @@
-using lorsaRix.Common;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.VisualBasic;

@@ -8,7 +8,6 @@ namespace BaseCode6
     using System.Windows.Forms;
     using Microsoft.VisualBasic;
     using Microsoft.VisualBasic.CompilerServices;
-    using Main;
 
     /// <summary>
     /// Dialog that collects a country, zip code and search radius in miles, and remembers the last

@@ -9,7 +9,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Drawing;
-using telnoRia;
 
 namespace BaseCode6
 {

@@ -6,7 +6,6 @@ using System.Data.SqlTypes;
 using System.Data.OleDb;
 using System.Data.SQLite;
 using Ionic.Zip;
-using LorsaRix.Common;
 #pragma warning disable 0168
 
 // Routines specifically for the app control class module

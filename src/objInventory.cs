@@ -172,21 +172,21 @@ namespace BaseCode6
                 {
                     // The empty row template is built only once and reused on later calls to
                     // InitializeDesign.
-                    this._newTbl = this.mData.CreateEmptyTable(ref this._fldNames, ref this._fldTypes, this._tableName, false);
+                    this._newTbl = mData.CreateEmptyTable(ref this._fldNames, ref this._fldTypes, this._tableName, false);
                 }
             }
             catch (System.Exception ex)
             {
                 ProjectData.SetProjectError(ex);
                 System.Exception m = ex;
-                this.gLogs.WriteToLog(ref m, true, "");
+                gLogs.WriteToLog(ref m, true, "");
                 ProjectData.ClearProjectError();
             }
         }
 
         override internal string ActiveConnection()
         {
-            return this.mData.CurrentConnectionString;
+            return mData.CurrentConnectionString;
         }
 
         override internal void CloseTableObject()
@@ -219,7 +219,7 @@ namespace BaseCode6
             try
             {
                 // This reads the active-filter value and discards it.
-                _ = this.mData.FILTER_ACTIVE;
+                _ = mData.FILTER_ACTIVE;
 
                 string currCtrl = "";
                 bool useColors = true;
@@ -266,7 +266,7 @@ namespace BaseCode6
             {
                 ProjectData.SetProjectError(ex);
                 System.Exception ee = ex;
-                this.gLogs.WriteToLog(ref ee, true, "");
+                gLogs.WriteToLog(ref ee, true, "");
                 ProjectData.ClearProjectError();
             }
             finally
@@ -296,7 +296,7 @@ namespace BaseCode6
         override internal bool RunToolsOption(string fieldName, string buttonText, string fieldValue, int ctrlAction, string currentKeyID)
         {
             bool ret = false;
-            string filterActive = this.mData.FILTER_ACTIVE;
+            string filterActive = mData.FILTER_ACTIVE;
             try
             {
                 if (Operators.CompareString(buttonText, "Import Images", false) == 0)
@@ -346,7 +346,7 @@ namespace BaseCode6
                                         // The lookup runs only for a value that is not empty.
                                         // Otherwise lookupKeyVal stays "" and the key field below
                                         // is cleared.
-                                        lookupKeyVal = this.gBase.ReadKeyByNavigatorValue(lookupTable, fieldName, fieldValue, false);
+                                        lookupKeyVal = gBase.ReadKeyByNavigatorValue(lookupTable, fieldName, fieldValue, false);
                                     }
                                     // Fill in the **child table key field** with the value we found from the lookup table, user will expect for the other key value to match (following line)
                                     this._cFlds.SetFieldValue(lookupKeyVal, lookupValue, "");
@@ -360,7 +360,7 @@ namespace BaseCode6
                                 ArrayList fillList = new ArrayList();
                                 if (Operators.CompareString(fieldName, this._parentNavFld, false) == 0)
                                 {
-                                    fillList = this.gBase.ReadFieldList(this._parentTable, fieldName, filterActive, "", false, false);
+                                    fillList = gBase.ReadFieldList(this._parentTable, fieldName, filterActive, "", false, false);
                                     this._cFlds.FillComboListBox(fillList, fieldName, true, true);
                                     fillList.Clear();
                                 }
@@ -377,7 +377,7 @@ namespace BaseCode6
                         case 800:
                             {
                                 // opens a colorpicker dialog, for use with a field to be used for colors
-                                this.gBase.ShowColorDialog(this._cFlds, fieldName, fieldValue);
+                                gBase.ShowColorDialog(this._cFlds, fieldName, fieldValue);
                                 break;
                             }
                     }
@@ -397,13 +397,13 @@ namespace BaseCode6
             bool ret = false;
             try
             {
-                ret = this.gBase.ValidateInput(ref dRow, this._fldNames, this._fldTypes, this._fldLabels, this._fldFormats, this._fldLengths, this._fldRequired, this._fldCalcs, this._fldControls, isNewRecord, promptUser);
+                ret = gBase.ValidateInput(ref dRow, this._fldNames, this._fldTypes, this._fldLabels, this._fldFormats, this._fldLengths, this._fldRequired, this._fldCalcs, this._fldControls, isNewRecord, promptUser);
             }
             catch (System.Exception ex)
             {
                 ProjectData.SetProjectError(ex);
                 System.Exception exc = ex;
-                this.gLogs.WriteToLog(ref exc, true, "");
+                gLogs.WriteToLog(ref exc, true, "");
                 ret = false;
                 ProjectData.ClearProjectError();
             }
@@ -431,7 +431,7 @@ namespace BaseCode6
             {
                 ProjectData.SetProjectError(ex);
                 System.Exception exc = ex;
-                this.gLogs.WriteToLog(ref exc, true, "");
+                gLogs.WriteToLog(ref exc, true, "");
                 ProjectData.ClearProjectError();
             }
         }
@@ -441,7 +441,7 @@ namespace BaseCode6
             bool ret = false;
             // If the items table object cannot be obtained, objInventoryItems is null and nothing
             // below runs.
-            objInventoryItems objInventoryItems = (objInventoryItems)(object)this.gBase.ReferenceToTableObject(ref ret, this.gApp._tblInventoryItems);
+            objInventoryItems objInventoryItems = (objInventoryItems)(object)gBase.ReferenceToTableObject(ref ret, gApp._tblInventoryItems);
             string thisKeyValue = this._cFlds.GetFieldValue(this._keyFld);
             string thisNavValue = this._cFlds.GetFieldValue(this._navigatorFld);
             try
@@ -474,7 +474,7 @@ namespace BaseCode6
             {
                 ProjectData.SetProjectError(ex);
                 System.Exception exc = ex;
-                this.gLogs.WriteToLog(ref exc, true, "");
+                gLogs.WriteToLog(ref exc, true, "");
                 ProjectData.ClearProjectError();
             }
         }
@@ -485,8 +485,8 @@ namespace BaseCode6
         {
             bool isOkay = false;
             // The last folder is remembered per table, under "ImportImages-Inventory".
-            string fldPath = this.gPrefs.UserPrefRead("ImportImages-" + this._tableName, "LastPath", false);
-            string filePath = this.gDialogs.ShowOpenFolder("Choose the folder that has the images", fldPath);
+            string fldPath = gPrefs.UserPrefRead("ImportImages-" + this._tableName, "LastPath", false);
+            string filePath = gDialogs.ShowOpenFolder("Choose the folder that has the images", fldPath);
 
             // setup image resizing
             string groupDesc = "<<PLEASE UPDATE>>";
@@ -501,9 +501,9 @@ namespace BaseCode6
                 // An empty path means the folder dialog was cancelled, so nothing is imported.
                 if (filePath.Length > 0)
                 {
-                    this.gPrefs.UserPrefSave("ImportImages-" + this._tableName, "LastPath", filePath, false);
+                    gPrefs.UserPrefSave("ImportImages-" + this._tableName, "LastPath", filePath, false);
                     // max size of these images are in preferences
-                    this.gImages.ImageResizeValues(ref maxW, ref maxH);
+                    gImages.ImageResizeValues(ref maxW, ref maxH);
                     // A maximum width of 0 turns resizing off, and the original file is read as it
                     // is.
                     doResize = maxW > 0;
@@ -521,9 +521,9 @@ namespace BaseCode6
                         {
                             // The counter is 1-based over all files, including ones skipped as
                             // non-images, for example "Processing 3 of 10...".
-                            this.gWait.ShowProgressBar("Processing " + checked(fileIdx + 1).ToString() + " of " + imgFiles.Length.ToString() + "...");
+                            gWait.ShowProgressBar("Processing " + checked(fileIdx + 1).ToString() + " of " + imgFiles.Length.ToString() + "...");
                             var imgPath = imgFiles[fileIdx].Trim();
-                            if (this.gFiles.FileIsImageFile(imgPath) == "Yes")
+                            if (gFiles.FileIsImageFile(imgPath) == "Yes")
                             {
                                 string fileName = "";
                                 // The record is created before the resize result is known. If
@@ -535,14 +535,14 @@ namespace BaseCode6
                                 // "C:\Photos\Kitchen" and "C:\Photos\Kitchen\" give "Kitchen".
                                 folderName = folderName.Substring(folderName.LastIndexOf("\\") + 1);
 
-                                fileName = doResize ? this.gImages.ResizeImageToNewFile(imgPath, maxW, maxH) : imgPath;
+                                fileName = doResize ? gImages.ResizeImageToNewFile(imgPath, maxW, maxH) : imgPath;
 
                                 // see if we can assign a date to the photo taken field
                                 if (imageField.Length > 0)
                                 {
                                     // The taken date is read from the original file, not from the
                                     // resized copy.
-                                    var imgDate = this.gImages.PhotoDateTaken(imgPath);
+                                    var imgDate = gImages.PhotoDateTaken(imgPath);
                                     if (imgDate.Length > 0)
                                     {
                                         // The date is stored only when the text parses as a date.
@@ -556,7 +556,7 @@ namespace BaseCode6
                                 if (fileName.Length > 0)
                                 {
                                     // the program should convert this automatically based on the database field type
-                                    dR["Image_1"] = this.gFiles.ReadBinaryFile(fileName);
+                                    dR["Image_1"] = gFiles.ReadBinaryFile(fileName);
                                     dR["Location_Name"] = folderName;
                                     dR["Photo_Title"] = prodName;
                                     dR["Group_Description"] = groupDesc;
@@ -586,7 +586,7 @@ namespace BaseCode6
                             }
                         }
                         imgFiles = null;
-                        this.gWait.ShowProgressBar("");
+                        gWait.ShowProgressBar("");
                         // This message is also used when the folder holds files but none of them
                         // were imported.
                         string cMessage = "No Image files found in the folder " + filePath + ".";
@@ -599,7 +599,7 @@ namespace BaseCode6
                         }
                         // The last argument flags the message as an error only when nothing was
                         // imported.
-                        this.gLogs.WriteErrorLog(cMessage, "", !isOkay);
+                        gLogs.WriteErrorLog(cMessage, "", !isOkay);
                     }
                 }
             }
@@ -608,12 +608,12 @@ namespace BaseCode6
                 ProjectData.SetProjectError(ex);
                 System.Exception efile = ex;
                 isOkay = false;
-                this.gLogs.WriteToLog(ref efile, true, "");
+                gLogs.WriteToLog(ref efile, true, "");
                 ProjectData.ClearProjectError();
             }
             finally
             {
-                this.gWait.ShowProgressBar("");
+                gWait.ShowProgressBar("");
                 this._isImporting = false;
             }
 
@@ -636,7 +636,7 @@ namespace BaseCode6
             {
                 if (thisKeyValue.Length > 0)
                 {
-                    var dt5 = this.gBase.ReadTableData(this.gApp._tblInventoryItems, false, 0, this._parentKeyFld + " = \'" + thisKeyValue.Replace("'", "''") + "\'", "", false, false);
+                    var dt5 = gBase.ReadTableData(gApp._tblInventoryItems, false, 0, this._parentKeyFld + " = \'" + thisKeyValue.Replace("'", "''") + "\'", "", false, false);
                     if (dt5 != null && dt5.Rows.Count > 0)
                     {
                         // All markers are cleared first, then one is added for each child row with
@@ -673,7 +673,7 @@ namespace BaseCode6
             {
                 ProjectData.SetProjectError(ex);
                 System.Exception exc = ex;
-                this.gLogs.WriteToLog(ref exc, true, "");
+                gLogs.WriteToLog(ref exc, true, "");
                 ProjectData.ClearProjectError();
             }
         }

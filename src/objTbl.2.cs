@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using System.Collections.Generic;
 using Microsoft.VisualBasic.CompilerServices;
-using lorsaRix.Common;
 #endregion
 
 namespace BaseCode6
@@ -231,16 +230,16 @@ internal partial class objTbl
         this._lastRecordKey = "";
         this._lastRecordID = "";
         this._origRow = null;
-        this._defaultValues = (System.Collections.ArrayList)null;
+        this._defaultValues = (string[])null;
         this._newTbl = (System.Data.DataTable)null;
         this._navTbl = (System.Data.DataTable)null;
         this._linkTbl = (System.Data.DataTable)null;
-        this.FieldsControl = (FieldsControl)null;
+        this._cFlds = (ctrlFlds)null;
         this._cNav = (ctrlNav)null;
         this._fPage = (fPage)null;
         this._fEdit = new fEdit();
         this._nEdit = (fEdit)null;
-        this._nFlds = (FieldsControl)null;
+        this._nFlds = (ctrlFlds)null;
         this._frmIsOpen = false;
         this._navSearchFilter = "";
         this._customFieldColor = "";
@@ -376,9 +375,9 @@ internal partial class objTbl
                     }
                     strArrays = null;
                 }
-                this._lastRecordKey = this.gPrefs.UserPrefRead(this._tableName, "LastKey", false);
-                this._userFilter = this.gPrefs.UserFilterByTable(this._tableName);
-                this._securityFilter = this.gBase.SecurityFilterByUserKey(this._tableName);
+                this._lastRecordKey = gPrefs.UserPrefRead(this._tableName, "LastKey", false);
+                this._userFilter = gPrefs.UserFilterByTable(this._tableName);
+                this._securityFilter = gBase.SecurityFilterByUserKey(this._tableName);
                 this.ReadFieldColors();
                 // Three outcomes. Child tables only makes a parent. A parent table, with or
                 // without children, makes a child. Neither leaves both flags false. A middle-tier
@@ -426,7 +425,7 @@ internal partial class objTbl
                         {
                             gData.ValidateTableStoredProcs(this._connString, this._navFlds, this._tableName, tableChanged);
                         }
-                        this.gBase.DefaultValuesInit(ref this._defaultValues, this._fldNames, this._fldTypes, this._fldCalcs, this._tableName);
+                        gBase.DefaultValuesInit(ref this._defaultValues, this._fldNames, this._fldTypes, this._fldCalcs, this._tableName);
                         // These four arrays are indexed in step with _fldNames. Each pipe list
                         // needs at least as many entries as field names, or the index throws and
                         // the whole setup is logged as failed.
@@ -494,7 +493,7 @@ internal partial class objTbl
         catch (Exception exception1)
         {
             Exception exception = exception1;
-            this.gLogs.WriteToLog(ref exception, true, "");
+            gLogs.WriteToLog(ref exception, true, "");
             ProjectData.ClearProjectError();
         }
         return this._isInitialized;
@@ -537,7 +536,7 @@ internal partial class objTbl
         catch (Exception exception1)
         {
             Exception exception = exception1;
-            this.gLogs.WriteToLog(ref exception, false, "");
+            gLogs.WriteToLog(ref exception, false, "");
             ProjectData.ClearProjectError();
         }
     }
@@ -589,29 +588,29 @@ internal partial class objTbl
                 bool flag = false;
                 if (this._isParentTable)
                 {
-                    flag = this.gPrefs.PrefDisplayParentOnTabByTable(this._tableName);
+                    flag = gPrefs.PrefDisplayParentOnTabByTable(this._tableName);
                 }
                 bool beforeFormShow = true;
                 // The field form is built only once. When it already exists, beforeFormShow stays
                 // true and the lists are refilled. Locals carry the values because properties
                 // cannot be passed by ref.
-                if (this.FieldsControl == null)
+                if (this._cFlds == null)
                 {
                     Panel panel2 = this._fPage.split1.Panel2;
-                    FieldsControl cFlds = this.FieldsControl;
+                    ctrlFlds cFlds = this._cFlds;
                     beforeFormShow = this.BuildForm(ref panel2, ref cFlds, flag);
-                    this.FieldsControl = cFlds;
+                    this._cFlds = cFlds;
                 }
                 if (beforeFormShow)
                 {
-                    FieldsControl tableEditing = this.FieldsControl;
+                    ctrlFlds tableEditing = this._cFlds;
                     this.FillLists(ref tableEditing);
-                    this.FieldsControl = tableEditing;
+                    this._cFlds = tableEditing;
                     fPage _fPage1 = this._fPage;
                     _fPage1.Width = 960;
                     // Page height follows the built field form plus 120 for the surrounding
                     // chrome. Parent tables use the screen's working height less 10 instead.
-                    _fPage1.Height = checked(checked(this.FieldsControl.Height + 120));
+                    _fPage1.Height = checked(checked(this._cFlds.Height + 120));
                     _fPage1.split1.SplitterDistance = 225;
                     _fPage1.miToggleTabs.Visible = this._isParentTable;
                     _fPage1.miStorageFolder.Visible = false;
@@ -651,7 +650,7 @@ internal partial class objTbl
         catch (Exception exception1)
         {
             Exception exception = exception1;
-            this.gLogs.WriteToLog(ref exception, true, "");
+            gLogs.WriteToLog(ref exception, true, "");
             ProjectData.ClearProjectError();
         }
     }
@@ -706,7 +705,7 @@ internal partial class objTbl
             num = -2;
             this.CloseTableObject();
             // The last key is saved here because ClearVariables below blanks _lastRecordKey.
-            this.gPrefs.UserPrefSave(this._tableName, "LastKey", this._lastRecordKey, false);
+            gPrefs.UserPrefSave(this._tableName, "LastKey", this._lastRecordKey, false);
             if (this._dlg != null && !this._dlg.IsDisposed)
             {
                 if (this._sheet != null)
@@ -811,7 +810,7 @@ internal partial class objTbl
         catch (Exception exception1)
         {
             Exception exception = exception1;
-            this.gLogs.WriteToLog(ref exception, false, "");
+            gLogs.WriteToLog(ref exception, false, "");
             ProjectData.ClearProjectError();
         }
     }
@@ -839,7 +838,7 @@ internal partial class objTbl
     {
     }
 
-    internal virtual void BeforeFormShow(ref FieldsControl cFlds)
+    internal virtual void BeforeFormShow(ref ctrlFlds cFlds)
     {
     }
 
@@ -863,11 +862,11 @@ internal partial class objTbl
     {
     }
 
-    internal virtual void FieldControlDataLoaded(ref FieldsControl cFlds)
+    internal virtual void FieldControlDataLoaded(ref ctrlFlds cFlds)
     {
     }
 
-    internal virtual void FillLists(ref FieldsControl cFlds)
+    internal virtual void FillLists(ref ctrlFlds cFlds)
     {
     }
 
@@ -924,7 +923,7 @@ internal partial class objTbl
             Exception exception = exception1;
             // On any failure the result is still start + 1, so callers always get a number string.
             str = checked(num1 + 1).ToString();
-            this.gLogs.WriteToLog(ref exception, false, "");
+            gLogs.WriteToLog(ref exception, false, "");
             ProjectData.ClearProjectError();
         }
         return str;

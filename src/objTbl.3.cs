@@ -307,9 +307,9 @@ namespace BaseCode6
                         }
                         else if (!this._isImporting & !this._isBatchEditing)
                         {
-                            FieldsControl fieldsControl = this.FieldsControl;
+                            ctrlFlds fieldsControl = this._cFlds;
                             this.ShowRowOnForm(ref fieldsControl, ref dRow);
-                            this.FieldsControl = fieldsControl;
+                            this._cFlds = fieldsControl;
                             if (this._fPage != null)
                             {
                                 string operation = "edit";

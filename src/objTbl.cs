@@ -58,19 +58,19 @@ namespace BaseCode6
 
 		/// <summary>
 		/// Backing field, hidden from the debugger so that only the property shows. Assign through
-		/// FieldsControl rather than this field, or the event handlers will not follow the
+		/// _cFlds rather than this field, or the event handlers will not follow the
 		/// instance.
 		/// </summary>
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		[AccessedThroughProperty("FieldsControl")]
-		private FieldsControl __cFlds;
+		[AccessedThroughProperty("_cFlds")]
+		private ctrlFlds __cFlds;
 
 		/// <summary>
 		/// Field control whose 21 events are all handled by the _cFlds__ methods of this table.
 		/// Every event hooked in the second block must also be unhooked in the first, in the same
 		/// pairing.
 		/// </summary>
-		internal virtual FieldsControl FieldsControl
+		internal virtual ctrlFlds _cFlds
 		{
 			get
 			{
@@ -85,32 +85,32 @@ namespace BaseCode6
 				// New delegate instances are built on every assignment and used for both removal
 				// and addition. Removal still finds the earlier subscription because delegates
 				// compare equal when their target and method match.
-				FieldsControl._TextBoxLostFocusEventHandler value2 = this._cFlds__TextBoxLostFocus;
-				FieldsControl._ComboBoxValueChangedEventHandler value3 = this._cFlds__ComboBoxValueChanged;
-				FieldsControl._CheckBoxValueChangedEventHandler value4 = this._cFlds__CheckBoxValueChanged;
-				FieldsControl._CheckedListBoxClickEventHandler value5 = this._cFlds__CheckedListBoxClick;
-				FieldsControl._ButtonClickBrowseEventHandler value6 = this._cFlds__ButtonClickBrowse;
-				FieldsControl._ButtonClickCustomEventHandler value7 = this._cFlds__ButtonClickCustom;
-				FieldsControl._ButtonClickColorEventHandler value8 = this._cFlds__ButtonClickColor;
-				FieldsControl._ListBoxDoubleClickEventHandler value9 = this._cFlds__ListBoxDoubleClick;
-				FieldsControl._RequestAddAttachmentsEventHandler value10 = this._cFlds__RequestAddAttachments;
-				FieldsControl._RequestRTFDataUpdatedEventHandler value11 = this._cFlds__RequestRTFDataUpdated;
-				FieldsControl._RequestDefaultValueEventHandler value12 = this._cFlds__RequestDefaultValue;
-				FieldsControl._DefaultValueChangedEventHandler value13 = this._cFlds__DefaultValueChanged;
-                FieldsControl._RequestLinkListButtonClickEventHandler value14 = this._cFlds__RequestLinkListButtonClick;
-				FieldsControl._RequestRefreshAddEditItemEventHandler value15 = this._cFlds__RequestRefreshAddEditItem;
-				FieldsControl._RequestRefreshListEventHandler value16 = this._cFlds__RequestRefreshList;
-				FieldsControl._RequestSendEmailEventHandler value17 = this._cFlds__RequestSendEmail;
-				FieldsControl._ScannerTXTFileInfoChangedEventHandler value18 = this._cFlds__ScannerTXTFileInfoChanged;
-				FieldsControl._RequestOpenWebsiteEventHandler value19 = this._cFlds__RequestOpenWebsite;
-				FieldsControl._ImageChangedEventHandler value20 = this._cFlds__ImageChanged;
-				FieldsControl._ImageMarkerUpdatedEventHandler value21 = this._cFlds__ImageMarkerUpdated;
-				FieldsControl._TextBoxLookupTypeaheadValueEventHandler value22 = this._cFlds__TextBoxLookupTypeaheadValue;
+				ctrlFlds._TextBoxLostFocusEventHandler value2 = this._cFlds__TextBoxLostFocus;
+				ctrlFlds._ComboBoxValueChangedEventHandler value3 = this._cFlds__ComboBoxValueChanged;
+				ctrlFlds._CheckBoxValueChangedEventHandler value4 = this._cFlds__CheckBoxValueChanged;
+				ctrlFlds._CheckedListBoxClickEventHandler value5 = this._cFlds__CheckedListBoxClick;
+				ctrlFlds._ButtonClickBrowseEventHandler value6 = this._cFlds__ButtonClickBrowse;
+				ctrlFlds._ButtonClickCustomEventHandler value7 = this._cFlds__ButtonClickCustom;
+				ctrlFlds._ButtonClickColorEventHandler value8 = this._cFlds__ButtonClickColor;
+				ctrlFlds._ListBoxDoubleClickEventHandler value9 = this._cFlds__ListBoxDoubleClick;
+				ctrlFlds._RequestAddAttachmentsEventHandler value10 = this._cFlds__RequestAddAttachments;
+				ctrlFlds._RequestRTFDataUpdatedEventHandler value11 = this._cFlds__RequestRTFDataUpdated;
+				ctrlFlds._RequestDefaultValueEventHandler value12 = this._cFlds__RequestDefaultValue;
+				ctrlFlds._DefaultValueChangedEventHandler value13 = this._cFlds__DefaultValueChanged;
+                ctrlFlds._RequestLinkListButtonClickEventHandler value14 = this._cFlds__RequestLinkListButtonClick;
+				ctrlFlds._RequestRefreshAddEditItemEventHandler value15 = this._cFlds__RequestRefreshAddEditItem;
+				ctrlFlds._RequestRefreshListEventHandler value16 = this._cFlds__RequestRefreshList;
+				ctrlFlds._RequestSendEmailEventHandler value17 = this._cFlds__RequestSendEmail;
+				ctrlFlds._ScannerTXTFileInfoChangedEventHandler value18 = this._cFlds__ScannerTXTFileInfoChanged;
+				ctrlFlds._RequestOpenWebsiteEventHandler value19 = this._cFlds__RequestOpenWebsite;
+				ctrlFlds._ImageChangedEventHandler value20 = this._cFlds__ImageChanged;
+				ctrlFlds._ImageMarkerUpdatedEventHandler value21 = this._cFlds__ImageMarkerUpdated;
+				ctrlFlds._TextBoxLookupTypeaheadValueEventHandler value22 = this._cFlds__TextBoxLookupTypeaheadValue;
 				// The outgoing control is detached before the new one is stored, so a replaced
 				// control no longer raises events into this table. Assigning the instance that is
 				// already held unhooks and then rehooks it. This leaves one subscription per event
 				// rather than two.
-				FieldsControl cFlds = this.__cFlds;
+				ctrlFlds cFlds = this.__cFlds;
 				if (cFlds != null)
 				{
 					cFlds._TextBoxLostFocus -= value2;
@@ -194,7 +194,7 @@ namespace BaseCode6
 				ctrlNav._TextSearchClearedEventHandler value7 = this._cNav__TextSearchCleared;
 				ctrlNav._RequestUserFilterUpdateEventHandler value8 = this._cNav__RequestUserFilterUpdate;
 				ctrlNav._RequestUserFilterClearTempEventHandler value9 = this._cNav__RequestUserFilterClearTemp;
-				// The same rule applies as for FieldsControl: unhook from the previous navigator,
+				// The same rule applies as for _cFlds: unhook from the previous navigator,
 				// store the new one, then hook it. Null on either side skips that half.
 				ctrlNav cNav = this.__cNav;
 				if (cNav != null)
@@ -424,15 +424,15 @@ namespace BaseCode6
 		/// </summary>
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		[AccessedThroughProperty("_nFlds")]
-		private FieldsControl __nFlds;
+		private ctrlFlds __nFlds;
 
 		/// <summary>
-		/// _nFlds subscribes exactly the same _cFlds__ handlers as FieldsControl. Edits, lookups,
+		/// _nFlds subscribes exactly the same _cFlds__ handlers as _cFlds. Edits, lookups,
 		/// attachments and image changes from either field control therefore go through one shared
 		/// code path. A handler added to only one of these two setters would make the two controls
 		/// behave differently.
 		/// </summary>
-		internal virtual FieldsControl _nFlds
+		internal virtual ctrlFlds _nFlds
 		{
 			get
 			{
@@ -441,31 +441,31 @@ namespace BaseCode6
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				FieldsControl._TextBoxLostFocusEventHandler value2 = this._cFlds__TextBoxLostFocus;
-				FieldsControl._ComboBoxValueChangedEventHandler value3 = this._cFlds__ComboBoxValueChanged;
-				FieldsControl._CheckBoxValueChangedEventHandler value4 = this._cFlds__CheckBoxValueChanged;
-				FieldsControl._CheckedListBoxClickEventHandler value5 = this._cFlds__CheckedListBoxClick;
-				FieldsControl._ButtonClickBrowseEventHandler value6 = this._cFlds__ButtonClickBrowse;
-				FieldsControl._ButtonClickCustomEventHandler value7 = this._cFlds__ButtonClickCustom;
-				FieldsControl._ButtonClickColorEventHandler value8 = this._cFlds__ButtonClickColor;
-				FieldsControl._ListBoxDoubleClickEventHandler value9 = this._cFlds__ListBoxDoubleClick;
-				FieldsControl._RequestAddAttachmentsEventHandler value10 = this._cFlds__RequestAddAttachments;
-				FieldsControl._RequestRTFDataUpdatedEventHandler value11 = this._cFlds__RequestRTFDataUpdated;
-				FieldsControl._RequestDefaultValueEventHandler value12 = this._cFlds__RequestDefaultValue;
-				FieldsControl._DefaultValueChangedEventHandler value13 = this._cFlds__DefaultValueChanged;
-                FieldsControl._RequestLinkListButtonClickEventHandler value14 = this._cFlds__RequestLinkListButtonClick;
-				FieldsControl._RequestRefreshAddEditItemEventHandler value15 = this._cFlds__RequestRefreshAddEditItem;
-				FieldsControl._RequestRefreshListEventHandler value16 = this._cFlds__RequestRefreshList;
-				FieldsControl._RequestSendEmailEventHandler value17 = this._cFlds__RequestSendEmail;
-				FieldsControl._ScannerTXTFileInfoChangedEventHandler value18 = this._cFlds__ScannerTXTFileInfoChanged;
-				FieldsControl._RequestOpenWebsiteEventHandler value19 = this._cFlds__RequestOpenWebsite;
-				FieldsControl._ImageChangedEventHandler value20 = this._cFlds__ImageChanged;
-				FieldsControl._ImageMarkerUpdatedEventHandler value21 = this._cFlds__ImageMarkerUpdated;
-				FieldsControl._TextBoxLookupTypeaheadValueEventHandler value22 = this._cFlds__TextBoxLookupTypeaheadValue;
+				ctrlFlds._TextBoxLostFocusEventHandler value2 = this._cFlds__TextBoxLostFocus;
+				ctrlFlds._ComboBoxValueChangedEventHandler value3 = this._cFlds__ComboBoxValueChanged;
+				ctrlFlds._CheckBoxValueChangedEventHandler value4 = this._cFlds__CheckBoxValueChanged;
+				ctrlFlds._CheckedListBoxClickEventHandler value5 = this._cFlds__CheckedListBoxClick;
+				ctrlFlds._ButtonClickBrowseEventHandler value6 = this._cFlds__ButtonClickBrowse;
+				ctrlFlds._ButtonClickCustomEventHandler value7 = this._cFlds__ButtonClickCustom;
+				ctrlFlds._ButtonClickColorEventHandler value8 = this._cFlds__ButtonClickColor;
+				ctrlFlds._ListBoxDoubleClickEventHandler value9 = this._cFlds__ListBoxDoubleClick;
+				ctrlFlds._RequestAddAttachmentsEventHandler value10 = this._cFlds__RequestAddAttachments;
+				ctrlFlds._RequestRTFDataUpdatedEventHandler value11 = this._cFlds__RequestRTFDataUpdated;
+				ctrlFlds._RequestDefaultValueEventHandler value12 = this._cFlds__RequestDefaultValue;
+				ctrlFlds._DefaultValueChangedEventHandler value13 = this._cFlds__DefaultValueChanged;
+                ctrlFlds._RequestLinkListButtonClickEventHandler value14 = this._cFlds__RequestLinkListButtonClick;
+				ctrlFlds._RequestRefreshAddEditItemEventHandler value15 = this._cFlds__RequestRefreshAddEditItem;
+				ctrlFlds._RequestRefreshListEventHandler value16 = this._cFlds__RequestRefreshList;
+				ctrlFlds._RequestSendEmailEventHandler value17 = this._cFlds__RequestSendEmail;
+				ctrlFlds._ScannerTXTFileInfoChangedEventHandler value18 = this._cFlds__ScannerTXTFileInfoChanged;
+				ctrlFlds._RequestOpenWebsiteEventHandler value19 = this._cFlds__RequestOpenWebsite;
+				ctrlFlds._ImageChangedEventHandler value20 = this._cFlds__ImageChanged;
+				ctrlFlds._ImageMarkerUpdatedEventHandler value21 = this._cFlds__ImageMarkerUpdated;
+				ctrlFlds._TextBoxLookupTypeaheadValueEventHandler value22 = this._cFlds__TextBoxLookupTypeaheadValue;
 				// Detach from the previous _nFlds before storing the new one. Because the handlers
-				// are shared with FieldsControl, removing them here does not affect the
-				// subscriptions held by FieldsControl.
-				FieldsControl nFlds = this.__nFlds;
+				// are shared with ctrlFlds, removing them here does not affect the
+				// subscriptions held by ctrlFlds.
+				ctrlFlds nFlds = this.__nFlds;
 				if (nFlds != null)
 				{
 					nFlds._TextBoxLostFocus -= value2;

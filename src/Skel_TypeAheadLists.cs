@@ -1,0 +1,2 @@
+// TEMPORARY skeleton: delete this file when the real TypeAheadLists is written.
+namespace BaseCode6 { internal struct TypeAheadLists {} }
