@@ -92,8 +92,9 @@ namespace BaseCode6
         {
             try
             {
-                string dbList = gPrefs.PrefDatabaseList;
-                string choice = new dlgListbox().ShowListBox(NEW_DATABASE + "|" + dbList, mData.CurrentDatabase, "Open Database");
+                ArrayList dbList = gPrefs.PrefDatabaseList;
+                dbList.Insert(0, NEW_DATABASE);
+                string choice = new dlgListbox().ShowListBox((string[])dbList.ToArray(typeof(string)), mData.CurrentDatabase, "Open Database");
                 if (choice == NEW_DATABASE)
                     choice = gDialogs.ShowSaveDialog("SQLite Database (*.db)|*.db", "Inventory.db", "Create New Database");
                 if (choice.Length == 0)

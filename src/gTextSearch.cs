@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.OleDb;
+using System.Data.SqlClient;
+using System.Data.SQLite;
+using Microsoft.VisualBasic;
+
+namespace BaseCode6
+{
+    internal static class gTextSearch
+    {
+        /// <summary>
+        /// Finds the table's rows whose text fields (VARCHAR and memo, not the system fields) contain
+        /// the search text; deleted rows are left out. When searchText is empty the user is asked for
+        /// it. filterTxt is set to the text searched for. The result holds the navigator fields
+        /// (navFlds), or with returnAllFields every field but images. Null when the user cancels or
+        /// the search fails; an empty table when nothing matches.
+        /// </summary>
+        internal static DataTable RunTextSearchByTable(ref string filterTxt, string connString, string tableName, string fldNames, string fldTypes,
+            string fldLengths, string navFlds, bool returnAllFields, string searchText)
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(searchText))
+                    searchText = Interaction.InputBox("Enter the text to search for in " + tableName + ":", "Text Search", "");
+                searchText = (searchText ?? "").Trim();
+                if (searchText.Length == 0)
+                    return null;
+                filterTxt = searchText;
+
+                string[] names = fldNames.Split('|');
+                string[] types = fldTypes.Split('|');
+                var systemFlds = new List<string>(mData.SystemFields.ToLower().Split('|'));
+                var searchFlds = new List<string>();
+                var showFlds = new List<string>();
+                bool hasDeleteFld = false;
+                for (int i = 0; i < names.Length; i++)
+                {
+                    string name = names[i].Trim();
+                    string type = i < types.Length ? types[i].Trim() : "";
+                    if (name.Length == 0)
+                        continue;
+                    if (string.Equals(name, mData.FLD_DELETE, StringComparison.OrdinalIgnoreCase))
+                        hasDeleteFld = true;
+                    if (!systemFlds.Contains(name.ToLower()) && (string.Equals(type, mData.FLDTYPE_VARCHAR, StringComparison.OrdinalIgnoreCase) || string.Equals(type, mData.FLDTYPE_MEMO, StringComparison.OrdinalIgnoreCase)))
+                        searchFlds.Add(name);
+                    if (returnAllFields && !string.Equals(type, mData.FLDTYPE_IMAGE, StringComparison.OrdinalIgnoreCase))
+                        showFlds.Add(name);
+                }
+                if (!returnAllFields)
+                {
+                    foreach (string name in navFlds.Split('|'))
+                    {
+                        if (name.Trim().Length > 0)
+                            showFlds.Add(name.Trim());
+                    }
+                }
+                var result = new DataTable(tableName);
+                if (searchFlds.Count == 0 || showFlds.Count == 0)
+                    return result;
+
+                using (DbConnection conn = NewConnection(connString))
+                using (DbCommand cmd = conn.CreateCommand())
+                {
+                    var likes = new List<string>();
+                    for (int i = 0; i < searchFlds.Count; i++)
+                        likes.Add("[" + searchFlds[i] + "] LIKE " + AddParam(cmd, "@p" + i, "%" + searchText + "%"));
+                    string sql = "SELECT [" + string.Join("], [", showFlds) + "] FROM [" + tableName + "] WHERE (" + string.Join(" OR ", likes) + ")";
+                    if (hasDeleteFld)
+                        sql += " AND ([" + mData.FLD_DELETE + "] IS NULL OR [" + mData.FLD_DELETE + "] <> " + AddParam(cmd, "@deleted", "Yes") + ")";
+                    cmd.CommandText = sql;
+                    conn.Open();
+                    using (DbDataReader reader = cmd.ExecuteReader())
+                        result.Load(reader);
+                }
+                return result;
+            }
+            catch (Exception ex)
+            {
+                gLogs.WriteToLog(ref ex, true, "Text search in " + tableName);
+                return null;
+            }
+        }
+
+        private static DbConnection NewConnection(string connString)
+        {
+            if (mData.IsConnStrSQLIte(connString))
+                return new SQLiteConnection(connString);
+            if (mData.IsConnStrSQL(connString))
+                return new SqlConnection(connString);
+            return new OleDbConnection(connString);
+        }
+
+        // OLE DB takes positional "?" parameters, the others named ones.
+        private static string AddParam(DbCommand cmd, string name, object value)
+        {
+            DbParameter p = cmd.CreateParameter();
+            p.ParameterName = name;
+            p.Value = value;
+            cmd.Parameters.Add(p);
+            return cmd is OleDbCommand ? "?" : name;
+        }
+    }
+}
