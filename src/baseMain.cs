@@ -96,7 +96,7 @@ namespace BaseCode6
                 dbList.Insert(0, NEW_DATABASE);
                 string choice = new dlgListbox().ShowListBox((string[])dbList.ToArray(typeof(string)), mData.CurrentDatabase, "Open Database");
                 if (choice == NEW_DATABASE)
-                    choice = gDialogs.ShowSaveDialog("SQLite Database (*.db)|*.db", "Inventory.db", "Create New Database");
+                    choice = gDialogs.ShowSaveDialog("Create New Database", "SQLite Database (*.db)|*.db", "Inventory.db");
                 if (choice.Length == 0)
                     return;
                 _isLoggedIn = gBase.OpenDatabase(choice);

@@ -25,6 +25,8 @@ internal partial class dlgScriptMgr : baseDlg
 		this._accessDBPwd = "";
 		//This call is required by the designer.
 		this.InitializeComponent();
+		this.ToolStrip1.Items.Add("Open Script", null, (s, e) => this.OpenScript());
+		this.ToolStrip1.Items.Add("Save Script", null, (s, e) => this.SaveScript());
 	}
 
 	internal bool ShowScriptManager(ref string qryScript, string connectionString, ArrayList systemTableList, string accessDBPwd, string sampleScriptPath = "")
@@ -130,6 +132,9 @@ internal partial class dlgScriptMgr : baseDlg
 				if (query.ToUpper().StartsWith("SELECT"))
 				{
 					// it is a QUERY RETURNING Records
+					// prompt tokens (@TEXT, @DATE, ...) are filled in by the user first; cancel leaves it unrun
+					using (var qryPrompt = new dlgQryPrompt())
+						if (!qryPrompt.PromptUserWithQuery(ref query, this._currentConn, mData.DatabaseTypeFromConnectionString(ref this._currentConn), gBase.UserValueByKeyOrName("", "", true))) return;
 
 					string qTableName = mData.ReadTableNameFromQuery(query, false);
 					string errorMessageReturned = "";
@@ -249,8 +254,8 @@ internal partial class dlgScriptMgr : baseDlg
 				}
 				else if (query.ToUpper().StartsWith("UPDATE") || query.ToUpper().StartsWith("INSERT INTO") || query.ToUpper().StartsWith("DELETE FROM"))
 				{
-					// execute the action query
-					recordsAffected = gData.ExecuteUpdateQuery(this._currentConn, query);
+					// execute the action query as a test run (rolled back)
+					recordsAffected = gData.ExecuteUpdateQuery(this._currentConn, query, true, true);
 
 					// A negative count from ExecuteUpdateQuery is treated as an error throughout
 					// this method. A non-negative count on this first call is taken as the test
@@ -267,6 +272,7 @@ internal partial class dlgScriptMgr : baseDlg
 						// second time.
 						if (recordsAffected > 9000)
 						{
+							recordsAffected = gData.ExecuteUpdateQuery(this._currentConn, query);
 							scriptResults = "The number of rows affected (" + recordsAffected.ToString() + ") exceeded " + Environment.NewLine + "the number of locks for this table; consequently the 'test run' for the query was " + Environment.NewLine + "skipped and the UPDATE was applied.  If you do NOT want this change for all of these " + Environment.NewLine + "records, re-write the query to reverse these changes.";
 						}
 						else if (recordsAffected > 0)

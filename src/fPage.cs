@@ -54,7 +54,18 @@ namespace BaseCode6
         internal event _RequestCustomColorFieldsEventHandler _RequestCustomColorFields;
         internal event _RequestRebuildNavigatorStoredProcEventHandler _RequestRebuildNavigatorStoredProc;
 
-        internal SplitContainer split1;
+        /// <summary>
+        /// Mono's SplitterPanel reads Width and Height as 0 while the page is hidden, and the
+        /// navigator is sized from them before the page is shown; here the panels are seen as
+        /// Panels, whose size is the laid-out one.
+        /// </summary>
+        internal class PageSplit : SplitContainer
+        {
+            internal new Panel Panel1 { get { return base.Panel1; } }
+            internal new Panel Panel2 { get { return base.Panel2; } }
+        }
+
+        internal PageSplit split1;
         internal ToolStrip tsPage;
         internal ToolStripButton btnNew, btnEdit, btnSave, btnSaveNew, btnCancel, btnDelete, btnUndelete, btnCopy;
         internal ToolStripDropDownButton btnOptions, btnMenu;
@@ -81,8 +92,7 @@ namespace BaseCode6
 
         private void InitializeComponent()
         {
-            SuspendLayout();
-            split1 = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1, SplitterDistance = 225 };
+            split1 = new PageSplit { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1 };
             split1.Panel2.AutoScroll = true;
             tsPage = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
             btnNew = AddButton("New", (s, e) => _RequestEditRecord?.Invoke("", true, false, false, false));
@@ -129,16 +139,16 @@ namespace BaseCode6
             lblEditInfo = new ToolStripStatusLabel { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
             ssPage.Items.Add(lblEditInfo);
 
+            Font = new Font("Arial", 9f);
+            ClientSize = new Size(944, 600);
             Controls.Add(split1);
+            // set once the split is sized, so the navigator placed in Panel1 before the page is shown fits it
+            split1.SplitterDistance = 225;
             Controls.Add(tsPage);
             Controls.Add(ssPage);
-            ClientSize = new Size(944, 600);
-            Font = new Font("Arial", 9f);
             StartPosition = FormStartPosition.Manual;
             Name = "fPage";
             Text = "Page";
-            ResumeLayout(false);
-            PerformLayout();
         }
 
         private ToolStripButton AddButton(string text, EventHandler click)

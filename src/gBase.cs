@@ -7,6 +7,7 @@ using System.Data.SqlClient;
 using System.Data.SQLite;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -36,26 +37,22 @@ namespace BaseCode6
         private const string FTP_FIELDS = "Profile_Name|FTP_Site|Login_Name|Login_Password|Profile_Description";
         private const string NOT_DELETED = "(IsDeleted IS NULL OR IsDeleted <> 'Yes')";
         private const string SECTION_DB = "Database";
-        private const string DEFAULT_DB_FILE = "Inventory.db";
 
         // ------------------------------------------------------------------ start and databases
 
         /// <summary>
-        /// Opens the last database, or a new SQLite file in the application-data folder when none
-        /// was opened before. Returns whether the user is logged in to it.
+        /// Opens the last database (its SQLite file is created when it is missing); with none opened
+        /// before the user is not logged in. Returns whether the user is logged in to it.
         /// </summary>
         internal static bool ApplicationOpen()
         {
             try
             {
+                // with no database opened before (first start) the user is not logged in and is
+                // offered the list; a last database whose file is gone is created anew
                 string dbName = gPrefs.UserPrefRead(SECTION_DB, "LastDatabase", false);
                 if (dbName.Length == 0)
-                    dbName = Path.Combine(gPrefs.AppDataFolder, DEFAULT_DB_FILE);
-                else if (!dbName.Contains(mData.SQL_DELIM) && !File.Exists(dbName))
-                {
-                    gLogs.WriteErrorLog("The last database '" + dbName + "' cannot be found; please open or create a database.", "", false);
                     return false;
-                }
                 return OpenDatabase(dbName);
             }
             catch (Exception ex)
@@ -564,6 +561,8 @@ namespace BaseCode6
             {
                 if (dRow == null)
                     return false;
+                // calculated fields are filled first, so a row saved without the form gets them too
+                objTbl.ApplyFieldCalculations(ref dRow, fldNames, fldCalcs, mData.CurrentConnectionString);
                 string[] names = fldNames.Split('|');
                 string[] labels = fldLabels.Split('|');
                 string[] required = fldRequired.Split('|');
@@ -687,14 +686,8 @@ namespace BaseCode6
                     object a = dRow[name], b = origRow[name];
                     if (a is byte[] || b is byte[])
                     {
-                        byte[] x = a as byte[] ?? new byte[0], y = b as byte[] ?? new byte[0];
-                        if (x.Length != y.Length)
+                        if (!(a as byte[] ?? new byte[0]).SequenceEqual(b as byte[] ?? new byte[0]))
                             return true;
-                        for (int i = 0; i < x.Length; i++)
-                        {
-                            if (x[i] != y[i])
-                                return true;
-                        }
                         continue;
                     }
                     string s1 = a is DBNull ? "" : a.ToString(), s2 = b is DBNull ? "" : b.ToString();

@@ -68,8 +68,8 @@ namespace BaseCode6
         {
             try
             {
-                using (var fs = new FileStream(imagePath, FileMode.Open, FileAccess.Read))
-                using (Image img = Image.FromStream(fs, false, false))
+                // Read with FromFile: Mono's libgdiplus gives no properties for an image read from a stream.
+                using (Image img = Image.FromFile(imagePath))
                 {
                     foreach (int id in new[] { 0x9003, 0x0132 })
                     {

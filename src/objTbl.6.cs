@@ -230,11 +230,18 @@ namespace BaseCode6
             if (promptUser && MessageBox.Show(dups.Count + " duplicate record(s) were found; do you want to mark them deleted?", "Deduplicate", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return 0;
             int deleted = 0;
-            foreach (string k in dups)
+            // The save's own duplicate check would refuse marking a duplicate deleted.
+            bool checkDuplicates = _checkDuplicates;
+            _checkDuplicates = false;
+            try
             {
-                string key = k;
-                if (DeleteRecord(ref key, false, false, false, "", false)) deleted++;
+                foreach (string k in dups)
+                {
+                    string key = k;
+                    if (DeleteRecord(ref key, false, false, false, "", false)) deleted++;
+                }
             }
+            finally { _checkDuplicates = checkDuplicates; }
             return deleted;
         }
 

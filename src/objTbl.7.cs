@@ -605,8 +605,13 @@ namespace BaseCode6
                     if (row[_keyFld].ToString().Length == 0) row[_keyFld] = mData.CreateUniqueID();
                     if (_isChildTable)
                     {
+                        if (string.IsNullOrEmpty(parentName) && parentKeyID.Length > 0)
+                        {
+                            DataTable dt = QueryTable(_connString, "SELECT [" + _parentNavFld + "] FROM [" + _parentTable + "] WHERE [" + mData.FLD_KEYID + "] = @p0", _parentTable, parentKeyID);
+                            parentName = dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : "";
+                        }
                         row[_parentKeyFld] = parentKeyID;
-                        if (!string.IsNullOrEmpty(parentName)) row[_parentNavFld] = parentName;
+                        row[_parentNavFld] = parentName;
                     }
                     UpdateNewDataRow(ref row);
                 }

@@ -1,0 +1,279 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BaseCode6.Tests
+{
+    /// <summary>
+    /// Data Utilities (J6 Script Manager, J7 Query Builder, dlgQryPrompt, J8 Copy SQL Database) and
+    /// the query rules they rest on.
+    /// </summary>
+    public class DataUtilitiesTests
+    {
+        private static string _folder;
+
+        // a new settings folder and SQLite database with an Inventory table of three rows
+        private static string NewDatabase()
+        {
+            _folder = TestEnv.NewFolder();
+            Assert.True(gBase.OpenDatabase(Path.Combine(_folder, "test.db")));
+            string conn = mData.CurrentConnectionString;
+            Assert.True(gData.ExecuteUpdateQuery(conn, "CREATE TABLE Inventory (KeyID VARCHAR(50), IsDeleted VARCHAR(4), Location_Name VARCHAR(50), " +
+                "Category_1 VARCHAR(50), Number_of_Items INT, EditDate NUMERIC)") >= 0);
+            Assert.Equal(3, gData.ExecuteUpdateQuery(conn, "INSERT INTO Inventory (KeyID, IsDeleted, Location_Name, Category_1, Number_of_Items) VALUES " +
+                "('K1', 'No', 'Garage', 'Tools', 3), ('K2', 'No', 'Attic', 'Books', 1), ('K3', 'No', 'Basement', 'Tools', 5)"));
+            return conn;
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            return m.Invoke(target, args.Length == 0 && m.GetParameters().Length == 2 ? new object[] { null, EventArgs.Empty } : args);
+        }
+
+        private static void SetField(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+        }
+
+        /// <summary>
+        /// Runs action while a timer deals with each modal window it opens: handle (when given) acts
+        /// as the user and returns true, otherwise the window is answered with answer. Returns the
+        /// captions of the windows, in order.
+        /// </summary>
+        private static List<string> WithUser(Action action, DialogResult answer, Func<Form, bool> handle = null)
+        {
+            var captions = new List<string>();
+            var done = new HashSet<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (!f.Modal || !f.Visible || done.Contains(f))
+                        continue;
+                    done.Add(f);
+                    captions.Add(f.Text);
+                    if (handle == null || !handle(f))
+                        f.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return captions;
+        }
+
+        private static string RunScript(dlgScriptMgr dlg, string script)
+        {
+            dlg.txtScript.Text = script;
+            Call(dlg, "btnRun_Click");
+            return dlg.txtResults.Text;
+        }
+
+        private static dlgScriptMgr NewScriptManager(string conn)
+        {
+            var dlg = new dlgScriptMgr();
+            SetField(dlg, "_currentConn", conn);
+            return dlg;
+        }
+
+        private static dlgWorksheet TakeWorksheet(string tableName)
+        {
+            dlgWorksheet ws = Application.OpenForms.OfType<dlgWorksheet>().FirstOrDefault(f => f.Name == "Worksheet_" + tableName);
+            ws?.Close();
+            return ws;
+        }
+
+        [Fact]
+        public void ScriptManagerSelectShowsRowsInWorksheet()
+        {
+            string conn = NewDatabase();
+            using (dlgScriptMgr dlg = NewScriptManager(conn))
+                Assert.Equal("3 Rows Found", RunScript(dlg, "SELECT * FROM Inventory"));
+            dlgWorksheet ws = TakeWorksheet("Inventory");
+            Assert.NotNull(ws);
+            Assert.Equal("Query Results for Inventory", ws.Text);
+            Assert.Equal(3, ws.Sheet.CurrentData.Rows.Count);
+        }
+
+        [Fact]
+        public void ScriptManagerUpdateGivesCountAndRunsOnlyWhenConfirmed()
+        {
+            string conn = NewDatabase();
+            using (dlgScriptMgr dlg = NewScriptManager(conn))
+            {
+                string upd = "UPDATE Inventory SET Category_1 = 'Hardware' WHERE Category_1 = 'Tools'";
+                string res = "";
+                Assert.Equal(new[] { "Run Query?" }, WithUser(() => res = RunScript(dlg, upd), DialogResult.No));
+                Assert.Equal("2 Record(s) Tested.", res);
+                Assert.Equal(0, gData.ReadDataTable(conn, "SELECT * FROM Inventory WHERE Category_1 = 'Hardware'").Rows.Count);
+                WithUser(() => res = RunScript(dlg, upd), DialogResult.Yes);
+                Assert.Equal("Results = 2 Record(s) Updated" + Environment.NewLine + "Query Successful!", res);
+                Assert.Equal(2, gData.ReadDataTable(conn, "SELECT * FROM Inventory WHERE Category_1 = 'Hardware'").Rows.Count);
+                // the test run is rolled back, so a confirmed INSERT adds its row once
+                WithUser(() => RunScript(dlg, "INSERT INTO Inventory (KeyID, IsDeleted) VALUES ('K4', 'No')"), DialogResult.Yes);
+                Assert.Equal(4, gData.ReadDataTable(conn, "SELECT * FROM Inventory").Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void QueryBuilderBuildsSqlForTableFieldsFilterAndSort()
+        {
+            string conn = NewDatabase();
+            string query = "", tableName = "", fieldType = "";
+            bool ok = false;
+            WithUser(() => ok = mData.ShowQueryBuilder(ref query, ref tableName, ref fieldType, mData.CurrentDatabaseType, conn), DialogResult.Cancel, f =>
+            {
+                var qb = f as QueryBuilderDialog;
+                if (qb == null)
+                    return false;
+                qb.cboMasterTbl.Text = "Inventory";
+                qb.lstMasterFlds.SetItemChecked(qb.lstMasterFlds.Items.IndexOf("Location_Name"), true);
+                qb.lstMasterFlds.SetItemChecked(qb.lstMasterFlds.Items.IndexOf("Number_of_Items"), true);
+                qb.cboWhereFlds.Text = "[Inventory].Number_of_Items";
+                qb.cboOps.Text = ">";
+                qb.txtWhere.Text = "2";
+                Call(qb, "btnWhereAdd_Click");
+                qb.cboOrderFlds.Text = "[Inventory].Location_Name";
+                qb.cboDir.Text = "DESC";
+                Call(qb, "btnOrderAdd_Click");
+                Call(qb, "btnCreateSelect_Click");
+                Call(qb, "btnOK_Click");
+                return true;
+            });
+            Assert.True(ok);
+            Assert.Equal("SELECT [Inventory].Location_Name, [Inventory].Number_of_Items FROM [Inventory] WHERE [Inventory].Number_of_Items > 2 AND " +
+                "[Inventory].IsDeleted = 'No'  ORDER BY [Inventory].Location_Name DESC", query);
+            Assert.Equal("Inventory", tableName);
+            Assert.Equal("VARCHAR|INT", fieldType);
+            DataTable dt = gData.ReadDataTable(conn, query);
+            Assert.Equal(new[] { "Garage", "Basement" }, dt.Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray());
+        }
+
+        [Fact]
+        public void QueryPromptFillsTextTokenAndCancelLeavesQueryUnrun()
+        {
+            string conn = NewDatabase();
+            string query = "SELECT * FROM Inventory WHERE Category_1 = '@TEXT'";
+            bool ok = false;
+            var choices = new List<string>();
+            List<string> captions = WithUser(() =>
+            {
+                using (var dlg = new dlgQryPrompt())
+                    ok = dlg.PromptUserWithQuery(ref query, conn, mData.FileTypeSQLite, "");
+            }, DialogResult.Cancel, f =>
+            {
+                var qp = f as dlgQryPrompt;
+                if (qp == null)
+                    return false;
+                choices.AddRange(qp.ComboBox1.Items.Cast<object>().Select(o => o.ToString()));
+                qp.ComboBox1.Text = "Books";
+                Call(qp, "btnOK_Click");
+                return true;
+            });
+            Assert.True(ok);
+            Assert.Equal(new[] { "Books", "Tools" }, choices);
+            Assert.Equal("SELECT * FROM Inventory WHERE Category_1 = 'Books'", query);
+            // through the Script Manager: the prompt comes first, and cancelling it runs nothing
+            using (dlgScriptMgr mgr = NewScriptManager(conn))
+                captions = WithUser(() => RunScript(mgr, "SELECT * FROM Inventory WHERE Category_1 = '@TEXT'"), DialogResult.Cancel);
+            Assert.Single(captions);
+            Assert.Null(TakeWorksheet("Inventory"));
+        }
+
+        [Fact]
+        public void CopySqlDatabaseWritesScriptsAndChecksTarget()
+        {
+            NewDatabase();
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", _folder);
+            var items = new List<string>();
+            List<string> captions = WithUser(() => new dlgCopySQLDB().ShowCopySQLDatabase(), DialogResult.Yes, f =>
+            {
+                var dlg = f as dlgCopySQLDB;
+                if (dlg == null)
+                    return false;
+                items.AddRange(dlg.lstTables.Items.Cast<object>().Select(o => o.ToString()));
+                // posted, so that the timer is free to answer the message boxes the buttons show
+                dlg.BeginInvoke((Action)(() =>
+                {
+                    Call(dlg, "btnCreateScripts_Click");       // no target yet
+                    // a target on the server, two tables, one with a filter, deleted rows excluded
+                    SetField(dlg, "_sourceDBName", "SourceDB");
+                    SetField(dlg, "_targetDBName", "TargetDB");
+                    dlg.txtTargetDB.Text = "TargetDB";
+                    dlg.lstTables.Items.Clear();
+                    dlg.lstTables.Items.Add("Inventory : Number_of_Items > 1", true);
+                    dlg.lstTables.Items.Add("Inventory_Items", true);
+                    dlg.chkExcludeDeleted.Checked = true;
+                    Call(dlg, "btnCreateScripts_Click");
+                    Call(dlg, "btnOK_Click");
+                }));
+                return true;
+            });
+            Assert.Contains("Inventory", items);
+            Assert.Contains(gBase._tblSysSecurity, items);
+            Assert.Equal("No Target Database", captions[1]);
+            Assert.Contains("Create Scripts?", captions);
+            Assert.Contains("Scripts Created", captions);
+            Assert.Equal("SELECT * INTO [TargetDB].[dbo].[Inventory] FROM [SourceDB].[dbo].[Inventory] WHERE Number_of_Items > 1 AND IsDeleted = 'No'\r\n\r\n" +
+                "SELECT * INTO [TargetDB].[dbo].[Inventory_Items] FROM [SourceDB].[dbo].[Inventory_Items] WHERE IsDeleted = 'No'\r\n\r\n",
+                File.ReadAllText(Path.Combine(_folder, "SourceDB_ConvertDBScripts.txt")));
+        }
+
+        [Fact]
+        public void ReadTableNameFromQuery()
+        {
+            Assert.Equal("Inventory", mData.ReadTableNameFromQuery("SELECT * FROM Inventory WHERE IsDeleted = 'No'"));
+            Assert.Equal("Inventory Items", mData.ReadTableNameFromQuery("SELECT a, b FROM [Inventory Items] ORDER BY a"));
+            Assert.Equal("[Inventory Items]", mData.ReadTableNameFromQuery("select a from [Inventory Items]", true));
+            Assert.Equal("Inventory", mData.ReadTableNameFromQuery("UPDATE Inventory SET a = 1"));
+            Assert.Equal("Inventory_Items", mData.ReadTableNameFromQuery("INSERT INTO Inventory_Items (a) VALUES (1)"));
+            Assert.Equal("", mData.ReadTableNameFromQuery("VACUUM"));
+        }
+
+        [Fact]
+        public void TranslateDateToQueryStringByDatabaseType()
+        {
+            var d = new DateTime(2024, 3, 7, 14, 5, 9);
+            string saved = mData.CurrentConnectionString;
+            try
+            {
+                mData.CurrentConnectionString = "Data Source=" + Path.Combine(Path.GetTempPath(), "x.db") + ";";
+                Assert.Equal("'2024-03-07 14:05:09'", mData.TranslateDateToQueryString(d, false, false));
+                Assert.Equal("#03/07/2024#", mData.TranslateDateToQueryString(d, true, false));
+                Assert.Equal("#03/07/2024 14:05:09#", mData.TranslateDateToQueryString(d, true, true));
+                mData.CurrentConnectionString = mData.CreateConnectionString("myServer" + mData.SQL_DELIM + "Stock");
+                Assert.Equal("'20240307 14:05:09'", mData.TranslateDateToQueryString(d));
+                Assert.Equal("'20240307'", mData.TranslateDateToQueryString(d, false, false));
+            }
+            finally { mData.CurrentConnectionString = saved; }
+        }
+
+        [Fact]
+        public void TopOrLimitByDatabaseType()
+        {
+            Assert.Equal("SELECT * FROM T LIMIT 100", mData.AddTOPNumberToQuery("SELECT * FROM T;", 100, mData.FileTypeSQLite));
+            Assert.Equal("SELECT * FROM T LIMIT 5", mData.AddTOPNumberToQuery("SELECT * FROM T LIMIT 5", 100, mData.FileTypeSQLite));
+            Assert.Equal("SELECT TOP 100 * FROM T", mData.AddTOPNumberToQuery("SELECT * FROM T", 100, mData.FileTypeSQL));
+            Assert.Equal("SELECT DISTINCT TOP 10 a FROM T", mData.AddTOPNumberToQuery("SELECT DISTINCT a FROM T", 10, mData.FileTypeAccess));
+            Assert.Equal("SELECT TOP 3 a FROM T", mData.AddTOPNumberToQuery("SELECT TOP 3 a FROM T", 10, mData.FileTypeSQL));
+        }
+
+        [Fact]
+        public void NowTokenIsTheCurrentUtcTime()
+        {
+            string conn = NewDatabase();
+            using (dlgScriptMgr dlg = NewScriptManager(conn))
+                WithUser(() => RunScript(dlg, "UPDATE Inventory SET EditDate = @NOW WHERE KeyID = 'K2'"), DialogResult.Yes);
+            double saved = Convert.ToDouble(gData.ReadDataTable(conn, "SELECT EditDate FROM Inventory WHERE KeyID = 'K2'").Rows[0][0], CultureInfo.InvariantCulture);
+            Assert.InRange(DateTime.FromOADate(saved), DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddSeconds(1));
+        }
+    }
+}

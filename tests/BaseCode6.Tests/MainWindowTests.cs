@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace BaseCode6.Tests
+{
+    public class MainWindowTests
+    {
+        private static string NewDatabase(string folder)
+        {
+            string path = Path.Combine(folder, "Test.db");
+            Assert.True(gBase.OpenDatabase(path));
+            return path;
+        }
+
+        [Fact]
+        public void OpenPageShowsVersionLoginAndDatabase()
+        {
+            string path = NewDatabase(TestEnv.NewFolder());
+            using (var frm = new fMain())
+            {
+                frm.Show();
+                Assert.StartsWith("Version ", frm.lblVersion.Text);
+                Assert.Equal("Logged In As " + Environment.UserName, frm.lblLogin.Text);
+                Assert.Equal(path, frm.lblDB.Text);
+                Assert.True(frm.btnInventory.Enabled);
+                frm.Close();
+            }
+        }
+
+        [Fact]
+        public void FloatSetsTopMostAndIsReadAtNextStart()
+        {
+            NewDatabase(TestEnv.NewFolder());
+            using (var frm = new fMain())
+            {
+                frm.Show();
+                frm.FloatForm(true);
+                Assert.True(frm.TopMost);
+                frm.Close();
+            }
+            using (var frm = new fMain())
+            {
+                frm.Show();
+                Assert.True(frm.TopMost);
+                frm.FloatForm(false);
+                Assert.False(frm.TopMost);
+                Assert.Equal("0", gPrefs.UserPrefRead("MainForm", "FloatList"));
+                frm.Close();
+            }
+        }
+
+        [Fact]
+        public void ChosenDatabaseBecomesCurrentAndIsReopened()
+        {
+            string folder = TestEnv.NewFolder();
+            Assert.False(gBase.ApplicationOpen());
+            string path = NewDatabase(folder);
+            Assert.True(File.Exists(path));
+            Assert.Equal(path, mData.CurrentDatabase);
+            Assert.Contains(path, gPrefs.PrefDatabaseList.ToArray());
+            mData.CurrentConnectionString = "";
+            Assert.True(gBase.ApplicationOpen());
+            Assert.Equal(path, mData.CurrentDatabase);
+            Assert.Contains(gBase._tblSysSecurity, gData.ReadTableNames(mData.CurrentConnectionString).ToArray());
+        }
+
+        [Fact]
+        public void ShowCurrentPathTrimsAndShowsPlaceholder()
+        {
+            NewDatabase(TestEnv.NewFolder());
+            using (var frm = new fMain())
+            {
+                frm.ShowCurrentPath(@"C:\Data\\");
+                Assert.Equal(@"C:\Data", frm.lblDB.Text);
+                frm.ShowCurrentPath("");
+                Assert.Equal("No Database Connection", frm.lblDB.Text);
+            }
+        }
+
+        [Fact]
+        public void SetSecurityFollowsLogin()
+        {
+            TestEnv.NewFolder();
+            mData.CurrentConnectionString = "";
+            using (var frm = new fMain())
+            {
+                frm._isLoggedIn = gBase.ApplicationOpen();
+                frm.SetSecurity();
+                Assert.False(frm.btnTools.Enabled);
+                Assert.False(frm.btnInventory.Enabled);
+                frm._isLoggedIn = gBase.OpenDatabase(Path.Combine(gPrefs.AppDataFolder, "New.db"));
+                frm.SetSecurity();
+                Assert.True(frm._userIsAdmin);
+                Assert.True(frm.btnTools.Enabled);
+                Assert.True(frm.btnInventory.Enabled);
+            }
+        }
+
+        [Fact]
+        public void PreferencesSurviveReloadFromFile()
+        {
+            string folder = TestEnv.NewFolder();
+            gPrefs.UserPrefSave("Sect", "Key", "a value = with | signs");
+            TestEnv.NewFolder();
+            Assert.Equal("", gPrefs.UserPrefRead("Sect", "Key"));
+            Environment.SetEnvironmentVariable("BASECODE6_APPDATA", folder);
+            Assert.Equal("a value = with | signs", gPrefs.UserPrefRead("Sect", "Key"));
+        }
+    }
+}
