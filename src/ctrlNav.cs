@@ -266,8 +266,13 @@ namespace BaseCode6
             return null;
         }
 
-        private void FillList(string selectKey, bool raiseEvent)
+        /// <summary>
+        /// Lists the loaded rows that contain the search text. With onlyIfChanged, ItemSelected is
+        /// raised only when the selected record is no longer the one selected before.
+        /// </summary>
+        private void FillList(string selectKey, bool raiseEvent, bool onlyIfChanged = false)
         {
+            string before = CurrentRecordKey();
             _isLoading = true;
             lvNav.BeginUpdate();
             try
@@ -296,11 +301,13 @@ namespace BaseCode6
             }
             if (lvNav.Items.Count == 0)
             {
-                if (raiseEvent) _ItemSelected?.Invoke("", "");
+                if (raiseEvent && !(onlyIfChanged && before.Length == 0)) _ItemSelected?.Invoke("", "");
                 return;
             }
-            if (!SelectNavigatorItem(selectKey, raiseEvent))
-                SelectNavigatorItem(lvNav.Items[0].Name, raiseEvent);
+            if (!SelectNavigatorItem(selectKey, false))
+                SelectNavigatorItem(lvNav.Items[0].Name, false);
+            if (raiseEvent && lvNav.SelectedItems.Count > 0 && !(onlyIfChanged && before == CurrentRecordKey()))
+                _ItemSelected?.Invoke(lvNav.SelectedItems[0].Name, lvNav.SelectedItems[0].Text);
         }
 
         private void ApplyColor(ListViewItem itm, DataRow r)
@@ -343,7 +350,7 @@ namespace BaseCode6
         private void txtSearch_TextChanged(object sender, EventArgs e)
         {
             if (_isLoading) return;
-            FillList(CurrentRecordKey(), true);
+            FillList(CurrentRecordKey(), true, true);
             _NavFilterUpdated?.Invoke(CurrentFilterText());
         }
 
@@ -362,7 +369,7 @@ namespace BaseCode6
             }
             else
             {
-                FillList(CurrentRecordKey(), true);
+                FillList(CurrentRecordKey(), true, true);
                 _NavFilterUpdated?.Invoke(CurrentFilterText());
             }
         }
