@@ -1240,6 +1240,7 @@ namespace BaseCode6{
                 _sourceDBName = mData.DatabaseNameFromConnStr(_sourceDBConn);
                 mData.SplitDBServerAndDatabaseName(ref _sourceDBName, ref _serverName);
                 txtSourceDB.Text = _sourceDBName;                                           // display the Source Database name
+                _sourceDBName = Path.GetFileName(_sourceDBName);                            // a file database: its name alone goes into the desktop file names
                 txtKeyField.Text = _keyFld;                                                 // display the default key field name (only here for clarity)
                 ArrayList array = gData.ReadTableNames(_sourceDBConn);                      // get the Tables from the current database
                 CheckedListBox checkedListBox = lstTables;
@@ -1778,7 +1779,7 @@ namespace BaseCode6{
                                     // Resets the item to its bare name, so a filter stored in the
                                     // file is not restored here.
                                     checkedListBox.Items[num] = text;
-                                    checkedListBox.SetItemChecked(num, false);
+                                    checkedListBox.SetItemChecked(num, true);
                                     break;
                                 }
 
@@ -1804,9 +1805,9 @@ namespace BaseCode6{
                             }
                         }
                     }
+                    SelectAll(true);
                 }
 
-                SelectAll(true);
                 checkedListBox.TopIndex = 0;
                 checkedListBox = null;
                 array = null;

@@ -666,6 +666,7 @@ namespace BaseCode6
 					_isLoaded = true;
 					Form me = this;
 					gForms.LocateMe(ref me, true, "", false, false);
+					Show();
 				}
 				else
 				{
@@ -731,6 +732,7 @@ namespace BaseCode6
 					_isLoaded = true;
 					Form me = this;
 					gForms.LocateMe(ref me, true, "", false, false);
+					Show();
 				}
 				else
 				{
@@ -835,9 +837,13 @@ namespace BaseCode6
 		}
 		private void miRemoveFile_Click(object sender, EventArgs e)
 		{
+			if (lstFiles.SelectedIndex > -1)
+				lstFiles.Items.RemoveAt(lstFiles.SelectedIndex);
 		}
 		private void miRenameFile_Click(object sender, EventArgs e)
 		{
+			if (lstFiles.SelectedIndex > -1)
+				RenameFileName(lstFiles.SelectedItem.ToString(), lstFiles.SelectedIndex);
 		}
 		private void RenameFileName(string origFile, int listIdx)
 		{
@@ -849,7 +855,7 @@ namespace BaseCode6
 				}
 				string extension = Path.GetExtension(origFile);
 				string text = Path.GetFileNameWithoutExtension(origFile);
-				string text2 = Path.GetDirectoryName(origFile) + "\\";
+				string text2 = Path.GetDirectoryName(origFile) + Path.DirectorySeparatorChar;
 				text = Interaction.InputBox("Enter the new name here, with no path or extension:", "Rename File Before Uploading?", text);
 				// The comparison ignores case, so a change of case alone counts as no change and
 				// nothing is copied. An empty or unchanged name leaves the list as it is.

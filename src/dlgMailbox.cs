@@ -158,7 +158,7 @@ namespace BaseCode6
 
             try
             {
-                strFName = strFName + gFiles.TempFolderName() + @"\";
+                strFName = strFName + gFiles.TempFolderName() + System.IO.Path.DirectorySeparatorChar;
                 if (!System.IO.Directory.Exists(strFName))
                 {
                     System.IO.Directory.CreateDirectory(strFName);

@@ -451,6 +451,19 @@ namespace BaseCode6
             myStatusStrip = new StatusStrip();
             myPrinterNameLabel = new ToolStripStatusLabel();
             InitializeComponent();
+            // The previewed document goes to the Mailbox or into an email as a PDF file.
+            StoreInMailbox += attachAsWordDoc => { string f = SaveDocumentAsPdf(); if (f.Length > 0) gMailbox.Mailbox.AddDocumentFileToList(f); };
+            SendEmail += attachAsWordDoc => { string f = SaveDocumentAsPdf(); if (f.Length > 0) gMSOutlook.SendEmailMessage("", Document.DocumentName, "", new System.Collections.ArrayList { f }); };
+        }
+
+        private string SaveDocumentAsPdf()
+        {
+            string name = gText.CleanupTableName(Document.DocumentName, true);
+            // the Mailbox's own working folder, so that it lists the file without copying it
+            string folder = gFiles.GetTempDirectory() + gFiles.TempFolderName() + System.IO.Path.DirectorySeparatorChar;
+            System.IO.Directory.CreateDirectory(folder);
+            string path = folder + (name.Length > 0 ? name : "Document") + ".pdf";
+            return gPDFUtils.SavePrintDocument(Document, path) ? path : "";
         }
 
         /// <summary>
@@ -497,7 +510,21 @@ namespace BaseCode6
                 // name is missing, the cast or member access throws and the rest of the setup is
                 // skipped and logged.
                 myToolbar = (ToolStrip)Controls["ToolStrip1"];
+                if (myToolbar == null)
+                {
+                    // Mono's PrintPreviewDialog has a ToolBar of its own (pages and zoom; its Print
+                    // button does nothing), so Close, Print and the buttons below go on a ToolStrip
+                    // of ours.
+                    myToolbar = new ToolStrip();
+                    myToolbar.Items.Add(new ToolStripButton { Name = "CloseToolStripButton", Text = "Close" });
+                    myToolbar.Items.Add(new ToolStripButton { Name = "PrintToolStripButton" });
+                    myToolbar.Items[0].Click += (s, e) => Close();
+                    myToolbar.Items[1].Click += btnPrintOwn_Click;
+                    Controls.Add(myToolbar);
+                }
                 myToolbar.Font = new Font("Arial", tbFontSize, FontStyle.Regular);
+                if (myToolbar.Items["onepageToolStripButton"] != null)
+                {
                 btnXtra = (ToolStripButton)myToolbar.Items["onepageToolStripButton"];
                 btnXtra.Image = GetImage("Page1");
                 btnXtra = (ToolStripButton)myToolbar.Items["twopagesToolStripButton"];
@@ -508,14 +535,15 @@ namespace BaseCode6
                 btnXtra.Image = GetImage("Page4");
                 btnXtra = (ToolStripButton)myToolbar.Items["sixpagesToolStripButton"];
                 btnXtra.Image = GetImage("Page6");
-                btnClose = (ToolStripButton)myToolbar.Items["CloseToolStripButton"];
-                btnClose.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                btnClose.TextImageRelation = TextImageRelation.ImageBeforeText;
-                btnClose.Image = GetImage("Close");
                 btnZoom = (ToolStripSplitButton)myToolbar.Items["zoomToolStripSplitButton"];
                 btnZoom.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
                 btnZoom.TextImageRelation = TextImageRelation.ImageBeforeText;
                 btnZoom.Image = GetImage("Zoom");
+                }
+                btnClose = (ToolStripButton)myToolbar.Items["CloseToolStripButton"];
+                btnClose.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
+                btnClose.TextImageRelation = TextImageRelation.ImageBeforeText;
+                btnClose.Image = GetImage("Close");
                 btnPrint = (ToolStripButton)myToolbar.Items["PrintToolStripButton"];
                 btnPrint.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
                 btnPrint.TextImageRelation = TextImageRelation.ImageBeforeText;
@@ -558,16 +586,34 @@ namespace BaseCode6
                 myToolbar.Items.Insert(6, btnMailBox);
                 myToolbar.Items.Insert(7, sep4);
                 myToolbar.Items.Insert(8, btnEmail);
-                // The email and mailbox buttons are shown only when the stored preference is
-                // exactly "1". Any other value, or no value, hides both.
-                string myValue = gPrefs.UserPrefRead("General", "OutlookInstalled", false);
-                ShowEmailButton = myValue == "1";
+                // The email and mailbox buttons are shown only when the preference
+                // General|OutlookInstalled is "1"; with no value Outlook is looked for and saved.
+                ShowEmailButton = gMSOutlook.OutlookInstalled();
                 // This must run after the Document fallback above, which makes sure it is not
                 // null.
                 myPrinterNameLabel.Text = "Active Printer: " + Document.PrinterSettings.PrinterName;
                 myStatusStrip.Items.Add(myPrinterNameLabel);
                 Controls.Add(myStatusStrip);
                 Cursor = Cursors.Default;
+            }
+            catch (Exception ex)
+            {
+                gLogs.WriteToLog(ref ex, true, "");
+            }
+        }
+
+        /// <summary>
+        /// Print on our own toolbar: the document goes to its printer, not to the preview that the
+        /// preview control left as its print controller.
+        /// </summary>
+        private void btnPrintOwn_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                var preview = Document.PrintController;
+                Document.PrintController = new System.Drawing.Printing.StandardPrintController();
+                try { Document.Print(); }
+                finally { Document.PrintController = preview; }
             }
             catch (Exception ex)
             {

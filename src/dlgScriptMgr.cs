@@ -25,8 +25,8 @@ internal partial class dlgScriptMgr : baseDlg
 		this._accessDBPwd = "";
 		//This call is required by the designer.
 		this.InitializeComponent();
-		this.ToolStrip1.Items.Add("Open Script", null, (s, e) => this.OpenScript());
-		this.ToolStrip1.Items.Add("Save Script", null, (s, e) => this.SaveScript());
+		this.ToolStrip1.Items.Add("Open Script", null, (s, e) => this.OpenScript()).Font = this.btnRun.Font;
+		this.ToolStrip1.Items.Add("Save Script", null, (s, e) => this.SaveScript()).Font = this.btnRun.Font;
 	}
 
 	internal bool ShowScriptManager(ref string qryScript, string connectionString, ArrayList systemTableList, string accessDBPwd, string sampleScriptPath = "")

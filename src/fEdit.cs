@@ -50,7 +50,8 @@ namespace BaseCode6
         public fEdit()
         {
             pnlFlds = new Panel { Name = "pnlFlds", Dock = DockStyle.Fill, AutoScroll = true };
-            pnlButtons = new Panel { Name = "pnlButtons", Dock = DockStyle.Bottom, Height = 38 };
+            // the panel starts at the form's width, so the right-anchored buttons keep their places
+            pnlButtons = new Panel { Name = "pnlButtons", Dock = DockStyle.Bottom, Size = new Size(544, 38) };
             btnMenu = new Button { Name = "btnMenu", Text = "Menu \u25B2", Location = new Point(6, 6), Size = new Size(70, 26) };
             lblEditInfo = new Label { Name = "lblEditInfo", AutoSize = false, Location = new Point(82, 12), Size = new Size(190, 18), Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right, ForeColor = Color.DimGray };
             btnSaveNew = new Button { Name = "btnSaveNew", Text = "Save && New", Size = new Size(90, 26), Location = new Point(278, 6), Anchor = AnchorStyles.Top | AnchorStyles.Right };

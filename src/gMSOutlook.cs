@@ -51,6 +51,28 @@ namespace BaseCode6
             }
         }
 
+        /// <summary>
+        /// Whether Outlook (or its stand-in) is here, as the preference General|OutlookInstalled says;
+        /// when it is not set yet, Outlook is looked for once and the answer saved.
+        /// </summary>
+        internal static bool OutlookInstalled()
+        {
+            string value = gPrefs.UserPrefRead("General", "OutlookInstalled", false);
+            if (value.Length == 0)
+            {
+                try
+                {
+                    value = Interaction.CreateObject("Outlook.Application", "") != null ? "1" : "0";
+                }
+                catch (Exception)
+                {
+                    value = "0";
+                }
+                gPrefs.UserPrefSave("General", "OutlookInstalled", value, false);
+            }
+            return value == "1";
+        }
+
         private static void SetValue(object item, string name, object value)
         {
             NewLateBinding.LateSet(item, null, name, new object[] { value }, null, null);

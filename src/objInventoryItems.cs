@@ -444,6 +444,12 @@ namespace BaseCode6
 
                         // The second argument is true only for a newly created row.
                         result = SaveDataRow(ref currentRow, showingWarning, false, true) > 0;
+                        // A new marker's item opens in the editor, for the user to fill in.
+                        if (result && showingWarning)
+                        {
+                            string newKeyID = currentRow[_keyFld].ToString();
+                            AddEditRecord(ref newKeyID, false, false, false, parentKeyID, parentName, true, true);
+                        }
                     }
                     else if (true == markerDeleted)
                     {
@@ -465,6 +471,9 @@ namespace BaseCode6
                     gData.ExecuteUpdateQuery(_connString, filter, false, false);
                     result = true;
                 }
+                // Removed items change the parent's totals as saved ones do.
+                if (result && !newMarker)
+                    gBase.ParentChildRecordSaved(_tableName, _parentTable, parentKeyID);
             }
             catch (Exception ex)
             {

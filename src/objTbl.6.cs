@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Drawing;
-using System.Drawing.Printing;
 using System.Globalization;
 using System.Windows.Forms;
 using Microsoft.VisualBasic.CompilerServices;
@@ -128,8 +126,8 @@ namespace BaseCode6
         }
 
         /// <summary>
-        /// The auto-number field of the rows in keyList renumbered 1..n (after the start number) in
-        /// list order; item numbers are padded to three digits.
+        /// The auto-number field of the rows in keyList renumbered in list order from the start
+        /// number, as new rows are numbered; item numbers are padded to three digits.
         /// </summary>
         internal int RenumberAutoNumbers(ArrayList keyList)
         {
@@ -137,7 +135,7 @@ namespace BaseCode6
             List<DataRow> rows = ReadSheetRows(keyList);
             for (int i = 0; i < rows.Count; i++)
             {
-                int num = checked(_autoNumStart + i + 1);
+                int num = checked(_autoNumStart + i);
                 rows[i][_autoNumField] = _autoNumIsItem ? (object)num.ToString().PadLeft(3, '0') : num;
             }
             return SaveSheetRows(rows);
@@ -245,46 +243,6 @@ namespace BaseCode6
             return deleted;
         }
 
-        /// <summary>
-        /// A record list of the rows in keyList (navigator value, then each listed field that has a
-        /// value) shown in the print preview.
-        /// </summary>
-        private void PrintWorksheetRows(ArrayList keyList)
-        {
-            string[] names = _fldNames.Split('|'), labels = _fldLabels.Split('|'), vis = _fldVisible.Split('|'), types = _fldTypes.Split('|');
-            List<string> lines = new List<string> { _formTitle, "" };
-            foreach (DataRow row in ReadSheetRows(keyList))
-            {
-                lines.Add(row[_navigatorFld].ToString());
-                for (int i = 0; i < names.Length && i < vis.Length; i++)
-                {
-                    if (vis[i].Length == 0 || names[i] == _navigatorFld || types[i] == mData.FLDTYPE_IMAGE) continue;
-                    string value = row[names[i]].ToString();
-                    if (value.Length > 0) lines.Add("     " + (labels[i].Length > 0 ? labels[i] : names[i].Replace("_", " ")) + ": " + value);
-                }
-                lines.Add("");
-            }
-            int next = 0;
-            PrintDocument doc = new PrintDocument { DocumentName = _formTitle };
-            doc.BeginPrint += (s, e) => next = 0;
-            doc.PrintPage += (s, e) =>
-            {
-                using (Font font = new Font("Arial", 9))
-                {
-                    float y = e.MarginBounds.Top, h = font.GetHeight(e.Graphics);
-                    while (next < lines.Count && y + h <= e.MarginBounds.Bottom)
-                    {
-                        e.Graphics.DrawString(lines[next++], font, Brushes.Black, e.MarginBounds.Left, y);
-                        y += h;
-                    }
-                }
-                e.HasMorePages = next < lines.Count;
-            };
-            dlgPrintPreview dlg = new dlgPrintPreview { Document = doc, IsRichTextDocument = false };
-            dlg.ShowEmailButton = false;
-            dlg.OpenPage();
-        }
-
         private void _sheet__RequestLoadData(ref DataTable dtTbl, string navigatorFilter, bool isDeletedView)
         {
             try
@@ -382,7 +340,7 @@ namespace BaseCode6
 
         private void _sheet__RequestPrintReports(ArrayList keyList)
         {
-            try { if (keyList.Count > 0) PrintWorksheetRows(keyList); }
+            try { if (keyList.Count > 0) PrintReports(keyList); }
             catch (Exception ex) { LogSheetError(ex); }
         }
 
@@ -483,6 +441,8 @@ namespace BaseCode6
         {
             try
             {
+                // a record viewed or edited before is no "unchanged edit" to skip here
+                _origRow = null;
                 ResaveTable(navigatorFilter, true, false, "");
                 ReloadSheets();
             }

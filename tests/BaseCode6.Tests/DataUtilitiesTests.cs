@@ -10,10 +10,7 @@ using Xunit;
 
 namespace BaseCode6.Tests
 {
-    /// <summary>
-    /// Data Utilities (J6 Script Manager, J7 Query Builder, dlgQryPrompt, J8 Copy SQL Database) and
-    /// the query rules they rest on.
-    /// </summary>
+    // Data Utilities: J6 Script Manager, J7 Query Builder, dlgQryPrompt, J8 Copy SQL Database, and their query rules
     public class DataUtilitiesTests
     {
         private static string _folder;
@@ -31,22 +28,17 @@ namespace BaseCode6.Tests
             return conn;
         }
 
-        private static object Call(object target, string method, params object[] args)
-        {
-            MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            return m.Invoke(target, args.Length == 0 && m.GetParameters().Length == 2 ? new object[] { null, EventArgs.Empty } : args);
-        }
+        // the handler a button or menu item calls
+        private static void Click(object target, string handler) =>
+            target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, EventArgs.Empty });
 
-        private static void SetField(object target, string field, object value)
-        {
+        private static void SetField(object target, string field, object value) =>
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-        }
 
-        /// <summary>
-        /// Runs action while a timer deals with each modal window it opens: handle (when given) acts
-        /// as the user and returns true, otherwise the window is answered with answer. Returns the
-        /// captions of the windows, in order.
-        /// </summary>
+        private static int Rows(string conn, string where) => gData.ReadDataTable(conn, "SELECT * FROM Inventory WHERE " + where).Rows.Count;
+
+        // Runs action while a timer deals with each modal window it opens: handle acts as the user (true when it
+        // did), else the window is answered with answer. Returns the windows' captions in order.
         private static List<string> WithUser(Action action, DialogResult answer, Func<Form, bool> handle = null)
         {
             var captions = new List<string>();
@@ -54,26 +46,22 @@ namespace BaseCode6.Tests
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && done.Add(f)).ToArray())
                 {
-                    if (!f.Modal || !f.Visible || done.Contains(f))
-                        continue;
-                    done.Add(f);
                     captions.Add(f.Text);
                     if (handle == null || !handle(f))
                         f.DialogResult = answer;
                 }
             };
             timer.Start();
-            try { action(); }
-            finally { timer.Stop(); timer.Dispose(); }
+            try { action(); } finally { timer.Dispose(); }
             return captions;
         }
 
         private static string RunScript(dlgScriptMgr dlg, string script)
         {
             dlg.txtScript.Text = script;
-            Call(dlg, "btnRun_Click");
+            Click(dlg, "btnRun_Click");
             return dlg.txtResults.Text;
         }
 
@@ -113,13 +101,13 @@ namespace BaseCode6.Tests
                 string res = "";
                 Assert.Equal(new[] { "Run Query?" }, WithUser(() => res = RunScript(dlg, upd), DialogResult.No));
                 Assert.Equal("2 Record(s) Tested.", res);
-                Assert.Equal(0, gData.ReadDataTable(conn, "SELECT * FROM Inventory WHERE Category_1 = 'Hardware'").Rows.Count);
+                Assert.Equal(0, Rows(conn, "Category_1 = 'Hardware'"));
                 WithUser(() => res = RunScript(dlg, upd), DialogResult.Yes);
                 Assert.Equal("Results = 2 Record(s) Updated" + Environment.NewLine + "Query Successful!", res);
-                Assert.Equal(2, gData.ReadDataTable(conn, "SELECT * FROM Inventory WHERE Category_1 = 'Hardware'").Rows.Count);
+                Assert.Equal(2, Rows(conn, "Category_1 = 'Hardware'"));
                 // the test run is rolled back, so a confirmed INSERT adds its row once
                 WithUser(() => RunScript(dlg, "INSERT INTO Inventory (KeyID, IsDeleted) VALUES ('K4', 'No')"), DialogResult.Yes);
-                Assert.Equal(4, gData.ReadDataTable(conn, "SELECT * FROM Inventory").Rows.Count);
+                Assert.Equal(4, Rows(conn, "1 = 1"));
             }
         }
 
@@ -131,8 +119,7 @@ namespace BaseCode6.Tests
             bool ok = false;
             WithUser(() => ok = mData.ShowQueryBuilder(ref query, ref tableName, ref fieldType, mData.CurrentDatabaseType, conn), DialogResult.Cancel, f =>
             {
-                var qb = f as QueryBuilderDialog;
-                if (qb == null)
+                if (!(f is QueryBuilderDialog qb))
                     return false;
                 qb.cboMasterTbl.Text = "Inventory";
                 qb.lstMasterFlds.SetItemChecked(qb.lstMasterFlds.Items.IndexOf("Location_Name"), true);
@@ -140,12 +127,12 @@ namespace BaseCode6.Tests
                 qb.cboWhereFlds.Text = "[Inventory].Number_of_Items";
                 qb.cboOps.Text = ">";
                 qb.txtWhere.Text = "2";
-                Call(qb, "btnWhereAdd_Click");
+                Click(qb, "btnWhereAdd_Click");
                 qb.cboOrderFlds.Text = "[Inventory].Location_Name";
                 qb.cboDir.Text = "DESC";
-                Call(qb, "btnOrderAdd_Click");
-                Call(qb, "btnCreateSelect_Click");
-                Call(qb, "btnOK_Click");
+                Click(qb, "btnOrderAdd_Click");
+                Click(qb, "btnCreateSelect_Click");
+                Click(qb, "btnOK_Click");
                 return true;
             });
             Assert.True(ok);
@@ -170,12 +157,11 @@ namespace BaseCode6.Tests
                     ok = dlg.PromptUserWithQuery(ref query, conn, mData.FileTypeSQLite, "");
             }, DialogResult.Cancel, f =>
             {
-                var qp = f as dlgQryPrompt;
-                if (qp == null)
+                if (!(f is dlgQryPrompt qp))
                     return false;
                 choices.AddRange(qp.ComboBox1.Items.Cast<object>().Select(o => o.ToString()));
                 qp.ComboBox1.Text = "Books";
-                Call(qp, "btnOK_Click");
+                Click(qp, "btnOK_Click");
                 return true;
             });
             Assert.True(ok);
@@ -196,14 +182,13 @@ namespace BaseCode6.Tests
             var items = new List<string>();
             List<string> captions = WithUser(() => new dlgCopySQLDB().ShowCopySQLDatabase(), DialogResult.Yes, f =>
             {
-                var dlg = f as dlgCopySQLDB;
-                if (dlg == null)
+                if (!(f is dlgCopySQLDB dlg))
                     return false;
                 items.AddRange(dlg.lstTables.Items.Cast<object>().Select(o => o.ToString()));
                 // posted, so that the timer is free to answer the message boxes the buttons show
                 dlg.BeginInvoke((Action)(() =>
                 {
-                    Call(dlg, "btnCreateScripts_Click");       // no target yet
+                    Click(dlg, "btnCreateScripts_Click");       // no target yet
                     // a target on the server, two tables, one with a filter, deleted rows excluded
                     SetField(dlg, "_sourceDBName", "SourceDB");
                     SetField(dlg, "_targetDBName", "TargetDB");
@@ -212,11 +197,12 @@ namespace BaseCode6.Tests
                     dlg.lstTables.Items.Add("Inventory : Number_of_Items > 1", true);
                     dlg.lstTables.Items.Add("Inventory_Items", true);
                     dlg.chkExcludeDeleted.Checked = true;
-                    Call(dlg, "btnCreateScripts_Click");
-                    Call(dlg, "btnOK_Click");
+                    Click(dlg, "btnCreateScripts_Click");
+                    Click(dlg, "btnOK_Click");
                 }));
                 return true;
             });
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", null);
             Assert.Contains("Inventory", items);
             Assert.Contains(gBase._tblSysSecurity, items);
             Assert.Equal("No Target Database", captions[1]);
@@ -243,17 +229,14 @@ namespace BaseCode6.Tests
         {
             var d = new DateTime(2024, 3, 7, 14, 5, 9);
             string saved = mData.CurrentConnectionString;
-            try
-            {
-                mData.CurrentConnectionString = "Data Source=" + Path.Combine(Path.GetTempPath(), "x.db") + ";";
-                Assert.Equal("'2024-03-07 14:05:09'", mData.TranslateDateToQueryString(d, false, false));
-                Assert.Equal("#03/07/2024#", mData.TranslateDateToQueryString(d, true, false));
-                Assert.Equal("#03/07/2024 14:05:09#", mData.TranslateDateToQueryString(d, true, true));
-                mData.CurrentConnectionString = mData.CreateConnectionString("myServer" + mData.SQL_DELIM + "Stock");
-                Assert.Equal("'20240307 14:05:09'", mData.TranslateDateToQueryString(d));
-                Assert.Equal("'20240307'", mData.TranslateDateToQueryString(d, false, false));
-            }
-            finally { mData.CurrentConnectionString = saved; }
+            mData.CurrentConnectionString = "Data Source=" + Path.Combine(Path.GetTempPath(), "x.db") + ";";
+            Assert.Equal("'2024-03-07 14:05:09'", mData.TranslateDateToQueryString(d, false, false));
+            Assert.Equal("#03/07/2024#", mData.TranslateDateToQueryString(d, true, false));
+            Assert.Equal("#03/07/2024 14:05:09#", mData.TranslateDateToQueryString(d, true, true));
+            mData.CurrentConnectionString = mData.CreateConnectionString("myServer" + mData.SQL_DELIM + "Stock");
+            Assert.Equal("'20240307 14:05:09'", mData.TranslateDateToQueryString(d));
+            Assert.Equal("'20240307'", mData.TranslateDateToQueryString(d, false, false));
+            mData.CurrentConnectionString = saved;
         }
 
         [Fact]

@@ -1,0 +1,276 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Windows.Forms;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using Xunit;
+
+namespace BaseCode6.Tests
+{
+    /// <summary>Text Scrambler, Mailbox, FTP Upload and Zip Code Search (jobs J9 to J12).</summary>
+    public class ToolsTests
+    {
+        // the local vsftpd of tests/ftp-server.sh
+        private const string FTP_SITE = "ftp://127.0.0.1:2121/";
+        private const string FTP_USER = "bc6ftp";
+
+        private static object Call(object o, string name, params object[] args) =>
+            o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+
+        private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+
+        private static string Unique(string name) => name + "_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        // Runs code that opens modal windows (input boxes, message boxes, dialogs), passing each to answer;
+        // one still open after 30 s is cancelled so that the run cannot hang. Returns their captions.
+        private static List<string> AnswerModals(Action run, Action<Form> answer)
+        {
+            var seen = new List<string>();
+            var done = new HashSet<Form>();
+            DateTime end = DateTime.Now.AddSeconds(30);
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in new ArrayList(Application.OpenForms))
+                    {
+                        if (!f.Modal || !f.Visible)
+                            continue;
+                        if (done.Add(f))
+                        {
+                            seen.Add(f.Text);
+                            try { answer(f); }
+                            catch (Exception) { f.DialogResult = DialogResult.Cancel; }
+                        }
+                        else if (DateTime.Now > end)
+                            f.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                timer.Start();
+                run();
+            }
+            return seen;
+        }
+
+        // types the text into an input box and presses OK
+        private static void TypeInto(Form f, string text)
+        {
+            f.Controls.OfType<TextBox>().First().Text = text;
+            f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+        }
+
+        private static string NewPdf(string folder, string title)
+        {
+            string path = Path.Combine(folder, Unique(title) + ".pdf");
+            using (var doc = new PdfDocument())
+                doc.AddPage().Owner.Save(path);
+            return path;
+        }
+
+        // ---------------------------------------------------------------- J9 Text Scrambler
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ScrambleAndUnscrambleGiveTheInputBack(bool useCharEncryption)
+        {
+            TestEnv.NewFolder();
+            using (var dlg = new dlgScrambler())
+            {
+                dlg.chkChar.Checked = useCharEncryption;
+                dlg.TextBox1.Text = "Hello World";
+                Call(dlg, "btnChange_Click", null, EventArgs.Empty);
+                string scrambled = dlg.TextBox2.Text;
+                Assert.NotEqual("", scrambled);
+                Assert.DoesNotContain("Hello", scrambled);
+                Assert.Equal(scrambled, Clipboard.GetText());
+                dlg.chkOpt.Checked = true;
+                dlg.TextBox1.Text = scrambled;
+                Call(dlg, "btnChange_Click", null, EventArgs.Empty);
+                Assert.Equal("Hello World", dlg.TextBox2.Text);
+            }
+        }
+
+        [Fact]
+        public void EmptyInputLeavesTheResultAlone()
+        {
+            TestEnv.NewFolder();
+            using (var dlg = new dlgScrambler())
+            {
+                dlg.TextBox2.Text = "previous";
+                dlg.TextBox1.Text = "";
+                Call(dlg, "btnChange_Click", null, EventArgs.Empty);
+                Assert.Equal("previous", dlg.TextBox2.Text);
+            }
+        }
+
+        // ---------------------------------------------------------------- J10 Mailbox
+
+        [Fact]
+        public void TwoPdfsAreCombinedIntoOneWithBothPages()
+        {
+            string folder = TestEnv.NewFolder();
+            string name = Unique("Combined");
+            dlgMailbox mb = gMailbox.Mailbox;
+            mb.AddDocumentFileToList(NewPdf(folder, "first"));
+            mb.AddDocumentFileToList(NewPdf(folder, "second"));
+            Assert.True(mb.btnCombine.Enabled);
+            AnswerModals(() => Call(mb, "CombineSelectedFiles"), f => TypeInto(f, name));
+            Assert.Equal(new[] { name + ".pdf" }, mb.lstFiles.Items.Cast<string>().ToArray());
+            string combined = Field<ArrayList>(mb, "_filePaths")[0].ToString();
+            using (PdfDocument doc = PdfReader.Open(combined, PdfDocumentOpenMode.Import))
+                Assert.Equal(2, doc.PageCount);
+            gMailbox.CloseMailbox();
+        }
+
+        [Fact]
+        public void EmailFromTheMailboxReachesTheOutboxWithItsAttachments()
+        {
+            string folder = TestEnv.NewFolder();
+            string outbox = Path.Combine(folder, "Outbox");
+            Environment.SetEnvironmentVariable("BASECODE6_OUTBOX", outbox);
+            try
+            {
+                dlgMailbox mb = gMailbox.Mailbox;
+                mb.AddDocumentFileToList(NewPdf(folder, "invoice"));
+                mb.AddDocumentFileToList(NewPdf(folder, "receipt"));
+                Call(mb, "SendFilesInEmail");
+                string message = File.ReadAllText(Directory.GetFiles(outbox).Single());
+                Assert.Contains("Attachments: 2", message);
+                foreach (string path in Field<ArrayList>(mb, "_filePaths"))
+                {
+                    Assert.Contains(path, message);
+                    Assert.True(File.Exists(path));
+                }
+                gMailbox.CloseMailbox();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("BASECODE6_OUTBOX", null);
+            }
+        }
+
+        [Fact]
+        public void RenameKeepsNamesAndPathsAtTheSameIndex()
+        {
+            string folder = TestEnv.NewFolder();
+            string newName = Unique("renamed");
+            dlgMailbox mb = gMailbox.Mailbox;
+            mb.AddDocumentFileToList(NewPdf(folder, "a"));
+            mb.AddDocumentFileToList(NewPdf(folder, "b"));
+            mb.lstFiles.SelectedIndex = 1;
+            AnswerModals(() => Call(mb, "miRename_Click", null, EventArgs.Empty), f => TypeInto(f, newName));
+            ArrayList names = Field<ArrayList>(mb, "_fileNames"), paths = Field<ArrayList>(mb, "_filePaths");
+            Assert.Equal(newName + ".pdf", names[1]);
+            Assert.Equal(newName + ".pdf", mb.lstFiles.Items[1]);
+            for (int i = 0; i < names.Count; i++)
+            {
+                Assert.Equal(names[i], Path.GetFileName(paths[i].ToString()));
+                Assert.True(File.Exists(paths[i].ToString()));
+            }
+            gMailbox.CloseMailbox();
+        }
+
+        [Fact]
+        public void PrintPreviewMailboxButtonAddsTheDocumentAsAPdf()
+        {
+            TestEnv.NewFolder();
+            Assert.True(gMSOutlook.OutlookInstalled());
+            Assert.Equal("1", gPrefs.UserPrefRead("General", "OutlookInstalled"));
+            var doc = new System.Drawing.Printing.PrintDocument { DocumentName = Unique("Report") };
+            int page = 0;
+            doc.BeginPrint += (s, e) => page = 0;
+            doc.PrintPage += (s, e) => { e.Graphics.DrawString("Page " + ++page, new System.Drawing.Font("Arial", 12), System.Drawing.Brushes.Black, 100, 100); e.HasMorePages = page < 2; };
+            using (var dlg = new dlgPrintPreview { Document = doc, IsRichTextDocument = false })
+                Call(dlg, "btnMailBox_Click", null, EventArgs.Empty);
+            dlgMailbox mb = gMailbox.Mailbox;
+            Assert.Equal(new[] { doc.DocumentName + ".pdf" }, mb.lstFiles.Items.Cast<string>().ToArray());
+            using (PdfDocument pdf = PdfReader.Open(Field<ArrayList>(mb, "_filePaths")[0].ToString(), PdfDocumentOpenMode.Import))
+                Assert.Equal(2, pdf.PageCount);
+            gMailbox.CloseMailbox();
+        }
+
+        // ---------------------------------------------------------------- J11 FTP Upload
+
+        private static dlgFTPUpload FtpDialogWithFile(string file)
+        {
+            Assert.True(gBase.OpenDatabase(Path.Combine(Path.GetDirectoryName(file), "Test.db")));
+            foreach (string[] p in new[] { new[] { "Local", FTP_USER }, new[] { "Wrong Password", "not-the-password" } })
+                Assert.Equal(1, gData.ExecuteUpdateQuery(mData.CurrentConnectionString, "INSERT INTO [" + gBase._tblSysFTP +
+                    "] (KeyID, Profile_Name, FTP_Site, Login_Name, Login_Password, Profile_Description) VALUES ('" + Guid.NewGuid() + "', '" + p[0] + "', '" + FTP_SITE + "', '" + FTP_USER + "', '" + p[1] + "', 'Local server')", false));
+            Assert.Equal(new[] { "Local", "Wrong Password" }, gBase.FTPProfileList().Cast<string>().ToArray());
+            gPrefs.SaveSetting("FTP_Profile", "FTPProfileName", "Local");
+            var dlg = new dlgFTPUpload();
+            dlg.ShowUploadFileListDialog(new ArrayList { file });
+            Assert.True(dlg.Visible);
+            Assert.Equal(FTP_SITE, dlg.txtSite.Text);
+            return dlg;
+        }
+
+        [Fact]
+        public void FileUploadedThroughAProfileArrivesOnTheServer()
+        {
+            string file = Path.Combine(TestEnv.NewFolder(), Unique("upload") + ".txt");
+            File.WriteAllText(file, "BaseCode6 upload test");
+            using (dlgFTPUpload dlg = FtpDialogWithFile(file))
+            {
+                Assert.Empty(AnswerModals(() => Call(dlg, "UploadFilesToSite"), f => f.DialogResult = DialogResult.No));
+                using (var web = new WebClient { Credentials = new NetworkCredential(FTP_USER, FTP_USER) })
+                    Assert.Equal("BaseCode6 upload test", web.DownloadString(FTP_SITE + Path.GetFileName(file)));
+                dlg.Close();
+            }
+        }
+
+        [Fact]
+        public void WrongFtpPasswordFailsAndIsReported()
+        {
+            string file = Path.Combine(TestEnv.NewFolder(), Unique("upload") + ".txt");
+            File.WriteAllText(file, "not sent");
+            using (dlgFTPUpload dlg = FtpDialogWithFile(file))
+            {
+                dlg.cboProfile.SelectedItem = "Wrong Password";
+                Assert.False(gBase.UploadFile(file, dlg.txtSite.Text, FTP_USER, "not-the-password"));
+                Assert.Equal(new[] { "Continue" }, AnswerModals(() => Call(dlg, "UploadFilesToSite"), f => f.DialogResult = DialogResult.No).ToArray());
+                Assert.Contains("UploadFile: " + file, File.ReadAllText(gLogs.LogFilePath));
+                dlg.Close();
+            }
+        }
+
+        // ---------------------------------------------------------------- J12 Zip Code Search
+
+        [Fact]
+        public void ZipSearchValuesAreSavedAndShownAgain()
+        {
+            TestEnv.NewFolder();
+            string[] countries = { "Canada", "United States" };
+            string country = "", zip = "";
+            int radius = 0;
+            var shown = new string[3];
+            AnswerModals(() => Assert.True(new dlgZipSearch().ShowZipSearch(ref countries, ref country, ref zip, ref radius)), f =>
+            {
+                var dlg = (dlgZipSearch)f;
+                dlg.cboCountry.Text = "Canada";
+                dlg.txtZipCode.Text = "K1A 0B1";
+                dlg.txtDistance.Text = "25";
+                Call(dlg, "btnOK_Click", null, EventArgs.Empty);
+            });
+            Assert.Equal(new object[] { "Canada", "K1A 0B1", 25 }, new object[] { country, zip, radius });
+            string c2 = "", z2 = "";
+            int r2 = 0;
+            AnswerModals(() => Assert.False(new dlgZipSearch().ShowZipSearch(ref countries, ref c2, ref z2, ref r2)), f =>
+            {
+                var dlg = (dlgZipSearch)f;
+                shown = new[] { dlg.cboCountry.Text, dlg.txtZipCode.Text, dlg.txtDistance.Text };
+                Call(dlg, "btnCancel_Click", null, EventArgs.Empty);
+            });
+            Assert.Equal("Canada", shown[0]);
+            Assert.Equal("K1A 0B1", shown[1]);
+            Assert.Equal(25m, decimal.Parse(shown[2]));
+        }
+    }
+}
