@@ -215,6 +215,8 @@ namespace BaseCode6
                 string key = dRow[mData.FLD_KEYID].ToString();
                 ListViewItem[] found = key.Length > 0 ? lvNav.Items.Find(key, false) : new ListViewItem[0];
                 bool isDeleted = dRow.Table.Columns.Contains(mData.FLD_DELETE) && string.Compare(dRow[mData.FLD_DELETE].ToString(), "Yes", true) == 0;
+                // a list filtered on the delete flag is read again: its rows change with it
+                if (isDeleteChange && _userFilterText.Contains(mData.FLD_DELETE)) return false;
                 if (isDeleteChange && isDeleted)
                 {
                     if (found.Length == 0) return false;
@@ -390,6 +392,9 @@ namespace BaseCode6
                     flds = string.Join("|", names);
                 }
                 if (flds.Length == 0) return;
+                // the delete flag is offered too: a filter on it lists the deleted records, to undelete them
+                if (_tbl != null && _tbl.Columns.Contains(mData.FLD_DELETE) && Array.IndexOf(flds.Split('|'), mData.FLD_DELETE) < 0)
+                    flds += "|" + mData.FLD_DELETE;
                 var typs = new List<string>();
                 foreach (string f in flds.Split('|'))
                     typs.Add(_tbl != null && _tbl.Columns.Contains(f) ? mData.TranslateSystemTypeToCustom(_tbl.Columns[f].DataType.ToString()) : mData.FLDTYPE_VARCHAR);

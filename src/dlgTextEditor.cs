@@ -43,7 +43,7 @@ namespace BaseCode6
             btnCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             btnCancel.Location = new Point(496, 7);
             pnlButtons.Dock = DockStyle.Bottom;
-            pnlButtons.Height = 40;
+            pnlButtons.Size = new Size(584, 40);
             pnlButtons.Controls.Add(btnOK);
             pnlButtons.Controls.Add(btnCancel);
             Controls.Add(txtEdit);

@@ -72,9 +72,9 @@ namespace BaseCode6
             _fldRequiredEx = "||||||||x|x||||||||||||";
             _fldVisibleEx = "|x|x||||x|x|x|x|x|x|x|x|x|x|x|x|x|||";
             // Number_of_Items and Total_Value are sums over the child rows that are not deleted,
-            // with [KeyID] replaced by this record's key. Display_Value follows its template, so
-            // Location "Kitchen", title "Toaster" and ref 100001 give "Kitchen - Toaster
-            // (100001)".
+            // with [KeyID] replaced by this record's key. Display_Value and Inventory_ID follow
+            // their templates, so Location "Kitchen", title "Toaster" and ref 100001 give
+            // "Toaster - 100001" and, in the navigator, "Kitchen - Toaster (100001)".
             _fldCalcsEx = "|@DEFAULT(Yes)|@DEFAULT(No)|@DEFAULT(Yes)|@EDITOR|@EDITDATENUM||@PHOTODATETIME(Image_1)||||SELECT SUM(Item_Quantity) FROM Inventory_Items WHERE Inventory_KeyID = \'[KeyID]\' AND IsDeleted = \'No\'|SELECT SUM(Appraised_Value) FROM Inventory_Items WHERE Inventory_KeyID = \'[KeyID]\' AND IsDeleted = \'No\'|@DEFAULT(No)|||||||[Photo_Title] - [Reference_No]|[Location_Name] - [Photo_Title] ([Reference_No])";
             _fldControlsEx = "txt|chktxt|chktxt|txt|txt|txt|txt-ro|txt|cbo-add|txt|txt-m|txt-ro|txt-ro|chktxt|cbo-add|cbo-add|cbo-add|txt-mmm|txt|txt-img-m|txt|txt";
             _fldButtonsEx = "|||||||||||||||||||||";

@@ -221,14 +221,23 @@ namespace BaseCode6
 
         private void _fPage__RequestSaveRecord()
         {
-            try { if (_cFlds != null) SaveFormChanges(_cFlds.PageModeCurrent == "add", true, false); }
+            try { SaveOnPage(false); }
             catch (Exception ex) { LogPageError(ex); }
         }
 
         private void _fPage__RequestSaveAddNewRecord()
         {
-            try { if (_cFlds != null) SaveFormChanges(_cFlds.PageModeCurrent == "add", true, true); }
+            try { SaveOnPage(true); }
             catch (Exception ex) { LogPageError(ex); }
+        }
+
+        /// <summary>Saves the page's record; the combo lists then offer the values it holds too.</summary>
+        private void SaveOnPage(bool addNewAfterSave)
+        {
+            if (_cFlds == null) return;
+            SaveFormChanges(_cFlds.PageModeCurrent == "add", true, addNewAfterSave);
+            ctrlFlds cFlds = _cFlds;
+            if (cFlds != null) FillLists(ref cFlds);
         }
 
         /// <summary>Cancel: the navigator's record is shown again, unchanged.</summary>
@@ -488,12 +497,13 @@ namespace BaseCode6
             doc.BeginPrint += (s, e) => next = 0;
             doc.PrintPage += (s, e) =>
             {
+                float k = PrintScale(doc, e.Graphics);
                 using (Font font = new Font("Arial", 9))
                 {
-                    float y = e.MarginBounds.Top, h = font.GetHeight(e.Graphics);
-                    while (next < lines.Count && y + h <= e.MarginBounds.Bottom)
+                    float y = e.MarginBounds.Top * k, h = font.GetHeight(e.Graphics);
+                    while (next < lines.Count && y + h <= e.MarginBounds.Bottom * k)
                     {
-                        e.Graphics.DrawString(lines[next++], font, Brushes.Black, e.MarginBounds.Left, y);
+                        e.Graphics.DrawString(lines[next++], font, Brushes.Black, e.MarginBounds.Left * k, y);
                         y += h;
                     }
                 }
@@ -502,7 +512,19 @@ namespace BaseCode6
             return doc;
         }
 
-        /// <summary>Labels of 2.625 x 1 inch (three across on a letter sheet), filled row by row.</summary>
+        /// <summary>
+        /// libgdiplus (Mono) prints text at positions taken in points whatever the page unit, while
+        /// its preview keeps the page unit: printing there draws in points, and the returned factor
+        /// turns hundredths of an inch into points. Elsewhere 1.
+        /// </summary>
+        private static float PrintScale(PrintDocument doc, Graphics g)
+        {
+            if (Type.GetType("Mono.Runtime") == null || doc.PrintController.IsPreview) return 1f;
+            g.PageUnit = GraphicsUnit.Point;
+            return 0.72f;
+        }
+
+        /// <summary>Labels of 2.625 x 1 inch (two across within a letter sheet's 1-inch margins), filled row by row.</summary>
         private PrintDocument LabelsDocument(List<string> labels)
         {
             int next = 0;
@@ -513,12 +535,13 @@ namespace BaseCode6
                 Rectangle m = e.MarginBounds;
                 const float labelW = 262.5f, labelH = 100f;
                 int cols = Math.Max(1, (int)(m.Width / labelW)), rowsPerPage = Math.Max(1, (int)(m.Height / labelH));
+                float k = PrintScale(doc, e.Graphics);
                 using (Font font = new Font("Arial", 9))
                 {
                     for (int r = 0; r < rowsPerPage && next < labels.Count; r++)
                         for (int c = 0; c < cols && next < labels.Count; c++)
                         {
-                            RectangleF box = new RectangleF(m.Left + c * labelW + 8, m.Top + r * labelH + 8, labelW - 16, labelH - 16);
+                            RectangleF box = new RectangleF((m.Left + c * labelW + 8) * k, (m.Top + r * labelH + 8) * k, (labelW - 16) * k, (labelH - 16) * k);
                             e.Graphics.DrawString(labels[next++], font, Brushes.Black, box);
                         }
                 }
