@@ -189,12 +189,12 @@ namespace BaseCode6
 
                     var strUpdFilePath = strFName + strVal;
 
-                    // A file already in the temp folder is not copied onto itself. Copy does not
-                    // overwrite, so if another file of that name exists there, it throws and the
-                    // file is not listed.
+                    // A file already in the temp folder is not copied onto itself. A file of that
+                    // name left there (not listed, e.g. after a merge or an earlier session) is
+                    // replaced.
                     if (filePath != strUpdFilePath)
                     {
-                        System.IO.File.Copy(filePath, strUpdFilePath);
+                        System.IO.File.Copy(filePath, strUpdFilePath, true);
                     }
 
 

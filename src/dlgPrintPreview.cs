@@ -459,10 +459,7 @@ namespace BaseCode6
         private string SaveDocumentAsPdf()
         {
             string name = gText.CleanupTableName(Document.DocumentName, true);
-            // the Mailbox's own working folder, so that it lists the file without copying it
-            string folder = gFiles.GetTempDirectory() + gFiles.TempFolderName() + System.IO.Path.DirectorySeparatorChar;
-            System.IO.Directory.CreateDirectory(folder);
-            string path = folder + (name.Length > 0 ? name : "Document") + ".pdf";
+            string path = gFiles.GetTempDirectory() + (name.Length > 0 ? name : "Document") + ".pdf";
             return gPDFUtils.SavePrintDocument(Document, path) ? path : "";
         }
 

@@ -136,7 +136,8 @@ namespace BaseCode6
             };
 
             ssPage = new StatusStrip();
-            lblEditInfo = new ToolStripStatusLabel { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
+            // a blank text gives Mono's status strip its height before the first message
+            lblEditInfo = new ToolStripStatusLabel(" ") { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
             ssPage.Items.Add(lblEditInfo);
 
             Font = new Font("Arial", 9f);

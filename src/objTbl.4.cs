@@ -208,7 +208,7 @@ namespace BaseCode6
                     DataRow row = ReadDataRow(recordKeyID, "", "", false);
                     if (row != null && row[_deleteFld].ToString() != "Yes")
                         MessageBox.Show("This record is not marked for deletion.", "Undelete", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    else if (DeleteRecord(ref recordKeyID, true, false, true))
+                    else if (DeleteRecord(ref recordKeyID, true, false, true) && CurrentPageKey() == recordKeyID)
                         ShowRowOnPage(recordKeyID, "");
                 }
                 else

@@ -9,6 +9,7 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -175,7 +176,8 @@ namespace BaseCode6
 
         /// <summary>
         /// MAX, MIN, SUM, COUNT or AVG of a field over the rows of filterText, as text ("" when
-        /// there are none).
+        /// there are none). MAX and MIN of a text field whose values are all numbers (an auto
+        /// number kept as VARCHAR) compare them as numbers, so "100000" is above "42".
         /// </summary>
         internal string ReadAggregateValue(string fieldName, string filterText, string aggregateType)
         {
@@ -183,9 +185,23 @@ namespace BaseCode6
             {
                 string agg = (aggregateType ?? "").Trim().ToUpper();
                 if (Array.IndexOf(new[] { "MAX", "MIN", "SUM", "COUNT", "AVG" }, agg) < 0) return "";
-                string sql = "SELECT " + agg + "([" + fieldName + "]) FROM [" + _tableName + "]";
-                if (!string.IsNullOrEmpty(filterText)) sql += " WHERE " + filterText;
-                DataTable dt = QueryTable(_connString, sql, _tableName);
+                string where = string.IsNullOrEmpty(filterText) ? "" : " WHERE " + filterText;
+                int i = Array.IndexOf(_fldNames.Split('|'), fieldName);
+                if ((agg == "MAX" || agg == "MIN") && i >= 0 && _fldTypes.Split('|')[i] == mData.FLDTYPE_VARCHAR)
+                {
+                    List<decimal> nums = new List<decimal>();
+                    bool allNumbers = true;
+                    foreach (DataRow r in QueryTable(_connString, "SELECT [" + fieldName + "] FROM [" + _tableName + "]" + where, _tableName).Rows)
+                    {
+                        string v = r[0].ToString().Trim();
+                        decimal d;
+                        if (v.Length == 0) continue;
+                        if (!decimal.TryParse(v, NumberStyles.Number, CultureInfo.InvariantCulture, out d)) { allNumbers = false; break; }
+                        nums.Add(d);
+                    }
+                    if (allNumbers) return nums.Count == 0 ? "" : (agg == "MAX" ? nums.Max() : nums.Min()).ToString(CultureInfo.InvariantCulture);
+                }
+                DataTable dt = QueryTable(_connString, "SELECT " + agg + "([" + fieldName + "]) FROM [" + _tableName + "]" + where, _tableName);
                 return dt.Rows.Count > 0 ? Convert.ToString(dt.Rows[0][0], CultureInfo.InvariantCulture) : "";
             }
             catch (Exception ex)

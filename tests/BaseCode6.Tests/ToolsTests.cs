@@ -72,6 +72,14 @@ namespace BaseCode6.Tests
             return path;
         }
 
+        // closes the shared mailbox and deletes the temp copies it listed
+        private static void CloseMailbox(dlgMailbox mb)
+        {
+            foreach (string path in Field<ArrayList>(mb, "_filePaths").ToArray())
+                File.Delete(path);
+            gMailbox.CloseMailbox();
+        }
+
         // ---------------------------------------------------------------- J9 Text Scrambler
 
         [Theory]
@@ -125,7 +133,7 @@ namespace BaseCode6.Tests
             string combined = Field<ArrayList>(mb, "_filePaths")[0].ToString();
             using (PdfDocument doc = PdfReader.Open(combined, PdfDocumentOpenMode.Import))
                 Assert.Equal(2, doc.PageCount);
-            gMailbox.CloseMailbox();
+            CloseMailbox(mb);
         }
 
         [Fact]
@@ -147,7 +155,7 @@ namespace BaseCode6.Tests
                     Assert.Contains(path, message);
                     Assert.True(File.Exists(path));
                 }
-                gMailbox.CloseMailbox();
+                CloseMailbox(mb);
             }
             finally
             {
@@ -173,7 +181,7 @@ namespace BaseCode6.Tests
                 Assert.Equal(names[i], Path.GetFileName(paths[i].ToString()));
                 Assert.True(File.Exists(paths[i].ToString()));
             }
-            gMailbox.CloseMailbox();
+            CloseMailbox(mb);
         }
 
         [Fact]
@@ -192,7 +200,7 @@ namespace BaseCode6.Tests
             Assert.Equal(new[] { doc.DocumentName + ".pdf" }, mb.lstFiles.Items.Cast<string>().ToArray());
             using (PdfDocument pdf = PdfReader.Open(Field<ArrayList>(mb, "_filePaths")[0].ToString(), PdfDocumentOpenMode.Import))
                 Assert.Equal(2, pdf.PageCount);
-            gMailbox.CloseMailbox();
+            CloseMailbox(mb);
         }
 
         // ---------------------------------------------------------------- J11 FTP Upload

@@ -1,0 +1,349 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BaseCode6.Tests
+{
+    // J3: the Inventory page, its navigator and field form, and the record rules they rest on
+    public class InventoryPageTests
+    {
+        private objInventory _inv;
+
+        private void Open()
+        {
+            gApp.CloseAppObject("Inventory");
+            gApp.CloseAppObject("Inventory_Items");
+            Assert.True(gBase.OpenDatabase(Path.Combine(TestEnv.NewFolder(), "inv.db")));
+            bool was = false;
+            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory"));
+            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory_Items"));     // its sums read the items
+            _inv = (objInventory)gApp.ReferenceToTableObject("Inventory");
+        }
+
+        private fPage Page => _inv._fPage;
+        private ctrlFlds Flds => _inv._cFlds;
+        private string[] Listed => _inv._cNav.lvNav.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+
+        // New on the page, the values typed into the form, then Save
+        private void AddOnPage(string location, string title)
+        {
+            Page.btnNew.PerformClick();
+            Flds.SetFieldValue(location, "Location_Name");
+            Flds.SetFieldValue(title, "Photo_Title");
+            Page.btnSave.PerformClick();
+        }
+
+        private DataRow SaveRow(string location, string title, string refNo = "")
+        {
+            DataRow row = _inv.CreateNewRecord(true, false);
+            row["Location_Name"] = location;
+            row["Photo_Title"] = title;
+            if (refNo.Length > 0) row["Reference_No"] = refNo;
+            Assert.Equal(1, _inv.SaveDataRow(ref row, true, false));
+            return row;
+        }
+
+        private void Select(string text) => _inv._cNav.lvNav.Items.Cast<ListViewItem>().Single(i => i.Text == text).Selected = true;
+
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        // Runs action while a timer acts as the user on each modal window it opens: handle deals with
+        // it (returns true) or it is answered with answer. Returns the windows' captions.
+        private static List<string> WithUser(Action action, DialogResult answer, Func<Form, bool> handle = null)
+        {
+            var captions = new List<string>();
+            var done = new HashSet<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && done.Add(f)).ToArray())
+                {
+                    captions.Add(f.Text);
+                    if (handle == null || !handle(f)) f.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            try { action(); } finally { timer.Dispose(); }
+            return captions;
+        }
+
+        // the user's filter typed into dlgFilterMini from the navigator's Filter button
+        private void FilterOnPage(string field, string op, string value)
+        {
+            WithUser(() => _inv._cNav.btnFilter.PerformClick(), DialogResult.Cancel, f =>
+            {
+                var dlg = f as dlgFilterMini;
+                if (dlg == null) return false;
+                dlg.cboWhereFlds.Text = field;
+                dlg.cboOps.Text = op;
+                dlg.txtWhere.Text = value;
+                dlg.btnOK.PerformClick();
+                return true;
+            });
+        }
+
+        [Fact]
+        public void NewRecordSavedOnThePageIsListedNumberedCalculatedAndEdited()
+        {
+            Open();
+            try
+            {
+                _inv.OpenFormPage();
+                Assert.Empty(Listed);
+                Page.btnNew.PerformClick();
+                Assert.Equal("add", Flds.PageModeCurrent);
+                Assert.Equal("100000", Flds.GetFieldValue("Reference_No"));
+                Flds.SetFieldValue("Kitchen", "Location_Name");
+                Flds.SetFieldValue("Toaster", "Photo_Title");
+                Flds.SetFieldValue("Appliances", "Category_1");
+                Page.btnSaveNew.PerformClick();                 // Save & New: saved, and the next one begins
+                Assert.Equal("add", Flds.PageModeCurrent);
+                Assert.Equal("100001", Flds.GetFieldValue("Reference_No"));
+                Flds.SetFieldValue("Office", "Location_Name");
+                Flds.SetFieldValue("Lamp", "Photo_Title");
+                Page.btnSave.PerformClick();
+                Assert.Equal("none", Flds.PageModeCurrent);
+                Assert.Equal(new[] { "Kitchen - Toaster (100000)", "Office - Lamp (100001)" }, Listed);
+
+                DataRow row = _inv.ReadDataRow("", "Kitchen - Toaster (100000)", "", false);
+                Assert.Equal("100000", row["Reference_No"]);
+                Assert.Equal("Toaster - 100000", row["Display_Value"]);
+                Assert.Equal(gBase.UserName(), row["Editor"]);
+                Assert.InRange(DateTime.FromOADate(Convert.ToDouble(row["EditDate"])), DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow.AddMinutes(1));
+                Assert.Equal("Yes", row["IsActive"]);
+                Assert.Equal("No", row["IsDeleted"]);
+
+                // selecting shows the record; Edit and Save change its navigator entry
+                Select("Kitchen - Toaster (100000)");
+                Assert.Equal("Toaster", Flds.GetFieldValue("Photo_Title"));
+                Page.btnEdit.PerformClick();
+                Assert.Equal("edit", Flds.PageModeCurrent);
+                Flds.SetFieldValue("Toaster Oven", "Photo_Title");
+                Page.btnSave.PerformClick();
+                Assert.Contains("Kitchen - Toaster Oven (100000)", Listed);
+                Assert.DoesNotContain("Kitchen - Toaster (100000)", Listed);
+                Assert.Equal("Toaster Oven - 100000", _inv.ReadDataRow(row["KeyID"].ToString(), "", "", false)["Display_Value"]);
+
+                // the combo lists offer the values already saved
+                Page.btnNew.PerformClick();
+                Assert.Equal(new object[] { "Kitchen", "Office" }, ((ComboBox)Flds.FindMyControl("Location_Name")).Items.Cast<object>().Where(o => o.ToString().Length > 0));
+                Assert.Contains("Appliances", ((ComboBox)Flds.FindMyControl("Category_1")).Items.Cast<object>());
+                Page.btnCancel.PerformClick();
+                Assert.Equal("none", Flds.PageModeCurrent);
+                Assert.Equal(2, _inv.ReadTableData(false, 0, "", "", false, false, false).Rows.Count);
+            }
+            finally { _inv.CloseFormPage(); }
+        }
+
+        [Fact]
+        public void SaveWithoutLocationIsRefusedWithAMessageAndNothingIsWritten()
+        {
+            Open();
+            try
+            {
+                _inv.OpenFormPage();
+                Page.btnNew.PerformClick();
+                Flds.SetFieldValue("Lamp", "Photo_Title");
+                List<string> captions = WithUser(() => Page.btnSave.PerformClick(), DialogResult.OK);
+                Assert.Equal(new[] { "Required Fields" }, captions);
+                Assert.Equal("add", Flds.PageModeCurrent);       // still open for the user to fill in
+                Assert.Empty(_inv.ReadTableData(false, 0, "", "", false, false, false).Rows);
+            }
+            finally { _inv.CloseFormPage(); }
+            DataRow row = _inv.CreateNewRecord(true, false);
+            row["Location_Name"] = "  ";
+            row["Photo_Title"] = "Lamp";
+            Assert.Equal(-1, _inv.SaveDataRow(ref row, true, false));
+        }
+
+        [Fact]
+        public void ReferenceNumbersStartAtTheDesignStartAndCountPastTheHighestEvenDeleted()
+        {
+            Open();
+            Assert.Equal("100000", _inv.NextAutoNumber(""));
+            SaveRow("Attic", "Old number", "42");                // a number below the start is passed over
+            Assert.Equal("100000", SaveRow("Attic", "Trunk")["Reference_No"]);
+            Assert.Equal("100001", SaveRow("Attic", "Chair")["Reference_No"]);
+            DataRow last = SaveRow("Attic", "Imported", "100007");
+            string key = last["KeyID"].ToString();
+            Assert.True(_inv.DeleteRecord(ref key, false));
+            Assert.Equal("100008", SaveRow("Attic", "Lamp")["Reference_No"]);
+            Assert.Equal("100009", _inv.CreateNewRecord(true, false)["Reference_No"]);
+        }
+
+        [Fact]
+        public void RecalculateRecordAppliesEachKindOfCalculation()
+        {
+            Open();
+            DataRow row = SaveRow("Kitchen", "Toaster");
+            string key = row["KeyID"].ToString();
+            // the SQL sums count the record's own items that are not deleted
+            foreach (var item in new[] { ("No", 2, 10.5), ("No", 3, 4.5), ("Yes", 100, 1000.0) })
+                gData.ExecuteUpdateQuery(mData.CurrentConnectionString, "INSERT INTO Inventory_Items (KeyID, Inventory_KeyID, IsDeleted, Item_Quantity, Appraised_Value) VALUES ('"
+                    + mData.CreateUniqueID() + "', '" + key + "', '" + item.Item1 + "', " + item.Item2 + ", " + item.Item3.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")", false, false);
+            // values the calculations replace, written without them
+            DataRow stored = _inv.ReadDataRow(key, "", "", false);
+            stored["IsActive"] = "";
+            stored["Entry_Status"] = "Yes";
+            stored["Editor"] = "someone";
+            stored["EditDate"] = 1;
+            stored["Photo_Title"] = "Kettle";
+            stored["Image_1"] = PhotoTaken(new DateTime(2021, 6, 15, 14, 30, 0));
+            Assert.True(_inv.SaveDataRowNoChecks(ref stored, false));
+
+            Assert.True(_inv.RecalculateRecord(true, key));
+            DataRow r = _inv.ReadDataRow(key, "", "", false);
+            Assert.Equal(5L, Convert.ToInt64(r["Number_of_Items"]));
+            Assert.Equal(15.0, Convert.ToDouble(r["Total_Value"]));
+            Assert.Equal("Yes", r["IsActive"]);                  // @DEFAULT fills an empty value
+            Assert.Equal("Yes", r["Entry_Status"]);              // and keeps one that is there
+            Assert.Equal(gBase.UserName(), r["Editor"]);         // @EDITOR
+            Assert.True(Convert.ToDouble(r["EditDate"]) > DateTime.UtcNow.AddMinutes(-5).ToOADate());   // @EDITDATENUM
+            Assert.Equal(new DateTime(2021, 6, 15, 14, 30, 0), Convert.ToDateTime(r["Picture_Taken_Date"]));   // @PHOTODATETIME(Image_1)
+            Assert.Equal("Kettle - 100000", r["Display_Value"]);                     // [Field] templates
+            Assert.Equal("Kitchen - Kettle (100000)", r["Inventory_ID"]);
+        }
+
+        // a JPEG whose EXIF DateTime (0x0132) is taken
+        private static byte[] PhotoTaken(DateTime taken)
+        {
+            byte[] jpg;
+            using (var bmp = new Bitmap(16, 16))
+            using (var ms = new MemoryStream())
+            {
+                bmp.Save(ms, ImageFormat.Jpeg);
+                jpg = ms.ToArray();
+            }
+            byte[] date = System.Text.Encoding.ASCII.GetBytes(taken.ToString("yyyy:MM:dd HH:mm:ss") + "\0");
+            var tiff = new List<byte> { 0x49, 0x49, 0x2A, 0, 8, 0, 0, 0, 1, 0, 0x32, 0x01, 2, 0, 20, 0, 0, 0, 26, 0, 0, 0, 0, 0, 0, 0 };
+            tiff.AddRange(date);
+            var app1 = new List<byte> { 0xFF, 0xE1, 0, (byte)(2 + 6 + tiff.Count) };
+            app1.AddRange(System.Text.Encoding.ASCII.GetBytes("Exif\0\0"));
+            app1.AddRange(tiff);
+            return jpg.Take(2).Concat(app1).Concat(jpg.Skip(2)).ToArray();
+        }
+
+        [Fact]
+        public void SameInventoryIdIsRefusedUnlessTheOtherIsDeletedOrItIsTheSameRecord()
+        {
+            Open();
+            try
+            {
+                _inv.OpenFormPage();
+                DataRow first = SaveRow("Kitchen", "Toaster");
+                DataRow twin = _inv.CreateNewRecord(true, false);
+                twin["Location_Name"] = "Kitchen";
+                twin["Photo_Title"] = "Toaster";
+                twin["Reference_No"] = "100000";
+                Assert.Equal(-2, _inv.SaveDataRow(ref twin, true, false));
+                Assert.Single(_inv.ReadTableData(false, 0, "", "", false, false, false).Rows);
+                first["Comments"] = "resaved";
+                Assert.Equal(1, _inv.SaveDataRow(ref first, false, false));
+                string key = first["KeyID"].ToString();
+                Assert.True(_inv.DeleteRecord(ref key, false));
+                twin["KeyID"] = mData.CreateUniqueID();
+                Assert.Equal(1, _inv.SaveDataRow(ref twin, true, false));
+            }
+            finally { _inv.CloseFormPage(); }
+        }
+
+        [Fact]
+        public void DeletedRecordLeavesTheListAndIsUndeletedFromTheDeletedFilter()
+        {
+            Open();
+            try
+            {
+                _inv.OpenFormPage();
+                AddOnPage("Kitchen", "Toaster");
+                AddOnPage("Office", "Lamp");
+                Select("Office - Lamp (100001)");
+                Assert.Equal(new[] { "Ready?" }, WithUser(() => Page.btnDelete.PerformClick(), DialogResult.Yes));
+                Assert.Equal(new[] { "Kitchen - Toaster (100000)" }, Listed);
+                Assert.Equal("Toaster", Flds.GetFieldValue("Photo_Title"));
+                Assert.Equal("Yes", _inv.ReadDataRow("", "Office - Lamp (100001)", "", false)["IsDeleted"]);
+
+                FilterOnPage("IsDeleted", "=", "Yes");
+                Assert.Equal(new[] { "Office - Lamp (100001)" }, Listed);
+                Assert.Equal("Yes", Flds.GetFieldValue("IsDeleted"));
+                Assert.Equal(new[] { "Ready?" }, WithUser(() => Page.btnUndelete.PerformClick(), DialogResult.Yes));
+                Assert.Empty(Listed);
+                FilterOnPage("", "", "");
+                Assert.Equal(new[] { "Kitchen - Toaster (100000)", "Office - Lamp (100001)" }, Listed);
+                Assert.Equal("No", _inv.ReadDataRow("", "Office - Lamp (100001)", "", false)["IsDeleted"]);
+            }
+            finally { _inv.CloseFormPage(); }
+        }
+
+        [Fact]
+        public void UserFilterNarrowsTheListIsKeptAndSurvivesReopening()
+        {
+            Open();
+            SaveRow("Kitchen", "Toaster");
+            SaveRow("Office", "Lamp");
+            SaveRow("Back Office", "Desk");
+            try
+            {
+                _inv.OpenFormPage();
+                FilterOnPage("Location_Name", "LIKE", "Office");
+                Assert.Equal("Location_Name LIKE '%Office%'", gPrefs.UserFilterByTable("Inventory"));
+                Assert.Equal(new[] { "Back Office - Desk (100002)", "Office - Lamp (100001)" }, Listed);
+                Assert.Equal("User Filter = Location Name LIKE '%Office%'", _inv._cNav.lblFilter.Text);
+                FilterOnPage("Number_of_Items", ">=", "0");
+                Assert.Equal("Number_of_Items >= 0", gPrefs.UserFilterByTable("Inventory"));
+                Assert.Equal(3, Listed.Length);
+                FilterOnPage("Location_Name", "=", "O'Brien's");
+                Assert.Equal("Location_Name = 'O''Brien''s'", gPrefs.UserFilterByTable("Inventory"));
+                Assert.Empty(Listed);
+                FilterOnPage("Location_Name", "<>", "Kitchen");
+            }
+            finally { _inv.CloseFormPage(); }
+            gApp.CloseAppObject("Inventory");
+            bool was = false;
+            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory"));
+            _inv = (objInventory)gApp.ReferenceToTableObject("Inventory");
+            try
+            {
+                _inv.OpenFormPage();
+                Assert.Equal(new[] { "Back Office - Desk (100002)", "Office - Lamp (100001)" }, Listed);
+            }
+            finally { _inv.CloseFormPage(); }
+        }
+
+        [Fact]
+        public void TextSearchListsTheMatchingRecordsUntilCleared()
+        {
+            Open();
+            SaveRow("Kitchen", "Toaster");
+            SaveRow("Office", "Kitchen chair");
+            DataRow gone = SaveRow("Kitchen", "Old kettle");
+            string key = gone["KeyID"].ToString();
+            Assert.True(_inv.DeleteRecord(ref key, false));
+            SaveRow("Garage", "Drill");
+            try
+            {
+                _inv.OpenFormPage();
+                Assert.Equal(3, Listed.Length);
+                WithUser(() => Page.miTextSearch.PerformClick(), DialogResult.Cancel, f =>
+                {
+                    All(f).OfType<TextBox>().First().Text = "kitchen";
+                    All(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                    return true;
+                });
+                Assert.Equal(new[] { "Kitchen - Toaster (100000)", "Office - Kitchen chair (100001)" }, Listed.OrderBy(s => s).ToArray());
+                Assert.Equal("User Filter Suspended", _inv._cNav.lblFilter.Text);
+                _inv._cNav.btnClear.PerformClick();
+                Assert.Equal(3, Listed.Length);
+                // the navigator's own search box narrows the list on the navigator field
+                _inv._cNav.txtSearch.Text = "dri";
+                Assert.Equal(new[] { "Garage - Drill (100003)" }, Listed);
+            }
+            finally { _inv.CloseFormPage(); }
+        }
+    }
+}
