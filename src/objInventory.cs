@@ -530,10 +530,10 @@ namespace BaseCode6
                                 // fileName comes back empty, the row is neither filled nor saved.
                                 var dR = this.CreateNewRecord(true, false);
                                 var prodName = System.IO.Path.GetFileNameWithoutExtension(imgPath);
-                                var folderName = filePath.TrimEnd('\\');
+                                var folderName = filePath.TrimEnd('\\', '/');
                                 // Only the last folder segment becomes the location. Both
                                 // "C:\Photos\Kitchen" and "C:\Photos\Kitchen\" give "Kitchen".
-                                folderName = folderName.Substring(folderName.LastIndexOf("\\") + 1);
+                                folderName = folderName.Substring(folderName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
 
                                 fileName = doResize ? gImages.ResizeImageToNewFile(imgPath, maxW, maxH) : imgPath;
 

@@ -441,8 +441,6 @@ namespace BaseCode6
         {
             try
             {
-                // a record viewed or edited before is no "unchanged edit" to skip here
-                _origRow = null;
                 ResaveTable(navigatorFilter, true, false, "");
                 ReloadSheets();
             }

@@ -413,6 +413,7 @@ namespace BaseCode6
                 if (promptUser && MessageBox.Show("Recalculate and resave " + dt.Rows.Count.ToString() + " " + _formTitle + " record(s)?", "Resave Table?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                     return 0;
                 _isImporting = true;
+                _origRow = null; // every row is saved, not only the ones that differ from the last viewed
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     gWait.ShowProgressBar("Resaving " + (i + 1).ToString() + " of " + dt.Rows.Count.ToString() + "...");

@@ -164,7 +164,7 @@ namespace BaseCode6
                 if (dRow != null)
                 {
 
-                    user = Conversions.ToString(dRow[mData.FLD_EDITOR]);
+                    user = dRow[mData.FLD_EDITOR].ToString();
 
                     // convert the UserName in dRow to a DisplayName
                     if (user.Length > 0)
