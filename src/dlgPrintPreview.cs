@@ -503,15 +503,18 @@ namespace BaseCode6
                 Height = checked((int)Math.Round(Screen.PrimaryScreen.Bounds.Height * 0.90));
                 PrintPreviewControl.AutoZoom = true;
                 // The base PrintPreviewDialog builds its own toolbar. Its buttons are found by
-                // their internal names ("ToolStrip1", "onepageToolStripButton" and so on). If any
-                // name is missing, the cast or member access throws and the rest of the setup is
-                // skipped and logged.
+                // their internal names ("ToolStrip1", "onepageToolStripButton" and so on). If a
+                // name other than these is missing, the cast or member access throws and the rest
+                // of the setup is skipped and logged.
                 myToolbar = (ToolStrip)Controls["ToolStrip1"];
                 if (myToolbar == null)
                 {
                     // Mono's PrintPreviewDialog has a ToolBar of its own (pages and zoom; its Print
                     // button does nothing), so Close, Print and the buttons below go on a ToolStrip
-                    // of ours.
+                    // of ours. Its preview control is anchored, not docked: docked last, it fills
+                    // what the toolbars and the status strip leave.
+                    PrintPreviewControl.Dock = DockStyle.Fill;
+                    PrintPreviewControl.BringToFront();
                     myToolbar = new ToolStrip();
                     myToolbar.Items.Add(new ToolStripButton { Name = "CloseToolStripButton", Text = "Close" });
                     myToolbar.Items.Add(new ToolStripButton { Name = "PrintToolStripButton" });

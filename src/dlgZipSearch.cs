@@ -454,7 +454,7 @@ namespace BaseCode6
                         // When the caller passes a country and it is in the list, the combo box is
                         // locked so the user cannot change it; a country that came only from the
                         // saved preference stays editable.
-                        if (Operators.CompareString(vItem, countryName, false) == 0)
+                        if (countryName.Length > 0 && Operators.CompareString(vItem, countryName, false) == 0)
                             withBlock.Enabled = false;
                     }
                 }

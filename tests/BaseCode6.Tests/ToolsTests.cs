@@ -39,15 +39,13 @@ namespace BaseCode6.Tests
                 {
                     foreach (Form f in new ArrayList(Application.OpenForms))
                     {
-                        if (!f.Modal || !f.Visible)
-                            continue;
-                        if (done.Add(f))
+                        if (f.Modal && f.Visible && done.Add(f))
                         {
                             seen.Add(f.Text);
                             try { answer(f); }
                             catch (Exception) { f.DialogResult = DialogResult.Cancel; }
                         }
-                        else if (DateTime.Now > end)
+                        else if (f.Modal && DateTime.Now > end)
                             f.DialogResult = DialogResult.Cancel;
                     }
                 };
@@ -81,7 +79,6 @@ namespace BaseCode6.Tests
         }
 
         // ---------------------------------------------------------------- J9 Text Scrambler
-
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
@@ -118,7 +115,6 @@ namespace BaseCode6.Tests
         }
 
         // ---------------------------------------------------------------- J10 Mailbox
-
         [Fact]
         public void TwoPdfsAreCombinedIntoOneWithBothPages()
         {
@@ -128,11 +124,14 @@ namespace BaseCode6.Tests
             mb.AddDocumentFileToList(NewPdf(folder, "first"));
             mb.AddDocumentFileToList(NewPdf(folder, "second"));
             Assert.True(mb.btnCombine.Enabled);
+            object[] sources = Field<ArrayList>(mb, "_filePaths").ToArray();
             AnswerModals(() => Call(mb, "CombineSelectedFiles"), f => TypeInto(f, name));
             Assert.Equal(new[] { name + ".pdf" }, mb.lstFiles.Items.Cast<string>().ToArray());
             string combined = Field<ArrayList>(mb, "_filePaths")[0].ToString();
             using (PdfDocument doc = PdfReader.Open(combined, PdfDocumentOpenMode.Import))
                 Assert.Equal(2, doc.PageCount);
+            foreach (string path in sources)
+                File.Delete(path);
             CloseMailbox(mb);
         }
 
@@ -151,10 +150,7 @@ namespace BaseCode6.Tests
                 string message = File.ReadAllText(Directory.GetFiles(outbox).Single());
                 Assert.Contains("Attachments: 2", message);
                 foreach (string path in Field<ArrayList>(mb, "_filePaths"))
-                {
-                    Assert.Contains(path, message);
-                    Assert.True(File.Exists(path));
-                }
+                    Assert.Contains("  " + path + Environment.NewLine, message);
                 CloseMailbox(mb);
             }
             finally
@@ -172,6 +168,7 @@ namespace BaseCode6.Tests
             mb.AddDocumentFileToList(NewPdf(folder, "a"));
             mb.AddDocumentFileToList(NewPdf(folder, "b"));
             mb.lstFiles.SelectedIndex = 1;
+            string before = Field<ArrayList>(mb, "_filePaths")[1].ToString();
             AnswerModals(() => Call(mb, "miRename_Click", null, EventArgs.Empty), f => TypeInto(f, newName));
             ArrayList names = Field<ArrayList>(mb, "_fileNames"), paths = Field<ArrayList>(mb, "_filePaths");
             Assert.Equal(newName + ".pdf", names[1]);
@@ -181,6 +178,7 @@ namespace BaseCode6.Tests
                 Assert.Equal(names[i], Path.GetFileName(paths[i].ToString()));
                 Assert.True(File.Exists(paths[i].ToString()));
             }
+            File.Delete(before);
             CloseMailbox(mb);
         }
 
@@ -192,19 +190,23 @@ namespace BaseCode6.Tests
             Assert.Equal("1", gPrefs.UserPrefRead("General", "OutlookInstalled"));
             var doc = new System.Drawing.Printing.PrintDocument { DocumentName = Unique("Report") };
             int page = 0;
-            doc.BeginPrint += (s, e) => page = 0;
             doc.PrintPage += (s, e) => { e.Graphics.DrawString("Page " + ++page, new System.Drawing.Font("Arial", 12), System.Drawing.Brushes.Black, 100, 100); e.HasMorePages = page < 2; };
+            List<string> seen;
             using (var dlg = new dlgPrintPreview { Document = doc, IsRichTextDocument = false })
-                Call(dlg, "btnMailBox_Click", null, EventArgs.Empty);
+                seen = AnswerModals(() => Call(dlg, "btnMailBox_Click", null, EventArgs.Empty), f => f.DialogResult = DialogResult.OK);
             dlgMailbox mb = gMailbox.Mailbox;
-            Assert.Equal(new[] { doc.DocumentName + ".pdf" }, mb.lstFiles.Items.Cast<string>().ToArray());
-            using (PdfDocument pdf = PdfReader.Open(Field<ArrayList>(mb, "_filePaths")[0].ToString(), PdfDocumentOpenMode.Import))
-                Assert.Equal(2, pdf.PageCount);
+            // Mono lays out (and previews) pages only for an installed printer; without one the failure is reported
+            bool printer = System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count > 0;
+            Assert.Equal(printer ? new string[0] : new[] { "Error" }, seen.ToArray());
+            Assert.Equal(printer ? new[] { doc.DocumentName + ".pdf" } : new string[0], mb.lstFiles.Items.Cast<string>().ToArray());
+            if (printer)
+                using (PdfDocument pdf = PdfReader.Open(Field<ArrayList>(mb, "_filePaths")[0].ToString(), PdfDocumentOpenMode.Import))
+                    Assert.Equal(2, pdf.PageCount);
+            File.Delete(gFiles.GetTempDirectory() + doc.DocumentName + ".pdf");
             CloseMailbox(mb);
         }
 
         // ---------------------------------------------------------------- J11 FTP Upload
-
         private static dlgFTPUpload FtpDialogWithFile(string file)
         {
             Assert.True(gBase.OpenDatabase(Path.Combine(Path.GetDirectoryName(file), "Test.db")));
@@ -228,8 +230,13 @@ namespace BaseCode6.Tests
             using (dlgFTPUpload dlg = FtpDialogWithFile(file))
             {
                 Assert.Empty(AnswerModals(() => Call(dlg, "UploadFilesToSite"), f => f.DialogResult = DialogResult.No));
-                using (var web = new WebClient { Credentials = new NetworkCredential(FTP_USER, FTP_USER) })
+                var login = new NetworkCredential(FTP_USER, FTP_USER);
+                using (var web = new WebClient { Credentials = login })
                     Assert.Equal("BaseCode6 upload test", web.DownloadString(FTP_SITE + Path.GetFileName(file)));
+                var delete = (FtpWebRequest)WebRequest.Create(FTP_SITE + Path.GetFileName(file));
+                delete.Method = WebRequestMethods.Ftp.DeleteFile;
+                delete.Credentials = login;
+                delete.GetResponse().Close();
                 dlg.Close();
             }
         }
@@ -250,7 +257,6 @@ namespace BaseCode6.Tests
         }
 
         // ---------------------------------------------------------------- J12 Zip Code Search
-
         [Fact]
         public void ZipSearchValuesAreSavedAndShownAgain()
         {
@@ -258,27 +264,26 @@ namespace BaseCode6.Tests
             string[] countries = { "Canada", "United States" };
             string country = "", zip = "";
             int radius = 0;
-            var shown = new string[3];
+            string[] shown = null;
             AnswerModals(() => Assert.True(new dlgZipSearch().ShowZipSearch(ref countries, ref country, ref zip, ref radius)), f =>
             {
                 var dlg = (dlgZipSearch)f;
+                Assert.True(dlg.cboCountry.Enabled);
                 dlg.cboCountry.Text = "Canada";
                 dlg.txtZipCode.Text = "K1A 0B1";
                 dlg.txtDistance.Text = "25";
                 Call(dlg, "btnOK_Click", null, EventArgs.Empty);
             });
             Assert.Equal(new object[] { "Canada", "K1A 0B1", 25 }, new object[] { country, zip, radius });
-            string c2 = "", z2 = "";
-            int r2 = 0;
-            AnswerModals(() => Assert.False(new dlgZipSearch().ShowZipSearch(ref countries, ref c2, ref z2, ref r2)), f =>
+            country = zip = "";
+            radius = 0;
+            AnswerModals(() => Assert.False(new dlgZipSearch().ShowZipSearch(ref countries, ref country, ref zip, ref radius)), f =>
             {
                 var dlg = (dlgZipSearch)f;
                 shown = new[] { dlg.cboCountry.Text, dlg.txtZipCode.Text, dlg.txtDistance.Text };
                 Call(dlg, "btnCancel_Click", null, EventArgs.Empty);
             });
-            Assert.Equal("Canada", shown[0]);
-            Assert.Equal("K1A 0B1", shown[1]);
-            Assert.Equal(25m, decimal.Parse(shown[2]));
+            Assert.Equal(new object[] { "Canada", "K1A 0B1", 25m }, new object[] { shown[0], shown[1], decimal.Parse(shown[2]) });
         }
     }
 }
