@@ -184,7 +184,6 @@ namespace BaseCode6
             {
                 _tableName = tableName;
                 Text = formTitle;
-                miRebuildNav.Visible = isSQLServer;
                 objTbl tbl = gApp.ReferenceToTableObject(tableName);
                 FillOptions(tbl != null ? tbl._optionBtns : "");
                 Form me = this;
