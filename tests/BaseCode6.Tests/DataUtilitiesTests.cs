@@ -37,27 +37,6 @@ namespace BaseCode6.Tests
 
         private static int Rows(string conn, string where) => gData.ReadDataTable(conn, "SELECT * FROM Inventory WHERE " + where).Rows.Count;
 
-        // Runs action while a timer deals with each modal window it opens: handle acts as the user (true when it
-        // did), else the window is answered with answer. Returns the windows' captions in order.
-        private static List<string> WithUser(Action action, DialogResult answer, Func<Form, bool> handle = null)
-        {
-            var captions = new List<string>();
-            var done = new HashSet<Form>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && done.Add(f)).ToArray())
-                {
-                    captions.Add(f.Text);
-                    if (handle == null || !handle(f))
-                        f.DialogResult = answer;
-                }
-            };
-            timer.Start();
-            try { action(); } finally { timer.Dispose(); }
-            return captions;
-        }
-
         private static string RunScript(dlgScriptMgr dlg, string script)
         {
             dlg.txtScript.Text = script;
@@ -99,14 +78,14 @@ namespace BaseCode6.Tests
             {
                 string upd = "UPDATE Inventory SET Category_1 = 'Hardware' WHERE Category_1 = 'Tools'";
                 string res = "";
-                Assert.Equal(new[] { "Run Query?" }, WithUser(() => res = RunScript(dlg, upd), DialogResult.No));
+                Assert.Equal(new[] { "Run Query?" }, TestEnv.WithUser(() => res = RunScript(dlg, upd), DialogResult.No));
                 Assert.Equal("2 Record(s) Tested.", res);
                 Assert.Equal(0, Rows(conn, "Category_1 = 'Hardware'"));
-                WithUser(() => res = RunScript(dlg, upd), DialogResult.Yes);
+                TestEnv.WithUser(() => res = RunScript(dlg, upd), DialogResult.Yes);
                 Assert.Equal("Results = 2 Record(s) Updated" + Environment.NewLine + "Query Successful!", res);
                 Assert.Equal(2, Rows(conn, "Category_1 = 'Hardware'"));
                 // the test run is rolled back, so a confirmed INSERT adds its row once
-                WithUser(() => RunScript(dlg, "INSERT INTO Inventory (KeyID, IsDeleted) VALUES ('K4', 'No')"), DialogResult.Yes);
+                TestEnv.WithUser(() => RunScript(dlg, "INSERT INTO Inventory (KeyID, IsDeleted) VALUES ('K4', 'No')"), DialogResult.Yes);
                 Assert.Equal(4, Rows(conn, "1 = 1"));
             }
         }
@@ -117,7 +96,7 @@ namespace BaseCode6.Tests
             string conn = NewDatabase();
             string query = "", tableName = "", fieldType = "";
             bool ok = false;
-            WithUser(() => ok = mData.ShowQueryBuilder(ref query, ref tableName, ref fieldType, mData.CurrentDatabaseType, conn), DialogResult.Cancel, f =>
+            TestEnv.WithUser(() => ok = mData.ShowQueryBuilder(ref query, ref tableName, ref fieldType, mData.CurrentDatabaseType, conn), DialogResult.Cancel, f =>
             {
                 if (!(f is QueryBuilderDialog qb))
                     return false;
@@ -151,7 +130,7 @@ namespace BaseCode6.Tests
             string query = "SELECT * FROM Inventory WHERE Category_1 = '@TEXT'";
             bool ok = false;
             var choices = new List<string>();
-            List<string> captions = WithUser(() =>
+            List<string> captions = TestEnv.WithUser(() =>
             {
                 using (var dlg = new dlgQryPrompt())
                     ok = dlg.PromptUserWithQuery(ref query, conn, mData.FileTypeSQLite, "");
@@ -169,7 +148,7 @@ namespace BaseCode6.Tests
             Assert.Equal("SELECT * FROM Inventory WHERE Category_1 = 'Books'", query);
             // through the Script Manager: the prompt comes first, and cancelling it runs nothing
             using (dlgScriptMgr mgr = NewScriptManager(conn))
-                captions = WithUser(() => RunScript(mgr, "SELECT * FROM Inventory WHERE Category_1 = '@TEXT'"), DialogResult.Cancel);
+                captions = TestEnv.WithUser(() => RunScript(mgr, "SELECT * FROM Inventory WHERE Category_1 = '@TEXT'"), DialogResult.Cancel);
             Assert.Single(captions);
             Assert.Null(TakeWorksheet("Inventory"));
         }
@@ -180,7 +159,7 @@ namespace BaseCode6.Tests
             NewDatabase();
             Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", _folder);
             var items = new List<string>();
-            List<string> captions = WithUser(() => new dlgCopySQLDB().ShowCopySQLDatabase(), DialogResult.Yes, f =>
+            List<string> captions = TestEnv.WithUser(() => new dlgCopySQLDB().ShowCopySQLDatabase(), DialogResult.Yes, f =>
             {
                 if (!(f is dlgCopySQLDB dlg))
                     return false;
@@ -254,7 +233,7 @@ namespace BaseCode6.Tests
         {
             string conn = NewDatabase();
             using (dlgScriptMgr dlg = NewScriptManager(conn))
-                WithUser(() => RunScript(dlg, "UPDATE Inventory SET EditDate = @NOW WHERE KeyID = 'K2'"), DialogResult.Yes);
+                TestEnv.WithUser(() => RunScript(dlg, "UPDATE Inventory SET EditDate = @NOW WHERE KeyID = 'K2'"), DialogResult.Yes);
             double saved = Convert.ToDouble(gData.ReadDataTable(conn, "SELECT EditDate FROM Inventory WHERE KeyID = 'K2'").Rows[0][0], CultureInfo.InvariantCulture);
             Assert.InRange(DateTime.FromOADate(saved), DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddSeconds(1));
         }

@@ -67,27 +67,6 @@ namespace BaseCode6.Tests
 
         private static ArrayList Keys(params DataRow[] rows) => new ArrayList(rows.Select(r => r["KeyID"].ToString()).ToArray());
 
-        // Runs action while a timer acts as the user on each modal window it opens (handle returns true when
-        // it dealt with the window); any other window is answered with answer.
-        private static List<string> WithUser(Action action, DialogResult answer, Func<Form, bool> handle = null)
-        {
-            var captions = new List<string>();
-            var done = new HashSet<Form>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && done.Add(f)).ToArray())
-                {
-                    captions.Add(f.Text);
-                    if (handle == null || !handle(f))
-                        f.DialogResult = answer;
-                }
-            };
-            timer.Start();
-            try { action(); } finally { timer.Dispose(); }
-            return captions;
-        }
-
         // the editor's field form
         private static ctrlFlds Fields(fEdit dlg) => dlg.pnlFlds.Controls.OfType<ctrlFlds>().First();
 
@@ -110,7 +89,7 @@ namespace BaseCode6.Tests
                 PictureBox pic = photo.Controls.OfType<PictureBox>().Single();
                 string marker = "", refused = "";
                 // the user clicks the photo; the editor opens with the new item, Save with no name is refused
-                List<string> captions = WithUser(() => Invoke(pic, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, pic.Width / 2, pic.Height / 2, 0)),
+                List<string> captions = TestEnv.WithUser(() => Invoke(pic, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, pic.Width / 2, pic.Height / 2, 0)),
                     DialogResult.OK, f =>
                     {
                         if (f is fEdit dlg)
@@ -161,7 +140,7 @@ namespace BaseCode6.Tests
                 ctrlSheet sheet = ws.Sheet;
                 Assert.Equal(new[] { "Lamp", "Chair" }, sheet.CurrentData.Rows.Cast<DataRow>().Select(r => r["Item_Name"].ToString()).ToArray());
                 sheet.SelectRow(lamp["KeyID"].ToString());
-                WithUser(() => Invoke(sheet.grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(sheet.grid.CurrentCell.ColumnIndex, sheet.grid.CurrentCell.RowIndex)),
+                TestEnv.WithUser(() => Invoke(sheet.grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(sheet.grid.CurrentCell.ColumnIndex, sheet.grid.CurrentCell.RowIndex)),
                     DialogResult.Cancel, f =>
                     {
                         if (!(f is fEdit dlg)) return false;
@@ -224,7 +203,7 @@ namespace BaseCode6.Tests
             _items.ToggleYesNo(Keys(a), "IsActive");
             Assert.Equal("Yes", Read(_items, a["KeyID"])["IsActive"]);
             bool ok = false;
-            WithUser(() => ok = _items.BatchEditRecord(Keys(a, c), false), DialogResult.Cancel, f =>
+            TestEnv.WithUser(() => ok = _items.BatchEditRecord(Keys(a, c), false), DialogResult.Cancel, f =>
             {
                 if (!(f is fEdit dlg)) return false;
                 Fields(dlg).SetFieldValue("Lighting", "Item_Category");

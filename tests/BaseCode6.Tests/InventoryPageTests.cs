@@ -53,30 +53,10 @@ namespace BaseCode6.Tests
 
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        // Runs action while a timer acts as the user on each modal window it opens: handle deals with
-        // it (returns true) or it is answered with answer. Returns the windows' captions.
-        private static List<string> WithUser(Action action, DialogResult answer, Func<Form, bool> handle = null)
-        {
-            var captions = new List<string>();
-            var done = new HashSet<Form>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && done.Add(f)).ToArray())
-                {
-                    captions.Add(f.Text);
-                    if (handle == null || !handle(f)) f.DialogResult = answer;
-                }
-            };
-            timer.Start();
-            try { action(); } finally { timer.Dispose(); }
-            return captions;
-        }
-
         // the user's filter typed into dlgFilterMini from the navigator's Filter button
         private void FilterOnPage(string field, string op, string value)
         {
-            WithUser(() => _inv._cNav.btnFilter.PerformClick(), DialogResult.Cancel, f =>
+            TestEnv.WithUser(() => _inv._cNav.btnFilter.PerformClick(), DialogResult.Cancel, f =>
             {
                 var dlg = f as dlgFilterMini;
                 if (dlg == null) return false;
@@ -150,7 +130,7 @@ namespace BaseCode6.Tests
                 _inv.OpenFormPage();
                 Page.btnNew.PerformClick();
                 Flds.SetFieldValue("Lamp", "Photo_Title");
-                List<string> captions = WithUser(() => Page.btnSave.PerformClick(), DialogResult.OK);
+                List<string> captions = TestEnv.WithUser(() => Page.btnSave.PerformClick(), DialogResult.OK);
                 Assert.Equal(new[] { "Required Fields" }, captions);
                 Assert.Equal("add", Flds.PageModeCurrent);       // still open for the user to fill in
                 Assert.Empty(_inv.ReadTableData(false, 0, "", "", false, false, false).Rows);
@@ -263,7 +243,7 @@ namespace BaseCode6.Tests
                 AddOnPage("Kitchen", "Toaster");
                 AddOnPage("Office", "Lamp");
                 Select("Office - Lamp (100001)");
-                Assert.Equal(new[] { "Ready?" }, WithUser(() => Page.btnDelete.PerformClick(), DialogResult.Yes));
+                Assert.Equal(new[] { "Ready?" }, TestEnv.WithUser(() => Page.btnDelete.PerformClick(), DialogResult.Yes));
                 Assert.Equal(new[] { "Kitchen - Toaster (100000)" }, Listed);
                 Assert.Equal("Toaster", Flds.GetFieldValue("Photo_Title"));
                 Assert.Equal("Yes", _inv.ReadDataRow("", "Office - Lamp (100001)", "", false)["IsDeleted"]);
@@ -271,7 +251,7 @@ namespace BaseCode6.Tests
                 FilterOnPage("IsDeleted", "=", "Yes");
                 Assert.Equal(new[] { "Office - Lamp (100001)" }, Listed);
                 Assert.Equal("Yes", Flds.GetFieldValue("IsDeleted"));
-                Assert.Equal(new[] { "Ready?" }, WithUser(() => Page.btnUndelete.PerformClick(), DialogResult.Yes));
+                Assert.Equal(new[] { "Ready?" }, TestEnv.WithUser(() => Page.btnUndelete.PerformClick(), DialogResult.Yes));
                 Assert.Empty(Listed);
                 FilterOnPage("", "", "");
                 Assert.Equal(new[] { "Kitchen - Toaster (100000)", "Office - Lamp (100001)" }, Listed);
@@ -329,7 +309,7 @@ namespace BaseCode6.Tests
             {
                 _inv.OpenFormPage();
                 Assert.Equal(3, Listed.Length);
-                WithUser(() => Page.miTextSearch.PerformClick(), DialogResult.Cancel, f =>
+                TestEnv.WithUser(() => Page.miTextSearch.PerformClick(), DialogResult.Cancel, f =>
                 {
                     All(f).OfType<TextBox>().First().Text = "kitchen";
                     All(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();

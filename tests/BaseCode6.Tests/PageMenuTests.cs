@@ -49,26 +49,6 @@ namespace BaseCode6.Tests
 
         private string[] Listed => _inv._cNav.lvNav.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
 
-        // Runs action while a timer acts as the user on each modal window it opens: handle deals with
-        // it (returns true) or it is answered with answer. Returns the windows' captions.
-        private static List<string> WithUser(Action action, DialogResult answer, Func<Form, bool> handle = null)
-        {
-            var captions = new List<string>();
-            var done = new HashSet<Form>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && done.Add(f)).ToArray())
-                {
-                    captions.Add(f.Text);
-                    if (handle == null || !handle(f)) f.DialogResult = answer;
-                }
-            };
-            timer.Start();
-            try { action(); } finally { timer.Dispose(); }
-            return captions;
-        }
-
         private static bool Pick(Form f, string item)
         {
             if (!(f is dlgListbox lb)) return false;
@@ -85,7 +65,7 @@ namespace BaseCode6.Tests
             SaveRow("Kitchen", "Toaster", "100000", "Appliance", "Electric");
             OpenPage();
             string shownTemplate = null, shownPreview = null, document = null;
-            WithUser(() => _inv._fPage.miPrintReports.PerformClick(), DialogResult.OK, f =>
+            TestEnv.WithUser(() => _inv._fPage.miPrintReports.PerformClick(), DialogResult.OK, f =>
             {
                 if (Pick(f, "Labels")) return true;
                 if (f is dlgTextBuilder tb)
@@ -146,7 +126,7 @@ namespace BaseCode6.Tests
             gData.ExecuteUpdateQuery(mData.CurrentConnectionString, "CREATE TABLE Prices (Ref VARCHAR(20), Loc VARCHAR(50), NewCat VARCHAR(50))");
             gData.ExecuteUpdateQuery(mData.CurrentConnectionString, "INSERT INTO Prices VALUES ('100000', 'kitchen ', 'Small Appliance'), ('100001', 'Attic', 'Power Tools')");
             OpenPage();
-            var captions = WithUser(() => _inv._fPage.miUpdateFields.PerformClick(), DialogResult.OK, f =>
+            var captions = TestEnv.WithUser(() => _inv._fPage.miUpdateFields.PerformClick(), DialogResult.OK, f =>
             {
                 if (Pick(f, "Prices")) return true;
                 if (!(f is dlgUpdateFields uf)) return false;
@@ -213,15 +193,15 @@ namespace BaseCode6.Tests
             _inv._checkDuplicates = true;
             OpenPage();
             Assert.Equal(3, Listed.Length);
-            var captions = WithUser(() => _inv._fPage.miDeduplicate.PerformClick(), DialogResult.No);
+            var captions = TestEnv.WithUser(() => _inv._fPage.miDeduplicate.PerformClick(), DialogResult.No);
             Assert.Equal(new[] { "Deduplicate" }, captions);
             Assert.Equal(3, Listed.Length);
-            WithUser(() => _inv._fPage.miDeduplicate.PerformClick(), DialogResult.Yes);
+            TestEnv.WithUser(() => _inv._fPage.miDeduplicate.PerformClick(), DialogResult.Yes);
             Assert.Equal(new[] { "Garage - Drill (100001)", "Kitchen - Toaster (100000)" }, Listed);
             DataTable all = _inv.ReadTableData(false, 0, "Reference_No = '100001'", "EditDate", false, false, false);
             Assert.Equal(new[] { "No", "Yes" }, all.Rows.Cast<DataRow>().Select(r => r["IsDeleted"].ToString()).OrderBy(s => s));
             // nothing left to remove: a message says so and nothing changes
-            captions = WithUser(() => Assert.Equal(0, _inv.DeduplicateRows("", true)), DialogResult.OK);
+            captions = TestEnv.WithUser(() => Assert.Equal(0, _inv.DeduplicateRows("", true)), DialogResult.OK);
             Assert.Equal(new[] { "Deduplicate" }, captions);
             _inv._fPage.Close();
         }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -16,6 +19,29 @@ namespace BaseCode6.Tests
             Directory.CreateDirectory(folder);
             Environment.SetEnvironmentVariable("BASECODE6_APPDATA", folder);
             return folder;
+        }
+
+        /// <summary>
+        /// Runs action while a timer acts as the user on each modal window it opens: handle deals with it
+        /// (returns true) or it is answered with answer. Returns the windows' captions in order.
+        /// </summary>
+        internal static List<string> WithUser(Action action, DialogResult answer, Func<Form, bool> handle = null)
+        {
+            var captions = new List<string>();
+            var done = new HashSet<Form>();
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && done.Add(f)).ToArray())
+                {
+                    captions.Add(f.Text);
+                    if (handle == null || !handle(f))
+                        f.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            try { action(); } finally { timer.Dispose(); }
+            return captions;
         }
     }
 }
