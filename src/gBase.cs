@@ -134,7 +134,7 @@ namespace BaseCode6
         {
             if (mData.CurrentConnectionString.Length == 0)
                 return null;
-            return QueryTable(mData.CurrentConnectionString, "SELECT * FROM [" + _tblSysSecurity + "] WHERE " + NOT_DELETED, _tblSysSecurity);
+            return gData.QueryTable(mData.CurrentConnectionString, "SELECT * FROM [" + _tblSysSecurity + "] WHERE " + NOT_DELETED, _tblSysSecurity);
         }
 
         private static bool IsYes(object value)
@@ -397,7 +397,7 @@ namespace BaseCode6
                     sql += " WHERE " + string.Join(" AND ", (string[])filters.ToArray(typeof(string)));
                 if (sortText.Length > 0)
                     sql += " ORDER BY " + sortText;
-                dt = QueryTable(TableConnection(tableName), sql, tableName);
+                dt = gData.QueryTable(TableConnection(tableName), sql, tableName);
                 if (dt != null && recordsToReturn > 0)
                 {
                     for (int i = dt.Rows.Count - 1; i >= recordsToReturn; i--)
@@ -423,7 +423,7 @@ namespace BaseCode6
             string sql = "SELECT [" + mData.FLD_KEYID + "] FROM [" + tableName + "] WHERE [" + navigatorField + "] = @p0";
             if (!includeDeleted)
                 sql += " AND " + NOT_DELETED;
-            DataTable dt = QueryTable(TableConnection(tableName), sql, tableName, navigatorValue);
+            DataTable dt = gData.QueryTable(TableConnection(tableName), sql, tableName, navigatorValue);
             return dt != null && dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : "";
         }
 
@@ -444,7 +444,7 @@ namespace BaseCode6
                 if (filters.Count > 0)
                     sql += " WHERE " + string.Join(" AND ", (string[])filters.ToArray(typeof(string)));
                 sql += " ORDER BY " + (sortText.Length > 0 ? sortText : "[" + fieldName + "]");
-                DataTable dt = QueryTable(TableConnection(tableName), sql, tableName);
+                DataTable dt = gData.QueryTable(TableConnection(tableName), sql, tableName);
                 if (dt != null)
                 {
                     foreach (DataRow r in dt.Rows)
@@ -882,7 +882,7 @@ namespace BaseCode6
             all[4] = UserName();
             all[5] = DateTime.Now.ToUniversalTime().ToOADate();
             Array.Copy(values, 0, all, 6, Math.Min(values.Length, fields.Length - 6));
-            return ExecuteQuery(mData.CurrentConnectionString, "INSERT INTO [" + tableName + "] ([" + string.Join("], [", fields) + "]) VALUES (" + string.Join(", ", prms) + ")", all);
+            return gData.ExecuteQuery(mData.CurrentConnectionString, "INSERT INTO [" + tableName + "] ([" + string.Join("], [", fields) + "]) VALUES (" + string.Join(", ", prms) + ")", all);
         }
 
         /// <summary>
@@ -911,7 +911,7 @@ namespace BaseCode6
             int ret = 0;
             try
             {
-                DataTable dt = QueryTable(mData.CurrentConnectionString, "SELECT * FROM [" + _tblSysLinks + "] WHERE Parent_Table = @p0 AND (Record1_KeyID = @p1 OR Record2_KeyID = @p2) AND " + NOT_DELETED,
+                DataTable dt = gData.QueryTable(mData.CurrentConnectionString, "SELECT * FROM [" + _tblSysLinks + "] WHERE Parent_Table = @p0 AND (Record1_KeyID = @p1 OR Record2_KeyID = @p2) AND " + NOT_DELETED,
                     _tblSysLinks, tableName, originalKeyID, originalKeyID);
                 if (dt == null)
                     return 0;
@@ -941,7 +941,7 @@ namespace BaseCode6
         internal static ArrayList FTPProfileList()
         {
             var list = new ArrayList();
-            DataTable dt = QueryTable(mData.CurrentConnectionString, "SELECT Profile_Name FROM [" + _tblSysFTP + "] WHERE " + NOT_DELETED + " ORDER BY Profile_Name", _tblSysFTP);
+            DataTable dt = gData.QueryTable(mData.CurrentConnectionString, "SELECT Profile_Name FROM [" + _tblSysFTP + "] WHERE " + NOT_DELETED + " ORDER BY Profile_Name", _tblSysFTP);
             if (dt != null)
             {
                 foreach (DataRow r in dt.Rows)
@@ -958,7 +958,7 @@ namespace BaseCode6
         /// </summary>
         internal static bool ProfileLoginInfo(ref string siteName, ref string logonName, ref string logonPassword, ref string profileDesc, string profileName)
         {
-            DataTable dt = QueryTable(mData.CurrentConnectionString, "SELECT * FROM [" + _tblSysFTP + "] WHERE Profile_Name = @p0 AND " + NOT_DELETED, _tblSysFTP, profileName);
+            DataTable dt = gData.QueryTable(mData.CurrentConnectionString, "SELECT * FROM [" + _tblSysFTP + "] WHERE Profile_Name = @p0 AND " + NOT_DELETED, _tblSysFTP, profileName);
             if (dt == null || dt.Rows.Count == 0)
                 return false;
             DataRow r = dt.Rows[0];
@@ -1005,78 +1005,6 @@ namespace BaseCode6
                 Exception myEx = ex;
                 gLogs.WriteToLog(ref myEx, false, "UploadFile: " + filePath + " to " + siteName);
                 return false;
-            }
-        }
-
-        // ------------------------------------------------------------------ parameterized queries
-
-        private static DbConnection NewConnection(string connStr)
-        {
-            if (mData.IsConnStrSQLIte(connStr))
-                return new SQLiteConnection(connStr);
-            if (mData.IsConnStrSQL(connStr))
-                return new SqlConnection(connStr);
-            return new OleDbConnection(connStr);
-        }
-
-        // values become @p0, @p1, ... in order of use (OLE DB takes them as "?" by position)
-        private static DbCommand NewCommand(DbConnection conn, string sql, object[] values)
-        {
-            DbCommand cmd = conn.CreateCommand();
-            if (conn is OleDbConnection)
-                sql = Regex.Replace(sql, @"@p\d+", "?");
-            cmd.CommandText = sql;
-            for (int i = 0; i < values.Length; i++)
-            {
-                DbParameter p = cmd.CreateParameter();
-                p.ParameterName = "@p" + i.ToString();
-                p.Value = values[i] ?? DBNull.Value;
-                cmd.Parameters.Add(p);
-            }
-            return cmd;
-        }
-
-        private static DataTable QueryTable(string connStr, string sql, string tableName, params object[] values)
-        {
-            try
-            {
-                using (DbConnection conn = NewConnection(connStr))
-                {
-                    conn.Open();
-                    using (DbCommand cmd = NewCommand(conn, sql, values))
-                    {
-                        DbDataAdapter da = cmd is SQLiteCommand ? new SQLiteDataAdapter((SQLiteCommand)cmd)
-                            : (cmd is SqlCommand ? (DbDataAdapter)new SqlDataAdapter((SqlCommand)cmd) : new OleDbDataAdapter((OleDbCommand)cmd));
-                        var dt = new DataTable(tableName);
-                        da.Fill(dt);
-                        return dt;
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                Exception myEx = ex;
-                gLogs.WriteToLog(ref myEx, false, sql);
-                return null;
-            }
-        }
-
-        private static int ExecuteQuery(string connStr, string sql, params object[] values)
-        {
-            try
-            {
-                using (DbConnection conn = NewConnection(connStr))
-                {
-                    conn.Open();
-                    using (DbCommand cmd = NewCommand(conn, sql, values))
-                        return cmd.ExecuteNonQuery();
-                }
-            }
-            catch (Exception ex)
-            {
-                Exception myEx = ex;
-                gLogs.WriteToLog(ref myEx, false, sql);
-                return -1;
             }
         }
     }

@@ -1,6 +1,7 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
+using System.Text.RegularExpressions;
 using System.Collections;
 using System.Data;
 using System.Data.Common;
@@ -37,6 +38,68 @@ namespace BaseCode6
             if (cmd is SqlCommand)
                 return new SqlDataAdapter((SqlCommand)cmd);
             return new OleDbDataAdapter((OleDbCommand)cmd);
+        }
+
+        // values become @p0, @p1, ... in order of use (OLE DB takes them as "?" by position)
+        private static DbCommand NewCommand(DbConnection conn, string sql, object[] values)
+        {
+            DbCommand cmd = conn.CreateCommand();
+            if (conn is OleDbConnection)
+                sql = Regex.Replace(sql, @"@p\d+", "?");
+            cmd.CommandText = sql;
+            for (int i = 0; i < values.Length; i++)
+            {
+                DbParameter p = cmd.CreateParameter();
+                p.ParameterName = "@p" + i.ToString();
+                p.Value = values[i] ?? DBNull.Value;
+                cmd.Parameters.Add(p);
+            }
+            return cmd;
+        }
+
+        /// <summary>
+        /// The rows of a query whose values are passed as @p0, @p1, ..., or null when it fails (logged
+        /// without a message).
+        /// </summary>
+        internal static DataTable QueryTable(string connStr, string sql, string tableName, params object[] values)
+        {
+            try
+            {
+                using (DbConnection conn = OpenConnection(connStr))
+                using (DbCommand cmd = NewCommand(conn, sql, values))
+                using (DbDataAdapter da = NewAdapter(cmd))
+                {
+                    var dt = new DataTable(tableName);
+                    da.Fill(dt);
+                    return dt;
+                }
+            }
+            catch (Exception ex)
+            {
+                Exception myEx = ex;
+                gLogs.WriteToLog(ref myEx, false, sql);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Runs a statement whose values are passed as @p0, @p1, ...; the rows affected, or -1 when it
+        /// fails (logged without a message).
+        /// </summary>
+        internal static int ExecuteQuery(string connStr, string sql, params object[] values)
+        {
+            try
+            {
+                using (DbConnection conn = OpenConnection(connStr))
+                using (DbCommand cmd = NewCommand(conn, sql, values))
+                    return cmd.ExecuteNonQuery();
+            }
+            catch (Exception ex)
+            {
+                Exception myEx = ex;
+                gLogs.WriteToLog(ref myEx, false, sql);
+                return -1;
+            }
         }
 
         // OLE DB takes positional "?" parameters, the others named ones

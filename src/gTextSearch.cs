@@ -61,20 +61,23 @@ namespace BaseCode6
                 if (searchFlds.Count == 0 || showFlds.Count == 0)
                     return result;
 
-                using (DbConnection conn = NewConnection(connString))
-                using (DbCommand cmd = conn.CreateCommand())
+                var values = new List<object>();
+                var likes = new List<string>();
+                for (int i = 0; i < searchFlds.Count; i++)
                 {
-                    var likes = new List<string>();
-                    for (int i = 0; i < searchFlds.Count; i++)
-                        likes.Add("[" + searchFlds[i] + "] LIKE " + AddParam(cmd, "@p" + i, "%" + searchText + "%"));
-                    string sql = "SELECT [" + string.Join("], [", showFlds) + "] FROM [" + tableName + "] WHERE (" + string.Join(" OR ", likes) + ")";
-                    if (hasDeleteFld)
-                        sql += " AND ([" + mData.FLD_DELETE + "] IS NULL OR [" + mData.FLD_DELETE + "] <> " + AddParam(cmd, "@deleted", "Yes") + ")";
-                    cmd.CommandText = sql;
-                    conn.Open();
-                    using (DbDataReader reader = cmd.ExecuteReader())
-                        result.Load(reader);
+                    likes.Add("[" + searchFlds[i] + "] LIKE @p" + i);
+                    values.Add("%" + searchText + "%");
                 }
+                string sql = "SELECT [" + string.Join("], [", showFlds) + "] FROM [" + tableName + "] WHERE (" + string.Join(" OR ", likes) + ")";
+                if (hasDeleteFld)
+                {
+                    sql += " AND ([" + mData.FLD_DELETE + "] IS NULL OR [" + mData.FLD_DELETE + "] <> @p" + values.Count + ")";
+                    values.Add("Yes");
+                }
+                DataTable found = gData.QueryTable(connString, sql, tableName, values.ToArray());
+                if (found == null)
+                    return null;
+                result = found;
                 return result;
             }
             catch (Exception ex)
@@ -82,25 +85,6 @@ namespace BaseCode6
                 gLogs.WriteToLog(ref ex, true, "Text search in " + tableName);
                 return null;
             }
-        }
-
-        private static DbConnection NewConnection(string connString)
-        {
-            if (mData.IsConnStrSQLIte(connString))
-                return new SQLiteConnection(connString);
-            if (mData.IsConnStrSQL(connString))
-                return new SqlConnection(connString);
-            return new OleDbConnection(connString);
-        }
-
-        // OLE DB takes positional "?" parameters, the others named ones.
-        private static string AddParam(DbCommand cmd, string name, object value)
-        {
-            DbParameter p = cmd.CreateParameter();
-            p.ParameterName = name;
-            p.Value = value;
-            cmd.Parameters.Add(p);
-            return cmd is OleDbCommand ? "?" : name;
         }
     }
 }

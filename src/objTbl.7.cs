@@ -34,39 +34,6 @@ namespace BaseCode6
         }
 
         #region "Queries"
-        /// <summary>
-        /// Runs a SELECT whose values are passed as parameters @p0, @p1, ... in order.
-        /// </summary>
-        private static DataTable QueryTable(string connString, string sql, string tableName, params object[] values)
-        {
-            DbConnection cn;
-            if (mData.IsConnStrSQLIte(connString)) cn = new SQLiteConnection(connString);
-            else if (mData.IsConnStrSQL(connString)) cn = new SqlConnection(connString);
-            else cn = new OleDbConnection(connString);
-            using (cn)
-            {
-                cn.Open();
-                using (DbCommand cmd = cn.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    for (int i = 0; i < values.Length; i++)
-                    {
-                        DbParameter p = cmd.CreateParameter();
-                        p.ParameterName = "@p" + i.ToString();
-                        p.Value = values[i] ?? DBNull.Value;
-                        cmd.Parameters.Add(p);
-                    }
-                    DbDataAdapter da;
-                    if (cmd is SQLiteCommand) da = new SQLiteDataAdapter((SQLiteCommand)cmd);
-                    else if (cmd is SqlCommand) da = new SqlDataAdapter((SqlCommand)cmd);
-                    else da = new OleDbDataAdapter((OleDbCommand)cmd);
-                    DataTable dt = new DataTable(tableName);
-                    using (da) da.Fill(dt);
-                    return dt;
-                }
-            }
-        }
-
         private static string AndFilter(string filter1, string filter2)
         {
             if (string.IsNullOrEmpty(filter1)) return filter2 ?? "";
@@ -107,7 +74,7 @@ namespace BaseCode6
                 string sort = (sortText ?? "").Length > 0 ? sortText : _defSort;
                 if (sort.Length > 0) sql += " ORDER BY " + sort;
                 if (recordsToReturn > 0) sql = mData.AddTOPNumberToQuery(sql, recordsToReturn);
-                return QueryTable(_connString, sql, _tableName);
+                return gData.QueryTable(_connString, sql, _tableName);
             }
             catch (Exception ex)
             {
@@ -130,7 +97,7 @@ namespace BaseCode6
                 else if (!string.IsNullOrEmpty(navigatorValue)) { where = "[" + _navigatorFld + "] = @p0"; value = navigatorValue; }
                 else return null;
                 where = AndFilter(where, additionalFilter);
-                DataTable dt = QueryTable(_connString, "SELECT * FROM [" + _tableName + "] WHERE " + where, _tableName, value);
+                DataTable dt = gData.QueryTable(_connString, "SELECT * FROM [" + _tableName + "] WHERE " + where, _tableName, value);
                 if (dt.Rows.Count == 0) return null;
                 DataRow row = dt.Rows[0];
                 if (formatForDisplay) ChangeUIFormat(ref row, false);
@@ -147,7 +114,7 @@ namespace BaseCode6
         {
             try
             {
-                DataTable dt = QueryTable(_connString, "SELECT * FROM [" + _tableName + "] WHERE " + filterText, _tableName);
+                DataTable dt = gData.QueryTable(_connString, "SELECT * FROM [" + _tableName + "] WHERE " + filterText, _tableName);
                 if (dt.Rows.Count == 0) return null;
                 DataRow row = dt.Rows[0];
                 if (formatForDisplay) ChangeUIFormat(ref row, false);
@@ -164,7 +131,7 @@ namespace BaseCode6
         {
             try
             {
-                DataTable dt = QueryTable(_connString, "SELECT [" + _keyFld + "] FROM [" + _tableName + "] WHERE " + filterText, _tableName);
+                DataTable dt = gData.QueryTable(_connString, "SELECT [" + _keyFld + "] FROM [" + _tableName + "] WHERE " + filterText, _tableName);
                 return dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : "";
             }
             catch (Exception ex)
@@ -191,7 +158,7 @@ namespace BaseCode6
                 {
                     List<decimal> nums = new List<decimal>();
                     bool allNumbers = true;
-                    foreach (DataRow r in QueryTable(_connString, "SELECT [" + fieldName + "] FROM [" + _tableName + "]" + where, _tableName).Rows)
+                    foreach (DataRow r in gData.QueryTable(_connString, "SELECT [" + fieldName + "] FROM [" + _tableName + "]" + where, _tableName).Rows)
                     {
                         string v = r[0].ToString().Trim();
                         decimal d;
@@ -201,7 +168,7 @@ namespace BaseCode6
                     }
                     if (allNumbers) return nums.Count == 0 ? "" : (agg == "MAX" ? nums.Max() : nums.Min()).ToString(CultureInfo.InvariantCulture);
                 }
-                DataTable dt = QueryTable(_connString, "SELECT " + agg + "([" + fieldName + "]) FROM [" + _tableName + "]" + where, _tableName);
+                DataTable dt = gData.QueryTable(_connString, "SELECT " + agg + "([" + fieldName + "]) FROM [" + _tableName + "]" + where, _tableName);
                 return dt.Rows.Count > 0 ? Convert.ToString(dt.Rows[0][0], CultureInfo.InvariantCulture) : "";
             }
             catch (Exception ex)
@@ -300,7 +267,7 @@ namespace BaseCode6
                 values.Add(quoted ? dRow[fld].ToString() : dRow[fld]);
                 return "@p" + (values.Count - 1).ToString();
             });
-            DataTable dt = QueryTable(connString, text, "", values.ToArray());
+            DataTable dt = gData.QueryTable(connString, text, "", values.ToArray());
             object result = dt.Rows.Count > 0 ? dt.Rows[0][0] : null;
             return result == null || result is DBNull ? 0 : result;
         }
@@ -570,7 +537,7 @@ namespace BaseCode6
                     string c = ctrls[i];
                     if (!c.StartsWith("cbo") || c.StartsWith("cbo-refresh") || c.StartsWith("cbo-yn") || types[i] == mData.FLDTYPE_IMAGE) continue;
                     if (filledFields != null && filledFields.Contains(names[i])) continue;
-                    DataTable dt = QueryTable(_connString, "SELECT DISTINCT [" + names[i] + "] FROM [" + _tableName + "] WHERE [" + names[i] + "] IS NOT NULL ORDER BY [" + names[i] + "]", _tableName);
+                    DataTable dt = gData.QueryTable(_connString, "SELECT DISTINCT [" + names[i] + "] FROM [" + _tableName + "] WHERE [" + names[i] + "] IS NOT NULL ORDER BY [" + names[i] + "]", _tableName);
                     ArrayList list = new ArrayList();
                     foreach (DataRow r in dt.Rows)
                     {
@@ -624,7 +591,7 @@ namespace BaseCode6
                     {
                         if (string.IsNullOrEmpty(parentName) && parentKeyID.Length > 0)
                         {
-                            DataTable dt = QueryTable(_connString, "SELECT [" + _parentNavFld + "] FROM [" + _parentTable + "] WHERE [" + mData.FLD_KEYID + "] = @p0", _parentTable, parentKeyID);
+                            DataTable dt = gData.QueryTable(_connString, "SELECT [" + _parentNavFld + "] FROM [" + _parentTable + "] WHERE [" + mData.FLD_KEYID + "] = @p0", _parentTable, parentKeyID);
                             parentName = dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : "";
                         }
                         row[_parentKeyFld] = parentKeyID;
