@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.Common;
-using System.Data.OleDb;
-using System.Data.SqlClient;
-using System.Data.SQLite;
 using Microsoft.VisualBasic;
 
 namespace BaseCode6
