@@ -22,14 +22,7 @@ namespace BaseCode6.Tests
         // a new database with the two table objects made afresh
         private void Open()
         {
-            gApp.CloseAppObject("Inventory");
-            gApp.CloseAppObject("Inventory_Items");
-            _folder = TestEnv.NewFolder();
-            Assert.True(gBase.OpenDatabase(Path.Combine(_folder, "inv.db")));
-            bool was = false;
-            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory"));
-            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory_Items"));
-            _inv = (objInventory)gApp.ReferenceToTableObject("Inventory");
+            _inv = TestEnv.OpenInventory(out _folder);
             _items = (objInventoryItems)gApp.ReferenceToTableObject("Inventory_Items");
         }
 

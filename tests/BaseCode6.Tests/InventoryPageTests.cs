@@ -15,16 +15,7 @@ namespace BaseCode6.Tests
     {
         private objInventory _inv;
 
-        private void Open()
-        {
-            gApp.CloseAppObject("Inventory");
-            gApp.CloseAppObject("Inventory_Items");
-            Assert.True(gBase.OpenDatabase(Path.Combine(TestEnv.NewFolder(), "inv.db")));
-            bool was = false;
-            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory"));
-            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory_Items"));     // its sums read the items
-            _inv = (objInventory)gApp.ReferenceToTableObject("Inventory");
-        }
+        private void Open() => _inv = TestEnv.OpenInventory(out _);
 
         private fPage Page => _inv._fPage;
         private ctrlFlds Flds => _inv._cFlds;

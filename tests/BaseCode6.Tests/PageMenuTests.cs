@@ -14,16 +14,7 @@ namespace BaseCode6.Tests
         private objInventory _inv;
         private const string Template = "[Location_Name] - [Reference_No]|[Photo_Title]|[Category_1], [Category_2], [Category_3]";
 
-        private void Open()
-        {
-            gApp.CloseAppObject("Inventory");
-            gApp.CloseAppObject("Inventory_Items");
-            Assert.True(gBase.OpenDatabase(Path.Combine(TestEnv.NewFolder(), "inv.db")));
-            bool was = false;
-            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory"));
-            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory_Items"));
-            _inv = (objInventory)gApp.ReferenceToTableObject("Inventory");
-        }
+        private void Open() => _inv = TestEnv.OpenInventory(out _);
 
         private void OpenPage()
         {

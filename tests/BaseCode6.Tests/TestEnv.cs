@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -19,6 +20,22 @@ namespace BaseCode6.Tests
             Directory.CreateDirectory(folder);
             Environment.SetEnvironmentVariable("BASECODE6_APPDATA", folder);
             return folder;
+        }
+
+        /// <summary>
+        /// A new database in a new settings folder, with the Inventory and Inventory_Items objects made
+        /// afresh (the Inventory sums read the items).
+        /// </summary>
+        internal static objInventory OpenInventory(out string folder)
+        {
+            gApp.CloseAppObject("Inventory");
+            gApp.CloseAppObject("Inventory_Items");
+            folder = NewFolder();
+            Assert.True(gBase.OpenDatabase(Path.Combine(folder, "inv.db")));
+            bool was = false;
+            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory"));
+            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory_Items"));
+            return (objInventory)gApp.ReferenceToTableObject("Inventory");
         }
 
         /// <summary>
