@@ -113,15 +113,11 @@ namespace BaseCode6
                 foreach (DataRow r in rows)
                 {
                     DataRow row = r;
-                    if (SaveDataRow(ref row, false, false, true) <= 0) continue;
-                    saved++;
-                    if (_isChildTable && !parents.Contains(row[_parentKeyFld].ToString()))
-                        parents.Add(row[_parentKeyFld].ToString());
+                    if (SaveBatchRow(ref row, false, parents)) saved++;
                 }
             }
             finally { _isBatchEditing = false; }
-            foreach (string parentKeyID in parents)
-                if (parentKeyID.Length > 0) gBase.ParentChildRecordSaved(_tableName, _parentTable, parentKeyID);
+            ParentsTotalsUpdate(parents);
             return saved;
         }
 

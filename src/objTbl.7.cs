@@ -382,11 +382,7 @@ namespace BaseCode6
                     gWait.ShowProgressBar("Resaving " + (i + 1).ToString() + " of " + dt.Rows.Count.ToString() + "...");
                     DataRow row = dt.Rows[i];
                     ApplyFieldCalculations(ref row, _fldNames, _fldCalcs, _connString);
-                    if (SaveDataRow(ref row, false, false, true) > 0)
-                    {
-                        saved++;
-                        if (_isChildTable && !parents.Contains(row[_parentKeyFld].ToString())) parents.Add(row[_parentKeyFld].ToString());
-                    }
+                    if (SaveBatchRow(ref row, false, parents)) saved++;
                     else failed++;
                 }
             }
@@ -399,21 +395,34 @@ namespace BaseCode6
                 _isImporting = false;
                 gWait.ShowProgressBar("");
             }
-            AfterBulkSave(parents);
-            string msg = saved.ToString() + " " + _formTitle + " record(s) resaved" + (failed > 0 ? "; " + failed.ToString() + " not saved (see the log)." : ".");
-            if (promptUser) MessageBox.Show(msg, "Resave Table", MessageBoxButtons.OK, MessageBoxIcon.Information);
-            else gLogs.WriteErrorLog(msg, "", false);
+            AfterBulkSave(parents, saved.ToString() + " " + _formTitle + " record(s) resaved", failed, "Resave Table", promptUser);
             return saved;
         }
 
-        // after an import or resave: the parents' totals, then the navigator
-        private void AfterBulkSave(List<string> parentKeys)
+        // saves one row of a batch (import, resave, worksheet edits), noting its parent for ParentsTotalsUpdate
+        private bool SaveBatchRow(ref DataRow row, bool isNew, List<string> parents)
+        {
+            if (SaveDataRow(ref row, isNew, false, true) <= 0) return false;
+            string parentKeyID = _isChildTable ? row[_parentKeyFld].ToString() : "";
+            if (parentKeyID.Length > 0 && !parents.Contains(parentKeyID)) parents.Add(parentKeyID);
+            return true;
+        }
+
+        // the parents' totals follow the children saved in a batch
+        private void ParentsTotalsUpdate(List<string> parentKeys)
         {
             foreach (string parentKeyID in parentKeys)
-            {
-                if (parentKeyID.Length > 0) gBase.ParentChildRecordSaved(_tableName, _parentTable, parentKeyID);
-            }
+                gBase.ParentChildRecordSaved(_tableName, _parentTable, parentKeyID);
+        }
+
+        // after an import or resave: the parents' totals, the navigator, then the result
+        private void AfterBulkSave(List<string> parentKeys, string msg, int failed, string title, bool promptUser)
+        {
+            ParentsTotalsUpdate(parentKeys);
             if (_frmIsOpen) LoadNavigator(true, true, 0, "", _defSort, true, false);
+            msg += failed > 0 ? "; " + failed.ToString() + " not saved (see the log)." : ".";
+            if (promptUser) MessageBox.Show(msg, title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            else gLogs.WriteErrorLog(msg, "", false);
         }
         #endregion
 
@@ -1079,12 +1088,9 @@ namespace BaseCode6
                             SetRowValue(row, names[i], value);
                     }
                     if (row[_keyFld].ToString().Length == 0) row[_keyFld] = mData.CreateUniqueID();
-                    if (SaveDataRow(ref row, isNew, false, true) > 0)
-                    {
-                        if (isNew) added++; else updated++;
-                        if (_isChildTable && !parents.Contains(row[_parentKeyFld].ToString())) parents.Add(row[_parentKeyFld].ToString());
-                    }
-                    else failed++;
+                    if (!SaveBatchRow(ref row, isNew, parents)) failed++;
+                    else if (isNew) added++;
+                    else updated++;
                 }
             }
             catch (Exception ex)
@@ -1096,10 +1102,7 @@ namespace BaseCode6
                 _isImporting = false;
                 gWait.ShowProgressBar("");
             }
-            AfterBulkSave(parents);
-            string msg = added.ToString() + " record(s) added and " + updated.ToString() + " updated in " + _formTitle + (failed > 0 ? "; " + failed.ToString() + " not saved (see the log)." : ".");
-            if (promptUser) MessageBox.Show(msg, "Import Data", MessageBoxButtons.OK, MessageBoxIcon.Information);
-            else gLogs.WriteErrorLog(msg, "", false);
+            AfterBulkSave(parents, added.ToString() + " record(s) added and " + updated.ToString() + " updated in " + _formTitle, failed, "Import Data", promptUser);
             return added + updated;
         }
         #endregion
