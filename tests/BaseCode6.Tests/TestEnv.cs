@@ -40,24 +40,38 @@ namespace BaseCode6.Tests
 
         /// <summary>
         /// Runs action while a timer acts as the user on each modal window it opens: handle deals with it
-        /// (returns true) or it is answered with answer. Returns the windows' captions in order.
+        /// (returns true) or it is answered with answer. A window still open after 30 s is cancelled, so a
+        /// run cannot hang; a failure inside handle is raised once action returns. Returns the windows'
+        /// captions in order.
         /// </summary>
         internal static List<string> WithUser(Action action, DialogResult answer, Func<Form, bool> handle = null)
         {
             var captions = new List<string>();
             var done = new HashSet<Form>();
+            DateTime end = DateTime.Now.AddSeconds(30);
+            Exception failure = null;
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && done.Add(f)).ToArray())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray())
                 {
-                    captions.Add(f.Text);
-                    if (handle == null || !handle(f))
-                        f.DialogResult = answer;
+                    if (done.Add(f))
+                    {
+                        captions.Add(f.Text);
+                        bool handled = false;
+                        try { handled = handle != null && handle(f); }
+                        catch (Exception ex) { failure = failure ?? ex; }
+                        if (!handled)
+                            f.DialogResult = answer;
+                    }
+                    else if (DateTime.Now > end)
+                        f.DialogResult = DialogResult.Cancel;
                 }
             };
             timer.Start();
             try { action(); } finally { timer.Dispose(); }
+            if (failure != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
             return captions;
         }
     }

@@ -26,34 +26,9 @@ namespace BaseCode6.Tests
 
         private static string Unique(string name) => name + "_" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        // Runs code that opens modal windows (input boxes, message boxes, dialogs), passing each to answer;
-        // one still open after 30 s is cancelled so that the run cannot hang. Returns their captions.
-        private static List<string> AnswerModals(Action run, Action<Form> answer)
-        {
-            var seen = new List<string>();
-            var done = new HashSet<Form>();
-            DateTime end = DateTime.Now.AddSeconds(30);
-            using (var timer = new Timer { Interval = 200 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in new ArrayList(Application.OpenForms))
-                    {
-                        if (f.Modal && f.Visible && done.Add(f))
-                        {
-                            seen.Add(f.Text);
-                            try { answer(f); }
-                            catch (Exception) { f.DialogResult = DialogResult.Cancel; }
-                        }
-                        else if (f.Modal && DateTime.Now > end)
-                            f.DialogResult = DialogResult.Cancel;
-                    }
-                };
-                timer.Start();
-                run();
-            }
-            return seen;
-        }
+        // passes each modal window that run opens (input boxes, message boxes, dialogs) to answer
+        private static List<string> AnswerModals(Action run, Action<Form> answer) =>
+            TestEnv.WithUser(run, DialogResult.Cancel, f => { answer(f); return true; });
 
         // types the text into an input box and presses OK
         private static void TypeInto(Form f, string text)
