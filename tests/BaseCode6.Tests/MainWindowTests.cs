@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using Xunit;
 
@@ -24,6 +25,9 @@ namespace BaseCode6.Tests
                 Assert.Equal("Logged In As " + Environment.UserName, frm.lblLogin.Text);
                 Assert.Equal(path, frm.lblDB.Text);
                 Assert.True(frm.btnInventory.Enabled);
+                // the placeholder art fills the designed client area, and the float icons differ in shade
+                Assert.Equal(new Size(585, 303), frm.BackgroundImage.Size);
+                Assert.NotEqual(((Bitmap)frm.imgFloatOn.BackgroundImage).GetPixel(0, 0), ((Bitmap)frm.imgFloatOff.BackgroundImage).GetPixel(0, 0));
                 frm.Close();
             }
         }
