@@ -352,8 +352,11 @@ namespace BaseCode6
         private void txtSearch_TextChanged(object sender, EventArgs e)
         {
             if (_isLoading) return;
+            bool typing = txtSearch.Focused;
             FillList(CurrentRecordKey(), true, true);
             _NavFilterUpdated?.Invoke(CurrentFilterText());
+            // the record shown on the page takes the focus: it comes back here for the next letters
+            if (typing && !txtSearch.Focused) { txtSearch.Focus(); txtSearch.SelectionStart = txtSearch.TextLength; }
         }
 
         /// <summary>Empties the search box; results of a table text search are dropped as well.</summary>

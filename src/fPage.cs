@@ -94,6 +94,7 @@ namespace BaseCode6
         {
             split1 = new PageSplit { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1 };
             split1.Panel2.AutoScroll = true;
+            ScrollToFieldForm(split1.Panel2);
             tsPage = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
             btnNew = AddButton("New", (s, e) => _RequestEditRecord?.Invoke("", true, false, false, false));
             btnEdit = AddButton("Edit", (s, e) => RaiseEdit(false, false, false));
@@ -150,6 +151,17 @@ namespace BaseCode6
             StartPosition = FormStartPosition.Manual;
             Name = "fPage";
             Text = "Page";
+        }
+
+        // Mono leaves right-anchored controls out of a panel's scroll area: the field form's width
+        // is the panel's minimum, so a narrower page scrolls to its rightmost field
+        private static void ScrollToFieldForm(Panel pnl)
+        {
+            pnl.Layout += (s, e) =>
+            {
+                foreach (Control c in pnl.Controls)
+                    if (c is ctrlFlds f && pnl.AutoScrollMinSize.Width != f.Left + f.LastCtrlRight) pnl.AutoScrollMinSize = new Size(f.Left + f.LastCtrlRight, 0);
+            };
         }
 
         private ToolStripButton AddButton(string text, EventHandler click)
@@ -267,6 +279,7 @@ namespace BaseCode6
                 split1.Panel2.Controls.Add(tabPages);
             }
             var page = new TabPage(formTitle) { Name = tableName, AutoScroll = true };
+            ScrollToFieldForm(page);
             tabPages.TabPages.Add(page);
             page.Controls.Add(cFlds);
             cFlds.Top = 2;

@@ -92,7 +92,7 @@ namespace BaseCode6
             _colorFieldsEx = "IsActive|Entry_Status|Location_Name|Category_1|Category_2|Category_3";
             _autoNumFieldEx = "Reference_No";
             // Reference_No is numbered automatically from this start value, so the first record
-            // gets 100000 or the number after it.
+            // gets the number after it, 100001.
             _autoNumStartEx = 100000;
             _column2FieldEx = "Image_1";
             _crossLinkFldEx = "";
@@ -467,6 +467,7 @@ namespace BaseCode6
                         // Clicking an existing marker writes the field's value back to Image_1_M,
                         // which opens that record again.
                         this._cFlds.SetFieldValue(navVal, "Image_1_M", "");
+                        objInventoryItems.AddEditByImageMarker(markerNumber, false, false, thisNavValue, thisKeyValue);
                     }
                 }
             }

@@ -462,6 +462,13 @@ namespace BaseCode6
                             result = DeleteRecord(ref currentKeyID, false, true, false, "", true);
                         }
                     }
+                    // An existing marker's item opens in the editor again; the worksheet shows what is saved there.
+                    else if ((currentRow = ReadDataRowByFilter(filter, false)) is not null)
+                    {
+                        string keyID = currentRow[_keyFld].ToString();
+                        if (AddEditRecord(ref keyID, false, false, false, parentKeyID, parentName, true, true).Length > 0)
+                            ReloadWorksheetByFilter(_parentKeyFld + " = '" + safeParentKeyID + "'", parentKeyID, false);
+                    }
                 }
                 else
                 {

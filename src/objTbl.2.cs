@@ -903,7 +903,7 @@ internal partial class objTbl
             {
                 num1 = otherStartNumber;
             }
-            num = checked(num1 - 1); // an empty table starts at the start number itself
+            num = num1;
             if (Strings.Len(str1) > 0)
             {
                 string str2 = this.ReadAggregateValue(str1, filterText, "MAX");

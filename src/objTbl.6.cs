@@ -123,7 +123,7 @@ namespace BaseCode6
 
         /// <summary>
         /// The auto-number field of the rows in keyList renumbered in list order from the start
-        /// number, as new rows are numbered; item numbers are padded to three digits.
+        /// number + 1, as new rows are numbered; item numbers are padded to three digits.
         /// </summary>
         internal int RenumberAutoNumbers(ArrayList keyList)
         {
@@ -131,7 +131,7 @@ namespace BaseCode6
             List<DataRow> rows = ReadSheetRows(keyList);
             for (int i = 0; i < rows.Count; i++)
             {
-                int num = checked(_autoNumStart + i);
+                int num = checked(_autoNumStart + 1 + i);
                 rows[i][_autoNumField] = _autoNumIsItem ? (object)num.ToString().PadLeft(3, '0') : num;
             }
             return SaveSheetRows(rows);

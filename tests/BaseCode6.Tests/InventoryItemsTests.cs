@@ -120,6 +120,36 @@ namespace BaseCode6.Tests
         }
 
         [Fact]
+        public void ExistingMarkerClickedOpensItsItemInEditorAndTheSheetShowsTheChange()
+        {
+            Open();
+            DataRow rec = NewPhotoRecord("Counter");
+            string key = rec["KeyID"].ToString();
+            NewItem(rec, 1, "Lamp", 1, 0);
+            rec["Image_1_M"] = "1,320,240";
+            Assert.Equal(1, _inv.SaveDataRow(ref rec, false, false));
+            try
+            {
+                _inv.OpenFormPage("", key);
+                Application.DoEvents();
+                PictureBox pic = _inv._cFlds.FindMyControl("Image_1").Controls.OfType<PictureBox>().Single();
+                string opened = "";
+                TestEnv.WithUser(() => Invoke(pic, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, pic.Width / 2, pic.Height / 2, 0)), DialogResult.Cancel, f =>
+                {
+                    if (!(f is fEdit dlg)) return false;
+                    opened = Fields(dlg).GetFieldValue("Item_Name");
+                    Fields(dlg).SetFieldValue("Desk Lamp", "Item_Name");
+                    dlg.BeginInvoke((Action)(() => dlg.btnSave.PerformClick()));
+                    return true;
+                });
+                Assert.Equal("Lamp", opened);
+                Assert.Equal("Desk Lamp", _items._sheet.CurrentData.Rows.Cast<DataRow>().Single()["Item_Name"]);
+                Assert.Equal("1,320,240", _inv._cFlds.GetImageMarkers("Image_1"));
+            }
+            finally { _inv.CloseFormPage(); }
+        }
+
+        [Fact]
         public void WorksheetWindowListsItemsAndDoubleClickedRowIsEditedInEditor()
         {
             Open();
@@ -176,12 +206,12 @@ namespace BaseCode6.Tests
             DataRow a = NewItem(rec, 1, "Lamp", 1, 0), b = NewItem(rec, 2, "Chair", 1, 0), c = NewItem(rec, 3, "Rug", 1, 0);
             Assert.Equal(new[] { "001", "002", "003" }, new[] { a, b, c }.Select(r => r["Item_No"].ToString()).ToArray());
             Assert.Equal(3, _items.RenumberAutoNumbers(Keys(c, a, b)));
-            // from the design's start number (0), as new items are numbered
-            Assert.Equal(new[] { "001", "002", "000" }, new[] { a, b, c }.Select(r => Read(_items, r["KeyID"])["Item_No"].ToString()).ToArray());
-            Assert.Equal("000 - Rug", Read(_items, c["KeyID"])["Inventory_Items_ID"]);
+            // from the design's start number (0) + 1, as new items are numbered
+            Assert.Equal(new[] { "002", "003", "001" }, new[] { a, b, c }.Select(r => Read(_items, r["KeyID"])["Item_No"].ToString()).ToArray());
+            Assert.Equal("001 - Rug", Read(_items, c["KeyID"])["Inventory_Items_ID"]);
             Assert.True(_items.SwapAutoNumberValues(a["KeyID"].ToString(), b["KeyID"].ToString()));
-            Assert.Equal("002", Read(_items, a["KeyID"])["Item_No"]);
-            Assert.Equal("001 - Chair", Read(_items, b["KeyID"])["Inventory_Items_ID"]);
+            Assert.Equal("003", Read(_items, a["KeyID"])["Item_No"]);
+            Assert.Equal("002 - Chair", Read(_items, b["KeyID"])["Inventory_Items_ID"]);
             Assert.False(_items.SwapAutoNumberValues(a["KeyID"].ToString(), a["KeyID"].ToString()));
         }
 

@@ -69,37 +69,37 @@ namespace BaseCode6.Tests
                 Assert.Empty(Listed);
                 Page.btnNew.PerformClick();
                 Assert.Equal("add", Flds.PageModeCurrent);
-                Assert.Equal("100000", Flds.GetFieldValue("Reference_No"));
+                Assert.Equal("100001", Flds.GetFieldValue("Reference_No"));
                 Flds.SetFieldValue("Kitchen", "Location_Name");
                 Flds.SetFieldValue("Toaster", "Photo_Title");
                 Flds.SetFieldValue("Appliances", "Category_1");
                 Page.btnSaveNew.PerformClick();                 // Save & New: saved, and the next one begins
                 Assert.Equal("add", Flds.PageModeCurrent);
-                Assert.Equal("100001", Flds.GetFieldValue("Reference_No"));
+                Assert.Equal("100002", Flds.GetFieldValue("Reference_No"));
                 Flds.SetFieldValue("Office", "Location_Name");
                 Flds.SetFieldValue("Lamp", "Photo_Title");
                 Page.btnSave.PerformClick();
                 Assert.Equal("none", Flds.PageModeCurrent);
-                Assert.Equal(new[] { "Kitchen - Toaster (100000)", "Office - Lamp (100001)" }, Listed);
+                Assert.Equal(new[] { "Kitchen - Toaster (100001)", "Office - Lamp (100002)" }, Listed);
 
-                DataRow row = _inv.ReadDataRow("", "Kitchen - Toaster (100000)", "", false);
-                Assert.Equal("100000", row["Reference_No"]);
-                Assert.Equal("Toaster - 100000", row["Display_Value"]);
+                DataRow row = _inv.ReadDataRow("", "Kitchen - Toaster (100001)", "", false);
+                Assert.Equal("100001", row["Reference_No"]);
+                Assert.Equal("Toaster - 100001", row["Display_Value"]);
                 Assert.Equal(gBase.UserName(), row["Editor"]);
                 Assert.InRange(DateTime.FromOADate(Convert.ToDouble(row["EditDate"])), DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow.AddMinutes(1));
                 Assert.Equal("Yes", row["IsActive"]);
                 Assert.Equal("No", row["IsDeleted"]);
 
                 // selecting shows the record; Edit and Save change its navigator entry
-                Select("Kitchen - Toaster (100000)");
+                Select("Kitchen - Toaster (100001)");
                 Assert.Equal("Toaster", Flds.GetFieldValue("Photo_Title"));
                 Page.btnEdit.PerformClick();
                 Assert.Equal("edit", Flds.PageModeCurrent);
                 Flds.SetFieldValue("Toaster Oven", "Photo_Title");
                 Page.btnSave.PerformClick();
-                Assert.Contains("Kitchen - Toaster Oven (100000)", Listed);
-                Assert.DoesNotContain("Kitchen - Toaster (100000)", Listed);
-                Assert.Equal("Toaster Oven - 100000", _inv.ReadDataRow(row["KeyID"].ToString(), "", "", false)["Display_Value"]);
+                Assert.Contains("Kitchen - Toaster Oven (100001)", Listed);
+                Assert.DoesNotContain("Kitchen - Toaster (100001)", Listed);
+                Assert.Equal("Toaster Oven - 100001", _inv.ReadDataRow(row["KeyID"].ToString(), "", "", false)["Display_Value"]);
 
                 // the combo lists offer the values already saved
                 Page.btnNew.PerformClick();
@@ -108,6 +108,23 @@ namespace BaseCode6.Tests
                 Page.btnCancel.PerformClick();
                 Assert.Equal("none", Flds.PageModeCurrent);
                 Assert.Equal(2, _inv.ReadTableData(false, 0, "", "", false, false, false).Rows.Count);
+            }
+            finally { _inv.CloseFormPage(); }
+        }
+
+        [Fact]
+        public void FieldFormWiderThanThePageScrollsToThePhoto()
+        {
+            Open();
+            try
+            {
+                _inv.OpenFormPage();
+                Application.DoEvents();
+                Panel pnl = Page.split1.Panel2;
+                Control photo = Flds.FindMyControl("Image_1");
+                Assert.True(pnl.ClientSize.Width < Flds.Left + photo.Right);
+                Assert.True(pnl.HorizontalScroll.Visible);
+                Assert.True(pnl.DisplayRectangle.Width >= Flds.Left + photo.Right);
             }
             finally { _inv.CloseFormPage(); }
         }
@@ -134,13 +151,13 @@ namespace BaseCode6.Tests
         }
 
         [Fact]
-        public void ReferenceNumbersStartAtTheDesignStartAndCountPastTheHighestEvenDeleted()
+        public void ReferenceNumbersStartAfterTheDesignStartAndCountPastTheHighestEvenDeleted()
         {
             Open();
-            Assert.Equal("100000", _inv.NextAutoNumber(""));
+            Assert.Equal("100001", _inv.NextAutoNumber(""));
             SaveRow("Attic", "Old number", "42");                // a number below the start is passed over
-            Assert.Equal("100000", SaveRow("Attic", "Trunk")["Reference_No"]);
-            Assert.Equal("100001", SaveRow("Attic", "Chair")["Reference_No"]);
+            Assert.Equal("100001", SaveRow("Attic", "Trunk")["Reference_No"]);
+            Assert.Equal("100002", SaveRow("Attic", "Chair")["Reference_No"]);
             DataRow last = SaveRow("Attic", "Imported", "100007");
             string key = last["KeyID"].ToString();
             Assert.True(_inv.DeleteRecord(ref key, false));
@@ -177,8 +194,8 @@ namespace BaseCode6.Tests
             Assert.Equal(gBase.UserName(), r["Editor"]);         // @EDITOR
             Assert.True(Convert.ToDouble(r["EditDate"]) > DateTime.UtcNow.AddMinutes(-5).ToOADate());   // @EDITDATENUM
             Assert.Equal(new DateTime(2021, 6, 15, 14, 30, 0), Convert.ToDateTime(r["Picture_Taken_Date"]));   // @PHOTODATETIME(Image_1)
-            Assert.Equal("Kettle - 100000", r["Display_Value"]);                     // [Field] templates
-            Assert.Equal("Kitchen - Kettle (100000)", r["Inventory_ID"]);
+            Assert.Equal("Kettle - 100001", r["Display_Value"]);                     // [Field] templates
+            Assert.Equal("Kitchen - Kettle (100001)", r["Inventory_ID"]);
         }
 
         // a JPEG whose EXIF DateTime (0x0132) is taken
@@ -211,7 +228,7 @@ namespace BaseCode6.Tests
                 DataRow twin = _inv.CreateNewRecord(true, false);
                 twin["Location_Name"] = "Kitchen";
                 twin["Photo_Title"] = "Toaster";
-                twin["Reference_No"] = "100000";
+                twin["Reference_No"] = "100001";
                 Assert.Equal(-2, _inv.SaveDataRow(ref twin, true, false));
                 Assert.Single(_inv.ReadTableData(false, 0, "", "", false, false, false).Rows);
                 first["Comments"] = "resaved";
@@ -233,20 +250,20 @@ namespace BaseCode6.Tests
                 _inv.OpenFormPage();
                 AddOnPage("Kitchen", "Toaster");
                 AddOnPage("Office", "Lamp");
-                Select("Office - Lamp (100001)");
+                Select("Office - Lamp (100002)");
                 Assert.Equal(new[] { "Ready?" }, TestEnv.WithUser(() => Page.btnDelete.PerformClick(), DialogResult.Yes));
-                Assert.Equal(new[] { "Kitchen - Toaster (100000)" }, Listed);
+                Assert.Equal(new[] { "Kitchen - Toaster (100001)" }, Listed);
                 Assert.Equal("Toaster", Flds.GetFieldValue("Photo_Title"));
-                Assert.Equal("Yes", _inv.ReadDataRow("", "Office - Lamp (100001)", "", false)["IsDeleted"]);
+                Assert.Equal("Yes", _inv.ReadDataRow("", "Office - Lamp (100002)", "", false)["IsDeleted"]);
 
                 FilterOnPage("IsDeleted", "=", "Yes");
-                Assert.Equal(new[] { "Office - Lamp (100001)" }, Listed);
+                Assert.Equal(new[] { "Office - Lamp (100002)" }, Listed);
                 Assert.Equal("Yes", Flds.GetFieldValue("IsDeleted"));
                 Assert.Equal(new[] { "Ready?" }, TestEnv.WithUser(() => Page.btnUndelete.PerformClick(), DialogResult.Yes));
                 Assert.Empty(Listed);
                 FilterOnPage("", "", "");
-                Assert.Equal(new[] { "Kitchen - Toaster (100000)", "Office - Lamp (100001)" }, Listed);
-                Assert.Equal("No", _inv.ReadDataRow("", "Office - Lamp (100001)", "", false)["IsDeleted"]);
+                Assert.Equal(new[] { "Kitchen - Toaster (100001)", "Office - Lamp (100002)" }, Listed);
+                Assert.Equal("No", _inv.ReadDataRow("", "Office - Lamp (100002)", "", false)["IsDeleted"]);
             }
             finally { _inv.CloseFormPage(); }
         }
@@ -263,7 +280,7 @@ namespace BaseCode6.Tests
                 _inv.OpenFormPage();
                 FilterOnPage("Location_Name", "LIKE", "Office");
                 Assert.Equal("Location_Name LIKE '%Office%'", gPrefs.UserFilterByTable("Inventory"));
-                Assert.Equal(new[] { "Back Office - Desk (100002)", "Office - Lamp (100001)" }, Listed);
+                Assert.Equal(new[] { "Back Office - Desk (100003)", "Office - Lamp (100002)" }, Listed);
                 Assert.Equal("User Filter = Location Name LIKE '%Office%'", _inv._cNav.lblFilter.Text);
                 FilterOnPage("Number_of_Items", ">=", "0");
                 Assert.Equal("Number_of_Items >= 0", gPrefs.UserFilterByTable("Inventory"));
@@ -281,7 +298,7 @@ namespace BaseCode6.Tests
             try
             {
                 _inv.OpenFormPage();
-                Assert.Equal(new[] { "Back Office - Desk (100002)", "Office - Lamp (100001)" }, Listed);
+                Assert.Equal(new[] { "Back Office - Desk (100003)", "Office - Lamp (100002)" }, Listed);
             }
             finally { _inv.CloseFormPage(); }
         }
@@ -306,13 +323,18 @@ namespace BaseCode6.Tests
                     All(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
                     return true;
                 });
-                Assert.Equal(new[] { "Kitchen - Toaster (100000)", "Office - Kitchen chair (100001)" }, Listed.OrderBy(s => s).ToArray());
+                Assert.Equal(new[] { "Kitchen - Toaster (100001)", "Office - Kitchen chair (100002)" }, Listed.OrderBy(s => s).ToArray());
                 Assert.Equal("User Filter Suspended", _inv._cNav.lblFilter.Text);
                 _inv._cNav.btnClear.PerformClick();
                 Assert.Equal(3, Listed.Length);
                 // the navigator's own search box narrows the list on the navigator field
                 _inv._cNav.txtSearch.Text = "dri";
-                Assert.Equal(new[] { "Garage - Drill (100003)" }, Listed);
+                Assert.Equal(new[] { "Garage - Drill (100004)" }, Listed);
+                // typed while the selected record changes, the letters stay in the box
+                _inv._cNav.txtSearch.Focus();
+                _inv._cNav.txtSearch.Text = "kit";
+                Assert.True(_inv._cNav.txtSearch.Focused);
+                Assert.Equal("Toaster", Flds.GetFieldValue("Photo_Title"));
             }
             finally { _inv.CloseFormPage(); }
         }
