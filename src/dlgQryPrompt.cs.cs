@@ -1649,7 +1649,8 @@ namespace BaseCode6
                         case "%@DATETEXT%":
                             {
                                 fID += 1;
-                                var myCCB = (ComboBox)Panel1.Controls["ComboBox" + fID.ToString()];
+                                // the combo only when it is the control shown (a LIKE prompt shows the text box)
+                                var myCCB = Panel1.Controls["ComboBox" + fID.ToString()] is ComboBox shownCCB && shownCCB.Visible ? shownCCB : null;
                                 string newItem = "";
                                 if (myCCB is object)
                                 {

@@ -714,10 +714,10 @@ namespace BaseCode6
                 _clrValues = string.Join("|", values);
                 _clrLabels = string.Join("|", colors);
                 _clrsDisabled = false;
-                gPrefs.UserPrefSave(_tableName, "ListColorsDisabled", "No", false);
-                gPrefs.UserPrefSave(_tableName, "ListColorField", _colorFld, false);
-                gPrefs.UserPrefSave(_tableName, "ListColorValues", _clrValues, false);
-                gPrefs.UserPrefSave(_tableName, "ListColors", _clrLabels, false);
+                gPrefs.UserPrefSave(_tableName, "NavColorsDisabled", "No", false);
+                gPrefs.UserPrefSave(_tableName, "NavColorField", _colorFld, false);
+                gPrefs.UserPrefSave(_tableName, "NavColorValues", _clrValues, false);
+                gPrefs.UserPrefSave(_tableName, "NavColors", _clrLabels, false);
                 if (_cNav != null) _cNav.SetColorParameters(_colorFld, _clrValues, _clrLabels, _tableName);
             }
             catch (Exception ex) { LogPageError(ex); }
@@ -758,7 +758,7 @@ namespace BaseCode6
                 }
                 _coloredFields = string.Join("|", chosen);
                 _customFieldColor = color;
-                gPrefs.UserPrefSave(_tableName, "ColoredFields", _coloredFields, false);
+                gPrefs.UserPrefSave(_tableName, "CustomColoredFields", _coloredFields, false);
                 gPrefs.UserPrefSave(_tableName, "CustomFieldColor", _customFieldColor, false);
                 if (_frmIsOpen && _cFlds != null && _cFlds.PageModeCurrent == "none") RebuildFormPage();
             }

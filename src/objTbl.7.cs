@@ -1069,6 +1069,7 @@ namespace BaseCode6
                 if (promptUser && MessageBox.Show("Import " + (rows.Count - 1).ToString() + " record(s) into " + _formTitle + "?", "Import Data?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                     return 0;
                 _isImporting = true;
+                _origRow = null; // the record shown on the page is saved too, even when unchanged
                 for (int r = 1; r < rows.Count; r++)
                 {
                     gWait.ShowProgressBar("Importing " + r.ToString() + " of " + (rows.Count - 1).ToString() + "...");

@@ -154,6 +154,27 @@ namespace BaseCode6.Tests
         }
 
         [Fact]
+        public void QueryPromptForLikeTakesTheTextBoxShown()
+        {
+            string conn = NewDatabase();
+            string query = "SELECT * FROM Inventory WHERE Location_Name LIKE '%@TEXT%'";
+            bool ok = false;
+            TestEnv.WithUser(() =>
+            {
+                using (var dlg = new dlgQryPrompt())
+                    ok = dlg.PromptUserWithQuery(ref query, conn, mData.FileTypeSQLite, "");
+            }, DialogResult.Cancel, f =>
+            {
+                if (!(f is dlgQryPrompt qp)) return false;
+                qp.TextBox1.Text = "arag";
+                qp.BeginInvoke((Action)(() => Click(qp, "btnOK_Click")));
+                return true;
+            });
+            Assert.True(ok);
+            Assert.Equal(new[] { "Garage" }, gData.ReadDataTable(conn, query).Rows.Cast<DataRow>().Select(r => r["Location_Name"].ToString()).ToArray());
+        }
+
+        [Fact]
         public void CopySqlDatabaseWritesScriptsAndChecksTarget()
         {
             NewDatabase();

@@ -198,6 +198,53 @@ namespace BaseCode6.Tests
         }
 
         [Fact]
+        public void ListAndCustomColoursChosenOnThePageAreReadAtTheNextStart()
+        {
+            Open();
+            SaveRow("Kitchen", "Toaster", "100001");
+            OpenPage();
+            foreach (var (item, picks) in new[] { (_inv._fPage.miListColors, new[] { "Location_Name", "Kitchen" }), (_inv._fPage.miCustomColors, new[] { "Photo_Title" }) })
+            {
+                int n = 0;
+                // the lists are answered with picks, then cancelled; the colour dialog with OK
+                TestEnv.WithUser(() => item.PerformClick(), DialogResult.OK, f =>
+                {
+                    if (!(f is dlgListbox)) return false;
+                    if (n < picks.Length) return Pick(f, picks[n++]);
+                    f.DialogResult = DialogResult.Cancel;
+                    return true;
+                });
+            }
+            _inv._fPage.Close();
+            gApp.CloseAppObject("Inventory");
+            bool was = false;
+            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory"));
+            _inv = (objInventory)gApp.ReferenceToTableObject("Inventory");
+            OpenPage();
+            string fld = "", values = "", colors = "";
+            bool disabled = true;
+            _inv.ReadNavListColors(ref fld, ref values, ref colors, ref disabled);
+            Assert.Equal(("Location_Name", "Kitchen", false), (fld, values, disabled));
+            Assert.Equal("Photo_Title", _inv._cFlds.CustomColoredFields);
+            _inv._fPage.Close();
+        }
+
+        [Fact]
+        public void ExportImportedBackWithTheShownRecordUnchangedSavesEveryRow()
+        {
+            string folder;
+            _inv = TestEnv.OpenInventory(out folder);
+            SaveRow("Kitchen", "Toaster", "100001");
+            SaveRow("Garage", "Drill", "100002");
+            OpenPage();
+            string path = Path.Combine(folder, "inv.csv");
+            Assert.Equal(2, _inv.ExportDataToFile(path));
+            Assert.Equal(2, _inv.ImportDataFromFile(path, false));
+            Assert.Equal(new[] { "Garage - Drill (100002)", "Kitchen - Toaster (100001)" }, Listed);
+            _inv._fPage.Close();
+        }
+
+        [Fact]
         public void ShowFieldNamesSwitchesTheLabelsAndBack()
         {
             Open();
