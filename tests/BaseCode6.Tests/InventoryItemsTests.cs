@@ -63,6 +63,16 @@ namespace BaseCode6.Tests
         // the editor's field form
         private static ctrlFlds Fields(fEdit dlg) => dlg.pnlFlds.Controls.OfType<ctrlFlds>().First();
 
+        // the editor that open shows: edit changes its fields, then Save
+        private static void EditAndSave(Action open, Action<ctrlFlds> edit) =>
+            TestEnv.WithUser(open, DialogResult.Cancel, f =>
+            {
+                if (!(f is fEdit dlg)) return false;
+                edit(Fields(dlg));
+                dlg.BeginInvoke((Action)(() => dlg.btnSave.PerformClick()));
+                return true;
+            });
+
         private static void Invoke(Control c, string method, EventArgs e) =>
             c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
 
@@ -134,13 +144,10 @@ namespace BaseCode6.Tests
                 Application.DoEvents();
                 PictureBox pic = _inv._cFlds.FindMyControl("Image_1").Controls.OfType<PictureBox>().Single();
                 string opened = "";
-                TestEnv.WithUser(() => Invoke(pic, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, pic.Width / 2, pic.Height / 2, 0)), DialogResult.Cancel, f =>
+                EditAndSave(() => Invoke(pic, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, pic.Width / 2, pic.Height / 2, 0)), flds =>
                 {
-                    if (!(f is fEdit dlg)) return false;
-                    opened = Fields(dlg).GetFieldValue("Item_Name");
-                    Fields(dlg).SetFieldValue("Desk Lamp", "Item_Name");
-                    dlg.BeginInvoke((Action)(() => dlg.btnSave.PerformClick()));
-                    return true;
+                    opened = flds.GetFieldValue("Item_Name");
+                    flds.SetFieldValue("Desk Lamp", "Item_Name");
                 });
                 Assert.Equal("Lamp", opened);
                 Assert.Equal("Desk Lamp", _items._sheet.CurrentData.Rows.Cast<DataRow>().Single()["Item_Name"]);
@@ -163,14 +170,8 @@ namespace BaseCode6.Tests
                 ctrlSheet sheet = ws.Sheet;
                 Assert.Equal(new[] { "Lamp", "Chair" }, sheet.CurrentData.Rows.Cast<DataRow>().Select(r => r["Item_Name"].ToString()).ToArray());
                 sheet.SelectRow(lamp["KeyID"].ToString());
-                TestEnv.WithUser(() => Invoke(sheet.grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(sheet.grid.CurrentCell.ColumnIndex, sheet.grid.CurrentCell.RowIndex)),
-                    DialogResult.Cancel, f =>
-                    {
-                        if (!(f is fEdit dlg)) return false;
-                        Fields(dlg).SetFieldValue("Desk Lamp", "Item_Name");
-                        dlg.BeginInvoke((Action)(() => dlg.btnSave.PerformClick()));
-                        return true;
-                    });
+                EditAndSave(() => Invoke(sheet.grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(sheet.grid.CurrentCell.ColumnIndex, sheet.grid.CurrentCell.RowIndex)),
+                    flds => flds.SetFieldValue("Desk Lamp", "Item_Name"));
                 Assert.Equal("Desk Lamp", Read(_items, lamp["KeyID"])["Item_Name"]);
                 Assert.Contains("Desk Lamp", sheet.CurrentData.Rows.Cast<DataRow>().Select(r => r["Item_Name"].ToString()));
             }
@@ -226,13 +227,7 @@ namespace BaseCode6.Tests
             _items.ToggleYesNo(Keys(a), "IsActive");
             Assert.Equal("Yes", Read(_items, a["KeyID"])["IsActive"]);
             bool ok = false;
-            TestEnv.WithUser(() => ok = _items.BatchEditRecord(Keys(a, c), false), DialogResult.Cancel, f =>
-            {
-                if (!(f is fEdit dlg)) return false;
-                Fields(dlg).SetFieldValue("Lighting", "Item_Category");
-                dlg.BeginInvoke((Action)(() => dlg.btnSave.PerformClick()));
-                return true;
-            });
+            EditAndSave(() => ok = _items.BatchEditRecord(Keys(a, c), false), flds => flds.SetFieldValue("Lighting", "Item_Category"));
             Assert.True(ok);
             Assert.Equal(new[] { "Lighting", "", "Lighting" }, new[] { a, b, c }.Select(r => Read(_items, r["KeyID"])["Item_Category"].ToString()).ToArray());
             Assert.Equal(new[] { "Lamp", "Chair", "Rug" }, new[] { a, b, c }.Select(r => Read(_items, r["KeyID"])["Item_Name"].ToString()).ToArray());

@@ -291,10 +291,7 @@ namespace BaseCode6.Tests
                 FilterOnPage("Location_Name", "<>", "Kitchen");
             }
             finally { _inv.CloseFormPage(); }
-            gApp.CloseAppObject("Inventory");
-            bool was = false;
-            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory"));
-            _inv = (objInventory)gApp.ReferenceToTableObject("Inventory");
+            _inv = TestEnv.ReopenInventory();
             try
             {
                 _inv.OpenFormPage();

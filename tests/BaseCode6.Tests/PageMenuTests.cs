@@ -216,10 +216,7 @@ namespace BaseCode6.Tests
                 });
             }
             _inv._fPage.Close();
-            gApp.CloseAppObject("Inventory");
-            bool was = false;
-            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory"));
-            _inv = (objInventory)gApp.ReferenceToTableObject("Inventory");
+            _inv = TestEnv.ReopenInventory();
             OpenPage();
             string fld = "", values = "", colors = "";
             bool disabled = true;

@@ -38,6 +38,15 @@ namespace BaseCode6.Tests
             return (objInventory)gApp.ReferenceToTableObject("Inventory");
         }
 
+        /// <summary>The Inventory object made afresh on the open database, as at the next start.</summary>
+        internal static objInventory ReopenInventory()
+        {
+            gApp.CloseAppObject("Inventory");
+            bool was = false;
+            Assert.True(gApp.IsObjectInitialized(ref was, "Inventory"));
+            return (objInventory)gApp.ReferenceToTableObject("Inventory");
+        }
+
         /// <summary>
         /// Runs action while a timer acts as the user on each modal window it opens: handle deals with it
         /// (returns true) or it is answered with answer. A window still open after 30 s is cancelled, so a
