@@ -205,7 +205,8 @@ namespace BaseCode6
         /// <summary>
         /// Mirrors a saved, copied or (un)deleted row in the list without reloading it. A row
         /// marked deleted is taken off the list and the next record selected. Returns false when
-        /// the change could not be shown here (the caller then reloads the navigator).
+        /// the change could not be shown here (the caller then reloads the navigator). A record
+        /// newly selected here (new, copied or undeleted) raises ItemSelected, as a click does.
         /// </summary>
         internal bool UpdateNavigatorWithChange(ref DataRow dRow, bool isNewRecord, bool isDeleteChange)
         {
@@ -239,6 +240,7 @@ namespace BaseCode6
                         if (dRow.Table.Columns.Contains(col.ColumnName)) row[col.ColumnName] = dRow[col.ColumnName];
                     _tbl.Rows.Add(row);
                 }
+                string before = CurrentRecordKey();
                 ListViewItem itm = found.Length > 0 ? found[0] : lvNav.Items.Add(key, "", "");
                 itm.Name = key;
                 itm.Text = dRow.Table.Columns.Contains(_displayFld) ? dRow[_displayFld].ToString() : itm.Text;
@@ -248,6 +250,7 @@ namespace BaseCode6
                 itm.Selected = true;
                 itm.EnsureVisible();
                 _isLoading = false;
+                if (before != key) _ItemSelected?.Invoke(itm.Name, itm.Text);
                 return true;
             }
             catch (Exception ex)

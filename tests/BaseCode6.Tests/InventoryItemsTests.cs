@@ -254,6 +254,44 @@ namespace BaseCode6.Tests
         }
 
         [Fact]
+        public void NewRecordSavedOnThePageTakesTheWorksheetAndTheItemsImportedThere()
+        {
+            Open();
+            DataRow rec = NewPhotoRecord("Toaster");
+            NewItem(rec, 1, "Lamp", 2, 25);
+            NewItem(rec, 2, "Chair", 1, 10);
+            string path = Path.Combine(_folder, "new.csv");
+            File.WriteAllText(path, "Inventory_ID,Item_Name,Item_Quantity,Appraised_Value\r\nOffice - Desk (100002),Desk Lamp,1,40\r\n");
+            try
+            {
+                _inv.OpenFormPage("", rec["KeyID"].ToString());
+                Application.DoEvents();
+                Assert.Equal(2, _items._sheet.CurrentData.Rows.Count);
+                _inv._fPage.btnNew.PerformClick();
+                _inv._cFlds.SetFieldValue("Office", "Location_Name");
+                _inv._cFlds.SetFieldValue("Desk", "Photo_Title");
+                _inv._fPage.btnSave.PerformClick();
+                Assert.Equal(0, _items._sheet.CurrentData.Rows.Count);
+                Assert.Equal(1, _items.ImportDataFromFile(path, false));
+                DataRow desk = _inv.ReadDataRow("", "Office - Desk (100002)", "", false);
+                DataRow item = gData.ReadDataTable(mData.CurrentConnectionString, "SELECT * FROM Inventory_Items WHERE Item_Name = 'Desk Lamp'").Rows[0];
+                Assert.Equal(desk["KeyID"], item["Inventory_KeyID"]);
+                Assert.Equal("001", item["Item_No"]);
+                Assert.Equal(40.0, Convert.ToDouble(Read(_inv, desk["KeyID"])["Total_Value"]));
+                Assert.Equal(3L, Convert.ToInt64(Read(_inv, rec["KeyID"])["Number_of_Items"]));
+                // Save & New from the record with the item, then Save of the next one
+                _inv._fPage.btnEdit.PerformClick();
+                _inv._fPage.btnSaveNew.PerformClick();
+                _inv._cFlds.SetFieldValue("Office", "Location_Name");
+                _inv._cFlds.SetFieldValue("Cabinet", "Photo_Title");
+                _inv._fPage.btnSave.PerformClick();
+                Assert.Equal("Office - Cabinet (100003)", _inv._cNav.lvNav.SelectedItems[0].Text);
+                Assert.Equal(0, _items._sheet.CurrentData.Rows.Count);
+            }
+            finally { _inv.CloseFormPage(); }
+        }
+
+        [Fact]
         public void ResaveTableRecalculatesItemsAndTheirParent()
         {
             Open();
