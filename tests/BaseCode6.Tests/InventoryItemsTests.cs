@@ -267,10 +267,7 @@ namespace BaseCode6.Tests
                 _inv.OpenFormPage("", rec["KeyID"].ToString());
                 Application.DoEvents();
                 Assert.Equal(2, _items._sheet.CurrentData.Rows.Count);
-                _inv._fPage.btnNew.PerformClick();
-                _inv._cFlds.SetFieldValue("Office", "Location_Name");
-                _inv._cFlds.SetFieldValue("Desk", "Photo_Title");
-                _inv._fPage.btnSave.PerformClick();
+                TestEnv.AddOnPage(_inv, "Office", "Desk");
                 Assert.Equal(0, _items._sheet.CurrentData.Rows.Count);
                 Assert.Equal(1, _items.ImportDataFromFile(path, false));
                 DataRow desk = _inv.ReadDataRow("", "Office - Desk (100002)", "", false);

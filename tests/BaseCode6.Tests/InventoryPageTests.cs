@@ -21,15 +21,6 @@ namespace BaseCode6.Tests
         private ctrlFlds Flds => _inv._cFlds;
         private string[] Listed => _inv._cNav.lvNav.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
 
-        // New on the page, the values typed into the form, then Save
-        private void AddOnPage(string location, string title)
-        {
-            Page.btnNew.PerformClick();
-            Flds.SetFieldValue(location, "Location_Name");
-            Flds.SetFieldValue(title, "Photo_Title");
-            Page.btnSave.PerformClick();
-        }
-
         private DataRow SaveRow(string location, string title, string refNo = "")
         {
             DataRow row = _inv.CreateNewRecord(true, false);
@@ -248,8 +239,8 @@ namespace BaseCode6.Tests
             try
             {
                 _inv.OpenFormPage();
-                AddOnPage("Kitchen", "Toaster");
-                AddOnPage("Office", "Lamp");
+                TestEnv.AddOnPage(_inv, "Kitchen", "Toaster");
+                TestEnv.AddOnPage(_inv, "Office", "Lamp");
                 Select("Office - Lamp (100002)");
                 Assert.Equal(new[] { "Ready?" }, TestEnv.WithUser(() => Page.btnDelete.PerformClick(), DialogResult.Yes));
                 Assert.Equal(new[] { "Kitchen - Toaster (100001)" }, Listed);

@@ -47,6 +47,15 @@ namespace BaseCode6.Tests
             return (objInventory)gApp.ReferenceToTableObject("Inventory");
         }
 
+        /// <summary>New on the Inventory page, the values typed into the form, then Save.</summary>
+        internal static void AddOnPage(objInventory inv, string location, string title)
+        {
+            inv._fPage.btnNew.PerformClick();
+            inv._cFlds.SetFieldValue(location, "Location_Name");
+            inv._cFlds.SetFieldValue(title, "Photo_Title");
+            inv._fPage.btnSave.PerformClick();
+        }
+
         /// <summary>
         /// Runs action while a timer acts as the user on each modal window it opens: handle deals with it
         /// (returns true) or it is answered with answer. A window still open after 30 s is cancelled, so a
