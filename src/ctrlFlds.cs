@@ -538,7 +538,7 @@ namespace BaseCode6
                                 int k = 1;
                                 do
                                 {
-                                    if (k < j)
+                                    if (k <= j)
                                     {
                                         labelContText = fldGroupAry[j - k].Replace("+", "");
                                         if (Information.IsNumeric(labelContText))
@@ -695,7 +695,7 @@ namespace BaseCode6
                                                 // A 2 px gap is added only before the first check
                                                 // box in a run, when it is not grouped beyond one
                                                 // field and has no section header above it.
-                                                if ((fldControlAry[j - 1] != "chktxt" & fldControlAry[j - 1] != "chktxt-ro") & (labelContText == "" | labelContText == "1") & fldSectionAry[j] == "")
+                                                if ((j == 0 || fldControlAry[j - 1] != "chktxt" & fldControlAry[j - 1] != "chktxt-ro") & (labelContText == "" | labelContText == "1") & fldSectionAry[j] == "")
                                                 {
                                                     // have to add a vert space for this check box?
                                                     yPos = yPos + 2;
@@ -804,7 +804,7 @@ namespace BaseCode6
                                     case "lst-lg":              // a large listbox should be used here
                                         {
                                             textHt = _defaultHt * 9;
-                                            AddListBox(fldNameAry[j], textHt, gridVal, yPos, rowVertPos, rememberPref, fldButtonAry[j], gridMultiField, false, false, true, false, false);
+                                            AddListBox(fldNameAry[j], textHt, gridVal, yPos, rowVertPos, rememberPref, fldButtonAry[j], false, false, false, true, gridMultiField, false);
                                             break;
                                         }
 
@@ -850,13 +850,13 @@ namespace BaseCode6
 
                                 if (controlFlag.StartsWith("txt-m"))
                                 {
-                                    // Height comes from the length of the remaining text, not from
-                                    // its number. For example, "txt-m-5" becomes "m-5", which is 3
-                                    // characters, giving 4 rows.
+                                    // Height comes from the number after "m-", so "txt-m-5" gives 5
+                                    // rows; without one it comes from the count of "m"s plus one,
+                                    // so "txt-mmm" gives 4 rows.
                                     string txtBoxLen = controlFlag.Replace("txt-", "");         // txt-m-5 OR txt-m-5-ro OR txt-m-5-browse
                                     txtBoxLen = txtBoxLen.Replace("-ro", "");
                                     txtBoxLen = txtBoxLen.Replace("-browse", "");
-                                    textHt = _defaultHt * (txtBoxLen.Length + 1);
+                                    textHt = _defaultHt * (Information.IsNumeric(txtBoxLen.Replace("m-", "")) ? Conversions.ToInteger(txtBoxLen.Replace("m-", "")) : txtBoxLen.Length + 1);
                                     AddTextBox(controlFlag, fldTypeAry[j], fldNameAry[j], fldFormatAry[j], textHt, gridVal, yPos, rowVertPos, rememberPref, fldButtonAry[j], gridMultiField);
                                 }
                                 else if (controlFlag.StartsWith("txt-script"))
@@ -1008,6 +1008,11 @@ namespace BaseCode6
                 var e = ex;
                 functionReturnValue = false;
                 gLogs.WriteToLog(ref e, true);
+            }
+            finally
+            {
+                plainFont.Dispose();
+                boldFont.Dispose();
             }
 
             return functionReturnValue;

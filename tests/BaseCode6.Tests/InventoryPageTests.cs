@@ -121,6 +121,30 @@ namespace BaseCode6.Tests
         }
 
         [Fact]
+        public void FirstFieldShownAsACheckBoxGroupedWithTheNextIsLaidOutBesideIt()
+        {
+            Open();
+            // a design whose first field is a shown check box that takes the next field on its row
+            string[] vis = _inv._fldVisible.Split('|'), ctl = _inv._fldControls.Split('|'), grp = _inv._fldGroups.Split('|');
+            vis[0] = "x"; ctl[0] = "chktxt"; grp[0] = "1+"; grp[1] = "";
+            _inv._fldVisible = string.Join("|", vis);
+            _inv._fldControls = string.Join("|", ctl);
+            _inv._fldGroups = string.Join("|", grp);
+            var frm = new fEdit();
+            ctrlFlds flds = null;
+            bool built = false;
+            try
+            {
+                Assert.Empty(TestEnv.WithUser(() => built = _inv.BuildFormTemp(ref frm, ref flds), DialogResult.OK));
+                Assert.True(built);
+                Control first = flds.FindMyControl("KeyID"), next = flds.FindMyControl("IsActive");
+                Assert.Equal(first.Top, next.Top);
+                Assert.True(next.Left > first.Right);
+            }
+            finally { flds?.CloseControl(); frm.Dispose(); }
+        }
+
+        [Fact]
         public void SaveWithoutLocationIsRefusedWithAMessageAndNothingIsWritten()
         {
             Open();
