@@ -175,16 +175,15 @@ namespace BaseCode6
 
                     strVal = System.IO.Path.GetFileName(filePath);
 
-                    var strTmp = strVal.Substring(0, strVal.Length - 4);
+                    var strTmp = System.IO.Path.GetFileNameWithoutExtension(strVal);
                     while (lst.Items.Contains(strVal))
                     {
                         _fileCtr += 1;
-                        // The last four characters are treated as the extension. For example, if
+                        // The counter goes between the name and its extension. For example, if
                         // "report.pdf" is already listed and _fileCtr was 0, the new name becomes
                         // "report_1.pdf". The counter is never reset for the life of the dialog,
                         // so later collisions get higher suffixes.
-                        strTmp = strTmp + "_" + _fileCtr + strVal.Substring(strVal.Length - 4);
-                        strVal = strTmp;
+                        strVal = strTmp + "_" + _fileCtr + System.IO.Path.GetExtension(strVal);
                     }
 
                     var strUpdFilePath = strFName + strVal;
@@ -237,8 +236,9 @@ namespace BaseCode6
                 {
                     System.IO.File.Delete(filePath);
                 }
-                // True when the file is absent after the attempt, including when it never existed.
-                ret = !System.IO.File.Exists(filePath);
+                // True when the file is still there after the attempt; false when it is gone,
+                // including when it never existed.
+                ret = System.IO.File.Exists(filePath);
             }
             catch (Exception ex)
             {
@@ -438,7 +438,8 @@ namespace BaseCode6
         {
             try
             {
-                // Hidden while the modal input box is open, then shown again at the end.
+                // Hidden while the modal input box is open, then shown again at the end, also
+                // after a failure.
                 gMailbox.HideMailbox();
 
                 string strExt;
@@ -453,9 +454,9 @@ namespace BaseCode6
                     // The extension runs from the last dot onward. It is appended unless the new
                     // name already ends with it, ignoring case. For example, "scan.PDF" renamed to
                     // "final" becomes "final.PDF".
-                    strExt = strFileName.Substring(strFileName.LastIndexOf('.'));
+                    strExt = System.IO.Path.GetExtension(strFileName);
                     strVal = Interaction.InputBox("Enter the new name for this file", "Rename File",
-                        strFileName.Replace(strExt, ""));
+                        System.IO.Path.GetFileNameWithoutExtension(strFileName));
 
                     if (strVal.Length > 0)
                     {
@@ -479,13 +480,17 @@ namespace BaseCode6
 
                                 // Copy will not overwrite, so any file already at the new name is
                                 // deleted first. The old temp file is kept, and the lists change
-                                // only after the copy exists.
-                                if (System.IO.File.Exists(strPath))
+                                // only after the copy exists. A name left as it was (letter case
+                                // aside) is the same file, which is neither deleted nor copied.
+                                if (!string.Equals(strPath, _filePaths[lngCtr].ToString(), StringComparison.OrdinalIgnoreCase))
                                 {
-                                    System.IO.File.Delete(strPath);
-                                }
+                                    if (System.IO.File.Exists(strPath))
+                                    {
+                                        System.IO.File.Delete(strPath);
+                                    }
 
-                                System.IO.File.Copy(_filePaths[lngCtr].ToString(), strPath);
+                                    System.IO.File.Copy(_filePaths[lngCtr].ToString(), strPath);
+                                }
 
                                 if (System.IO.File.Exists(strPath) == false) break;
 
@@ -499,12 +504,14 @@ namespace BaseCode6
                 }
 
                 lst = null;
-
-                gMailbox.ShowMailbox();
             }
             catch (Exception ex)
             {
                 gLogs.WriteToLog(ref ex);
+            }
+            finally
+            {
+                gMailbox.ShowMailbox();
             }
         }
 
@@ -521,9 +528,9 @@ namespace BaseCode6
         private void btnDown_Click(object sender, EventArgs e)
         {
             var lst = lstFiles;
-            // The last item cannot move down. After removal, Insert(index + 1) stays within the
-            // count.
-            if (lst.SelectedIndex < lst.Items.Count - 1)
+            // The last item cannot move down, and -1 means no selection. After removal,
+            // Insert(index + 1) stays within the count.
+            if (lst.SelectedIndex > -1 && lst.SelectedIndex < lst.Items.Count - 1)
             {
                 MoveItem(false);
             }

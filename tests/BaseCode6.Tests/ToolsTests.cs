@@ -158,6 +158,62 @@ namespace BaseCode6.Tests
         }
 
         [Fact]
+        public void AddedNamesKeepTheirExtensionAndARemovedFileCanBeAddedAgain()
+        {
+            // a name without extension, shorter than four letters
+            string folder = TestEnv.NewFolder(), notes = Unique("notes"), shortName = Unique("a").Substring(0, 3);
+            Func<string, string, string> source = (sub, name) =>
+            {
+                Directory.CreateDirectory(Path.Combine(folder, sub));
+                File.WriteAllText(Path.Combine(folder, sub, name), sub);
+                return Path.Combine(folder, sub, name);
+            };
+            dlgMailbox mb = gMailbox.Mailbox;
+            string[] sources = { source("a", notes + ".docx"), source("b", notes + ".docx"), source("c", notes + "_2.docx"), source("d", notes + ".docx"), source("e", shortName) };
+            // no error is shown on the way
+            Assert.Empty(AnswerModals(() =>
+            {
+                foreach (string path in sources)
+                    mb.AddDocumentFileToList(path);
+                // removing leaves the temp copy on disk; the same file added again is listed again
+                mb.lstFiles.SelectedIndex = 4;
+                Call(mb, "RemoveFileFromList");
+                mb.AddDocumentFileToList(sources[4]);
+            }, f => f.DialogResult = DialogResult.OK));
+            Assert.Equal(new[] { notes + ".docx", notes + "_1.docx", notes + "_2.docx", notes + "_3.docx", shortName }, mb.lstFiles.Items.Cast<string>().ToArray());
+            Assert.Equal(new[] { "a", "b", "c", "d", "e" }, Field<ArrayList>(mb, "_filePaths").Cast<string>().Select(File.ReadAllText).ToArray());
+            CloseMailbox(mb);
+        }
+
+        [Fact]
+        public void RenameToTheSameNameOrOfANameWithoutDotKeepsTheFileAndTheMailboxShown()
+        {
+            string folder = TestEnv.NewFolder(), plain = Unique("README");
+            File.WriteAllText(Path.Combine(folder, plain), "text");
+            dlgMailbox mb = gMailbox.Mailbox;
+            string pdf = NewPdf(folder, "scan");
+            mb.AddDocumentFileToList(pdf);
+            mb.AddDocumentFileToList(Path.Combine(folder, plain));
+            // the input box offers the name without its extension, kept by OK; no error is shown
+            foreach (var (index, name) in new[] { (0, (string)null), (1, plain + "_renamed") })
+            {
+                mb.lstFiles.SelectedIndex = index;
+                Assert.Equal(new[] { "Rename File" }, AnswerModals(() => Call(mb, "miRename_Click", null, EventArgs.Empty), f =>
+                {
+                    if (f.Text == "Rename File")
+                        TypeInto(f, name ?? f.Controls.OfType<TextBox>().First().Text);
+                    else
+                        f.DialogResult = DialogResult.OK;
+                }));
+            }
+            Assert.Equal(new[] { Path.GetFileName(pdf), plain + "_renamed" }, mb.lstFiles.Items.Cast<string>().ToArray());
+            Assert.True(Field<ArrayList>(mb, "_filePaths").Cast<string>().All(File.Exists));
+            Assert.True(mb.Visible);
+            File.Delete(gFiles.GetTempDirectory() + gFiles.TempFolderName() + Path.DirectorySeparatorChar + plain);
+            CloseMailbox(mb);
+        }
+
+        [Fact]
         public void PrintPreviewMailboxButtonAddsTheDocumentAsAPdf()
         {
             TestEnv.NewFolder();
