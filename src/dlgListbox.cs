@@ -1168,10 +1168,15 @@ namespace BaseCode6
                     default:
                         {
                             string newChars = SwapKeyCodeForText(e);
+                            // Keys mapped to "" (arrows, page keys, Shift and the like) are left
+                            // to the ListBox, so they move the selection as usual.
+                            if (newChars.Length == 0)
+                            {
+                                break;
+                            }
+
                             // "back" is the sentinel SwapKeyCodeForText returns for Backspace. It
-                            // removes one character and does nothing on empty text. Keys mapped to
-                            // "" leave the text unchanged but still re-run the search, which moves
-                            // on to the next match.
+                            // removes one character and does nothing on empty text.
                             if (Operators.CompareString(newChars, "back", false) != 0)
                             {
                                 _keySearchText = _keySearchText + newChars;
@@ -1665,6 +1670,7 @@ namespace BaseCode6
                     case Keys.F2:
                     case Keys.F3:
                     case Keys.F4:
+                    case Keys.F5:
                     case Keys.F6:
                     case Keys.F7:
                     case Keys.F8:

@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace BaseCode6.Tests
@@ -98,6 +100,30 @@ namespace BaseCode6.Tests
                 Assert.True(frm._userIsAdmin);
                 Assert.True(frm.btnTools.Enabled);
                 Assert.True(frm.btnInventory.Enabled);
+            }
+        }
+
+        [Fact]
+        public void ArrowKeysMoveThroughTheDatabaseList()
+        {
+            string folder = TestEnv.NewFolder();
+            string first = NewDatabase(folder), second = Path.Combine(folder, "Second.db");
+            Assert.True(gBase.OpenDatabase(second));
+            using (var frm = new fMain())
+            {
+                // the list opens on the current database; Up moves to the one above it, which is opened
+                TestEnv.WithUser(frm.OpenDBFromList, DialogResult.Cancel, f =>
+                {
+                    var dlg = (dlgListbox)f;
+                    Assert.Equal(second, dlg.ListBox1.SelectedItem);
+                    dlg.ListBox1.Focus();
+                    // the key as the window system delivers it to the focused list
+                    var key = Message.Create(dlg.ListBox1.Handle, 0x100, (IntPtr)Keys.Up, IntPtr.Zero);
+                    typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg.ListBox1, new object[] { key });
+                    dlg.btnOK.PerformClick();
+                    return true;
+                });
+                Assert.Equal(first, mData.CurrentDatabase);
             }
         }
 
