@@ -381,8 +381,11 @@ namespace BaseCode6
                                 }
                             }
 
-                            // select the detail table fields to use
+                            // select the detail table fields to use; a bracketed name with
+                            // spaces spans several tokens, glued back as for FROM
                             cmp = flds[i + 1];
+                            for (int k = i + 2; cmp.StartsWith("[") && !cmp.EndsWith("]") && k <= flds.GetUpperBound(0); k++)
+                                cmp = cmp + " " + flds[k];
                             lbl = cmp.TrimStart('[');
                             lbl = lbl.TrimEnd(']');
 
@@ -766,11 +769,11 @@ namespace BaseCode6
                                 customProc = gDataSQL.SP_READBYTBL;
                             }
 
-                            string sqlQry = "SELECT TOP 1 * FROM " + fldName;
+                            string sqlQry = "SELECT TOP 1 * FROM [" + fldName + "]";
                             // SQLite uses LIMIT because it has no TOP.
                             if (dbType == mData.FileTypeSQLite)
                             {
-                                sqlQry = "SELECT * FROM " + fldName + " LIMIT 1";
+                                sqlQry = "SELECT * FROM [" + fldName + "] LIMIT 1";
                             }
                             System.Data.DataTable dt = gData.ReadDataTable(_connString, sqlQry, customProc, fldName, "", "", "", "", "");
                             if (dt != null)
@@ -811,6 +814,9 @@ namespace BaseCode6
                             CheckedListBox lst = lstMasterFlds;
                             lst.Items.Clear();
                             lst.Sorted = false;
+                            // the key combo offers this table's fields only
+                            cboMasterKeyFld.Items.Clear();
+                            cboMasterKeyFld.Items.Add("");
 
                             for (i = 0; i <= _mFlds.GetUpperBound(0); i++)
                             {
@@ -900,11 +906,11 @@ namespace BaseCode6
                                 customProc = gDataSQL.SP_READBYTBL;
                             }
 
-                            string sqlQry = "SELECT TOP 1 * FROM " + fldName;
+                            string sqlQry = "SELECT TOP 1 * FROM [" + fldName + "]";
 
                             if (dbType == mData.FileTypeSQLite)
                             {
-                                sqlQry = "SELECT * FROM " + fldName + " LIMIT 1";
+                                sqlQry = "SELECT * FROM [" + fldName + "] LIMIT 1";
                             }
 
                             System.Data.DataTable dt = gData.ReadDataTable(_connString, sqlQry, customProc, fldName, "", "", "", "", "");
@@ -943,6 +949,8 @@ namespace BaseCode6
                             CheckedListBox lst = lstDetailFlds;
                             lst.Items.Clear();
                             lst.Sorted = false;
+                            cboDetailKeyFld.Items.Clear();
+                            cboDetailKeyFld.Items.Add("");
 
                             for (i = 0; i <= _dFlds.GetUpperBound(0); i++)
                             {
@@ -1215,8 +1223,7 @@ namespace BaseCode6
 
                 // fill order fields
                 cboOrderFlds.Items.Clear();
-                cbo.Items.Add("");
-                cbo.Sorted = false;
+                cboOrderFlds.Sorted = false;
                 // The order combo copies the WHERE combo's items, so both offer the same fields in
                 // the same order.
                 foreach (var fld in cbo.Items)
@@ -1262,10 +1269,11 @@ namespace BaseCode6
                     if (flds.Length > 0)
                     {
                         // The Contains check keeps a reloaded query, whose WHERE parse already
-                        // holds this condition, from gaining a second copy.
+                        // holds this condition, from gaining a second copy. The entries are
+                        // bracketed, so an OR among them cannot bypass the test.
                         if (!flds.Contains(tblStr1 + "IsDeleted = 'No'"))
                         {
-                            flds = flds + " AND " + tblStr1 + "IsDeleted = 'No'";
+                            flds = "(" + flds + ") AND " + tblStr1 + "IsDeleted = 'No'";
                         }
 
                         // The detail IsDeleted test is added only under INNER. Under an outer
@@ -1279,7 +1287,7 @@ namespace BaseCode6
                             }
                         }
 
-                        // For example, the entry "[Orders].Qty > 5" gives " WHERE [Orders].Qty > 5
+                        // For example, the entry "[Orders].Qty > 5" gives " WHERE ([Orders].Qty > 5)
                         // AND [Orders].IsDeleted = 'No'".
                         clause = " WHERE " + flds;
                     }
@@ -1336,11 +1344,12 @@ namespace BaseCode6
                     string dbType = "";
                     string fldName = "";
                     // Fields without the master prefix are looked up as detail fields. The type
-                    // lookup matches the table name and the bare column name.
+                    // lookup matches the table name and the bare column name, without the
+                    // brackets the list gives it.
                     if (field.StartsWith("[" + tblStr1 + "]."))
                     {
                         // in master fields
-                        fldName = field.Replace("[" + tblStr1 + "].", "");
+                        fldName = field.Replace("[" + tblStr1 + "].", "").TrimStart('[').TrimEnd(']');
                         for (i = 0; i <= _mFlds.GetUpperBound(0); i++)
                         {
                             if (_mFlds[i, 0].ToString() == tblStr1 & _mFlds[i, 1].ToString() == fldName)
@@ -1353,7 +1362,7 @@ namespace BaseCode6
                     else
                     {
                         //assume a detail field
-                        fldName = field.Replace("[" + tblStr2 + "].", "");
+                        fldName = field.Replace("[" + tblStr2 + "].", "").TrimStart('[').TrimEnd(']');
                         for (i = 0; i <= _dFlds.GetUpperBound(0); i++)
                         {
                             if (_dFlds[i, 0].ToString() == tblStr2 & _dFlds[i, 1].ToString() == fldName)
@@ -1469,7 +1478,9 @@ namespace BaseCode6
         }
         /// <summary>
         /// Swaps the selected item's text with its neighbour, and the selection follows. Nothing
-        /// happens at either end or with no selection. Any connector moves with its entry.
+        /// happens at either end or with no selection. Any connector moves with its entry, except
+        /// that the first WHERE entry has none: moving "OR b = 2" above "a = 1" gives "b = 2" and
+        /// "OR a = 1".
         /// </summary>
         private void MoveItemUpOrDown(ref ListBox lstBox, bool moveUp)
         {
@@ -1500,6 +1511,15 @@ namespace BaseCode6
                         lst.Items[i + 1] = t1;
                         lst.SelectedIndex = i + 1;
                     }
+                }
+                string top = lst.Items.Count > 1 ? lst.Items[0].ToString() : "";
+                if (lst == lstWhere && (top.StartsWith("AND ") || top.StartsWith("OR ")))
+                {
+                    int sel = lst.SelectedIndex;
+                    string cn = top.Substring(0, top.IndexOf(' ') + 1);
+                    lst.Items[0] = top.Substring(cn.Length);
+                    lst.Items[1] = cn + lst.Items[1].ToString();
+                    lst.SelectedIndex = sel;
                 }
             }
             catch (Exception ex)
@@ -1670,7 +1690,7 @@ namespace BaseCode6
                         fldList = fldList + ", " + sysFldList;
                     }
 
-                    ret = "GROUP BY " + fldList;
+                    ret = "GROUP BY " + fldList.TrimStart(',', ' ');
                 }
                 txtGroupby.Text = ret;
             }
@@ -1963,7 +1983,8 @@ namespace BaseCode6
                 }
 
                 tblStr1 = "[" + cboMasterTbl.Text + "]";
-                ret = ret + fldList + " FROM " + tblStr1;
+                // only system fields checked on the master leave a leading comma
+                ret = ret + fldList.TrimStart(',', ' ') + " FROM " + tblStr1;
 
                 // JOIN CLAUSE
 
@@ -2041,6 +2062,8 @@ namespace BaseCode6
 
             string ret = "";
             int i = 0;
+            // a list item may be bracketed, e.g. "[Unit Price]"
+            fldName = fldName.TrimStart('[').TrimEnd(']');
             try
             {
                 if (isDetailTable)

@@ -115,12 +115,80 @@ namespace BaseCode6.Tests
                 return true;
             });
             Assert.True(ok);
-            Assert.Equal("SELECT [Inventory].Location_Name, [Inventory].Number_of_Items FROM [Inventory] WHERE [Inventory].Number_of_Items > 2 AND " +
+            Assert.Equal("SELECT [Inventory].Location_Name, [Inventory].Number_of_Items FROM [Inventory] WHERE ([Inventory].Number_of_Items > 2) AND " +
                 "[Inventory].IsDeleted = 'No'  ORDER BY [Inventory].Location_Name DESC", query);
             Assert.Equal("Inventory", tableName);
             Assert.Equal("VARCHAR|INT", fieldType);
             DataTable dt = gData.ReadDataTable(conn, query);
             Assert.Equal(new[] { "Garage", "Basement" }, dt.Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray());
+        }
+
+        // the Query Builder on Inventory: masterFields checked, the WHERE entries (field, operator, value,
+        // connector) added in turn, then act on the dialog, SELECT and OK
+        private static string BuildQuery(string conn, string master, string[] masterFields, string[][] where, Action<QueryBuilderDialog> act = null)
+        {
+            string query = "", tableName = "", fieldType = "";
+            bool ok = false;
+            TestEnv.WithUser(() => ok = mData.ShowQueryBuilder(ref query, ref tableName, ref fieldType, mData.CurrentDatabaseType, conn), DialogResult.Cancel, f =>
+            {
+                if (!(f is QueryBuilderDialog qb))
+                    return false;
+                qb.cboMasterTbl.Text = master;
+                foreach (string fld in masterFields)
+                    qb.lstMasterFlds.SetItemChecked(qb.lstMasterFlds.Items.IndexOf(fld), true);
+                foreach (string[] w in where)
+                {
+                    qb.cboWhereFlds.Text = w[0];
+                    qb.cboOps.Text = w[1];
+                    qb.txtWhere.Text = w[2];
+                    qb.cboAndOr.Text = w[3];
+                    Click(qb, "btnWhereAdd_Click");
+                }
+                act?.Invoke(qb);
+                Click(qb, "btnCreateSelect_Click");
+                Click(qb, "btnOK_Click");
+                return true;
+            });
+            Assert.True(ok);
+            return query;
+        }
+
+        private static string[] Read(string conn, string query)
+        {
+            DataTable dt = null;
+            TestEnv.WithUser(() => dt = gData.ReadDataTable(conn, query), DialogResult.OK);
+            Assert.NotNull(dt);
+            return dt.Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray();
+        }
+
+        [Fact]
+        public void QueryBuilderOrEntryMovedFirstKeepsDeletedRowsOut()
+        {
+            string conn = NewDatabase();
+            Assert.Equal(1, gData.ExecuteUpdateQuery(conn, "UPDATE Inventory SET IsDeleted = 'Yes' WHERE KeyID = 'K2'"));
+            string query = BuildQuery(conn, "Inventory", new[] { "Location_Name" }, new[]
+            {
+                new[] { "[Inventory].Location_Name", "=", "Garage", "" },
+                new[] { "[Inventory].Location_Name", "=", "Attic", "OR" },
+            }, qb =>
+            {
+                qb.lstWhere.SelectedIndex = 1;
+                Click(qb, "btnWhereUp_Click");
+            });
+            Assert.Equal("SELECT [Inventory].Location_Name FROM [Inventory] WHERE ([Inventory].Location_Name = 'Attic'  OR " +
+                "[Inventory].Location_Name = 'Garage') AND [Inventory].IsDeleted = 'No'", query);
+            Assert.Equal(new[] { "Garage" }, Read(conn, query));
+        }
+
+        [Fact]
+        public void QueryBuilderQuotesATextValueOfABracketedColumn()
+        {
+            string conn = NewDatabase();
+            Assert.True(gData.ExecuteUpdateQuery(conn, "CREATE TABLE Rooms (KeyID VARCHAR(50), IsDeleted VARCHAR(4), [Room Name] VARCHAR(50))") >= 0);
+            Assert.Equal(2, gData.ExecuteUpdateQuery(conn, "INSERT INTO Rooms VALUES ('R1', 'No', 'Den'), ('R2', 'No', 'Hall')"));
+            string query = BuildQuery(conn, "Rooms", new[] { "[Room Name]" }, new[] { new[] { "[Rooms].[Room Name]", "=", "Den", "" } });
+            Assert.Equal("SELECT [Rooms].[Room Name] FROM [Rooms] WHERE ([Rooms].[Room Name] = 'Den') AND [Rooms].IsDeleted = 'No'", query);
+            Assert.Equal(new[] { "Den" }, Read(conn, query));
         }
 
         [Fact]
