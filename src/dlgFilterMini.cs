@@ -592,7 +592,13 @@ namespace BaseCode6 {
                                     criteria = criteria + " " + sw[i];
                                 }
                             }
-                            txtWhere.Text = criteria.Replace("'", "").Trim();
+                            // a quoted value loses its quotes and doubled apostrophes, a LIKE value its % wrapping
+                            criteria = criteria.Trim();
+                            if (criteria.Length > 1 && criteria.StartsWith("'") && criteria.EndsWith("'"))
+                                criteria = criteria.Substring(1, criteria.Length - 2).Replace("''", "'");
+                            if (cboOps.Text.EndsWith("LIKE") && criteria.Length > 1 && criteria.StartsWith("%") && criteria.EndsWith("%"))
+                                criteria = criteria.Substring(1, criteria.Length - 2);
+                            txtWhere.Text = criteria;
                         }
                     }
                     sw = null;
@@ -662,7 +668,9 @@ namespace BaseCode6 {
                     string fldType = "";
                     int fldCnt = _flds.GetUpperBound(0);
                     for (i = 0; i <= fldCnt; i++) {
-                        if ((string.CompareOrdinal(_flds[i], whereField) == 0)) {
+                        // the list shows a prefixed name without its table unless requireBrackets
+                        string shownName = _flds[i].Contains("].") ? _flds[i].Substring(_flds[i].IndexOf("].") + 2) : _flds[i];
+                        if ((string.CompareOrdinal(_flds[i], whereField) == 0) || (string.CompareOrdinal(shownName, whereField) == 0)) {
                             fldType = _typs[i];
                             break;
                         }
@@ -739,13 +747,14 @@ namespace BaseCode6 {
         }
 
         /// <summary>
-        /// Validates the user input. Currently every input is accepted.
+        /// Validates the user input: a chosen field must give a where clause, so a value that is not
+        /// a date on a date field keeps the dialog open (CreateWhereClause shows the error).
         /// </summary>
         /// <returns>True if input is valid</returns>
         private bool ValidateInput() {
             bool retValue = false;
             try {
-                retValue = true;
+                retValue = _clearFilter || this.cboWhereFlds.Text.Length == 0 || this.CreateWhereClause().Length > 0;
             } catch (Exception ex) {
                 retValue = false;
                 gLogs.WriteToLog(ref ex, false);

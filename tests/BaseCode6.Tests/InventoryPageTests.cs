@@ -316,6 +316,63 @@ namespace BaseCode6.Tests
         }
 
         [Fact]
+        public void UserFilterWithANonDateOnADateFieldKeepsTheDialogOpenAndTheFilter()
+        {
+            Open();
+            SaveRow("Office", "Lamp");
+            try
+            {
+                _inv.OpenFormPage();
+                FilterOnPage("Location_Name", "LIKE", "Office");
+                bool stillOpen = false;
+                List<string> captions = TestEnv.WithUser(() => _inv._cNav.btnFilter.PerformClick(), DialogResult.OK, f =>
+                {
+                    var dlg = f as dlgFilterMini;
+                    if (dlg == null) return false;
+                    dlg.cboWhereFlds.Text = "Picture_Taken_Date";
+                    dlg.cboOps.Text = "=";
+                    dlg.txtWhere.Text = "not a date";
+                    dlg.BeginInvoke((Action)(() =>
+                    {
+                        dlg.btnOK.PerformClick();
+                        stillOpen = dlg.DialogResult == DialogResult.None;
+                        dlg.btnCancel.PerformClick();
+                    }));
+                    return true;
+                });
+                Assert.True(stillOpen);
+                Assert.Equal("Error", captions.Last());
+                Assert.Equal("Location_Name LIKE '%Office%'", gPrefs.UserFilterByTable("Inventory"));
+                Assert.Equal(new[] { "Office - Lamp (100001)" }, Listed);
+            }
+            finally { _inv.CloseFormPage(); }
+        }
+
+        [Fact]
+        public void FilterDialogTypesAFieldListedWithoutItsTablePrefix()
+        {
+            TestEnv.NewFolder();
+            string where = "";
+            bool ok = false;
+            TestEnv.WithUser(() =>
+            {
+                using (var dlg = new dlgFilterMini())
+                    ok = dlg.PromptUserForInput(ref where, "[Inventory].Location_Name|[Inventory].Number_of_Items", "VARCHAR|INT", mData.FileTypeSQLite);
+            }, DialogResult.Cancel, f =>
+            {
+                var dlg = f as dlgFilterMini;
+                if (dlg == null) return false;
+                dlg.cboWhereFlds.Text = "Location_Name";
+                dlg.cboOps.Text = "=";
+                dlg.txtWhere.Text = "Office";
+                dlg.btnOK.PerformClick();
+                return true;
+            });
+            Assert.True(ok);
+            Assert.Equal("Location_Name = 'Office'", where.Trim());
+        }
+
+        [Fact]
         public void TextSearchListsTheMatchingRecordsUntilCleared()
         {
             Open();
