@@ -420,15 +420,17 @@ namespace BaseCode6
                             // Entries are split at each AND/OR, and the connector stays on the
                             // entry it starts. For example, "a = 1 AND b = 2" becomes "a = 1" and
                             // "AND b = 2", the same shape btnWhereAdd produces. A connector met
-                            // while lf is empty is dropped.
+                            // while lf is empty is dropped. One inside round brackets does not
+                            // split, so the entries CreateWhereClause brackets come back as one.
                             string lf = "";
+                            int depth = 0;
                             for (int j = i + 1, mTo = flds.GetUpperBound(0); j <= mTo; j++)
                             {
                                 var f = flds[j];
                                 if (f == "ORDER")
                                     break;
 
-                                if (f == "AND" | f == "OR")
+                                if ((f == "AND" | f == "OR") && depth == 0)
                                 {
                                     lf = lf.Trim();
                                     if (lf.Length > 0)
@@ -440,6 +442,7 @@ namespace BaseCode6
                                 else if (f.Length > 0)
                                 {
                                     lf = lf + f + " ";
+                                    depth += f.Count(c => c == '(') - f.Count(c => c == ')');
                                 }
                             }
                             lf = lf.Trim();
