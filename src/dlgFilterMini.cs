@@ -592,6 +592,14 @@ namespace BaseCode6 {
                                     criteria = criteria + " " + sw[i];
                                 }
                             }
+                            // an operator of several words (NOT LIKE, IS NULL, IS NOT NULL) takes them back from the value
+                            foreach (string op in _ops.Split('|')) {
+                                if (op.StartsWith(sw[1] + " ") && (sw[1] + " " + criteria + " ").StartsWith(op + " ")) {
+                                    cboOps.Text = op;
+                                    criteria = (sw[1] + " " + criteria).Substring(op.Length);
+                                    break;
+                                }
+                            }
                             // a quoted value loses its quotes and doubled apostrophes, a LIKE value its % wrapping
                             criteria = criteria.Trim();
                             if (criteria.Length > 1 && criteria.StartsWith("'") && criteria.EndsWith("'"))

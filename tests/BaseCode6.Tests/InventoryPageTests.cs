@@ -373,6 +373,32 @@ namespace BaseCode6.Tests
         }
 
         [Fact]
+        public void UserFilterWithATwoWordOperatorReopensUnchanged()
+        {
+            Open();
+            SaveRow("Office", "Lamp");
+            try
+            {
+                _inv.OpenFormPage();
+                FilterOnPage("Category_1", "IS NULL", "");
+                Assert.Equal("Category_1 IS NULL", gPrefs.UserFilterByTable("Inventory"));
+                string shown = "";
+                TestEnv.WithUser(() => _inv._cNav.btnFilter.PerformClick(), DialogResult.Cancel, f =>
+                {
+                    var dlg = f as dlgFilterMini;
+                    if (dlg == null) return false;
+                    shown = dlg.cboOps.Text;
+                    dlg.btnOK.PerformClick();
+                    return true;
+                });
+                Assert.Equal("IS NULL", shown);
+                Assert.Equal("Category_1 IS NULL", gPrefs.UserFilterByTable("Inventory"));
+                Assert.Equal(new[] { "Office - Lamp (100001)" }, Listed);
+            }
+            finally { _inv.CloseFormPage(); }
+        }
+
+        [Fact]
         public void TextSearchListsTheMatchingRecordsUntilCleared()
         {
             Open();
