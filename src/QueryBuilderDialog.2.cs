@@ -1268,7 +1268,8 @@ namespace BaseCode6
                     // append IsDeleted = 'No' to the query!
                     // Problem: with INNER JOIN - it is wrong unless both tables have IsDeleted field!
 
-                    bool joinInner = cboJoin.Text.StartsWith("INNER");
+                    // A blank join choice is the INNER JOIN that CreateJoinText defaults to.
+                    bool joinInner = cboJoin.Text.StartsWith("INNER") || cboJoin.Text.Length == 0;
                     if (flds.Length > 0)
                     {
                         // The Contains check keeps a reloaded query, whose WHERE parse already

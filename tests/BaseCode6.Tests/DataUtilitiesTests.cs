@@ -192,6 +192,22 @@ namespace BaseCode6.Tests
         }
 
         [Fact]
+        public void QueryBuilderDefaultJoinLeavesDeletedDetailRowsOut()
+        {
+            string conn = NewDatabase();
+            Assert.True(gData.ExecuteUpdateQuery(conn, "CREATE TABLE Notes (KeyID VARCHAR(50), IsDeleted VARCHAR(4), Inventory_KeyID VARCHAR(50), Note VARCHAR(50))") >= 0);
+            Assert.Equal(2, gData.ExecuteUpdateQuery(conn, "INSERT INTO Notes VALUES ('N1', 'No', 'K1', 'oiled'), ('N2', 'Yes', 'K1', 'sold')"));
+            string query = BuildQuery(conn, "Inventory", new[] { "Location_Name" }, new string[0][], qb =>
+            {
+                qb.cboDetailTbl.Text = "Notes";
+                qb.lstDetailFlds.SetItemChecked(qb.lstDetailFlds.Items.IndexOf("Note"), true);
+            });
+            Assert.Equal("SELECT [Inventory].Location_Name, [Notes].Note FROM [Inventory] INNER JOIN [Notes] ON [Inventory].KeyID=[Notes].Inventory_KeyID " +
+                "WHERE [Inventory].IsDeleted = 'No' AND [Notes].IsDeleted = 'No'", query);
+            Assert.Equal(new[] { "Garage" }, Read(conn, query));
+        }
+
+        [Fact]
         public void QueryPromptFillsTextTokenAndCancelLeavesQueryUnrun()
         {
             string conn = NewDatabase();
