@@ -411,7 +411,7 @@ namespace BaseCode6
                                                 }
                                             }
 
-                                            tmpList.Clear();
+                                            tmpList?.Clear();
                                             tmpList = ReadDataList(ref sortItems, fromField, tblName, "", fromTable, "MAX");
                                             if (tmpList is object && tmpList.Count > 0)
                                             {
@@ -435,7 +435,7 @@ namespace BaseCode6
                                         else
                                         {
                                             minValue = maxValue;
-                                            minValue = "";
+                                            maxValue = "";
                                         }
                                     }
 
@@ -453,7 +453,7 @@ namespace BaseCode6
                                     firstField = _qAry[x - 2].Trim().Replace("_", " ");
                                     if (tmpItem.Contains("@WEEK"))
                                     {
-                                        tblName = firstField.Substring(0, firstField.IndexOf("."));
+                                        tblName = firstField.Contains(".") ? firstField.Substring(0, firstField.IndexOf(".")) : fromTable;
                                         fromField = firstField.Replace(tblName + ".", "");
                                         firstField = !tmpItem.Contains("-SUNDAY") ? "Week (Mon-Sun) Including " + fromField : "Week (Sun-Sat) Including " + fromField;
                                     }
@@ -532,7 +532,7 @@ namespace BaseCode6
                         string varPrompt = qry2.Substring(0, Strings.InStr(qry2, ")") - 1);
                         varPrompt = varPrompt.Replace("@PROMPT(", "");
                         string newVal = Interaction.InputBox(varPrompt, "Ask User");
-                        theQuery = theQuery.Replace("@PROMPT(" + varPrompt + ")", newVal);
+                        theQuery = theQuery.Replace("@PROMPT(" + varPrompt + ")", newVal.Replace("'", "''"));
                     }
                 }
 
@@ -1301,7 +1301,7 @@ namespace BaseCode6
                         }
                         else
                         {
-                            queryString = "SELECT " + otherCalc + "(" + fldName + ") FROM " + tableName;
+                            queryString = sqlStmnt;
                             if (chldWhere.Length > 0)
                             {
                                 queryString = queryString + " WHERE " + chldWhere;
@@ -1327,7 +1327,7 @@ namespace BaseCode6
 
                         if (tbl is object)
                         {
-                            fieldType = tbl.Columns[fldName].DataType.ToString();
+                            fieldType = tbl.Columns[fldName.Replace("[", "").Replace("]", "")].DataType.ToString();
                             fieldType = mData.TranslateSystemTypeToCustom(fieldType);
                             fldName = fldName.Replace("[", "");
                             fldName = fldName.Replace("]", "");
@@ -1603,6 +1603,10 @@ namespace BaseCode6
             int calVal = 0;
             string lastTblName = "";
             int tblNameEnd = 0;
+            // a field that fails below leaves the query, selections and lists as shown, for the next OK
+            string[] qAryAsAsked = (string[])_qAry.Clone();
+            string selectionsAsAsked = _userSelections;
+            var listsTaken = new List<Control>();
             try
             {
                 fID = 0;
@@ -1668,7 +1672,7 @@ namespace BaseCode6
                                 if (myCCB is object)
                                     gPrefs.UserPrefSave(myCCB.Tag.ToString(), myCCB.AccessibleDescription + "Prompt", newItem, false);
                                 _userSelections += lastTblName.Replace("_", " ") + " " + _qAry[x - 1] + " " + newItem.Replace("''", "'") + ", ";
-                                newItem = Operators.CompareString(_qAry[x - 1].Trim().ToUpper(), "LIKE", false) == 0 ? "'%" + newItem + "%'" : item.ToUpper().Contains("@DATE") ? "#" + newItem + "#" : !item.ToUpper().Contains("DATE") ? "'" + newItem + "'" : !Information.IsDate(newItem) ? "'" + newItem + "'" : mData.TranslateDateToQueryString(newItem);
+                                newItem = Operators.CompareString(_qAry[x - 1].Trim().ToUpper(), "LIKE", false) == 0 ? "'%" + newItem + "%'" : item.ToUpper().Contains("@DATE") && isNotSQL ? "#" + newItem + "#" : !item.ToUpper().Contains("DATE") ? "'" + newItem + "'" : !Information.IsDate(newItem) ? "'" + newItem + "'" : mData.TranslateDateToQueryString(newItem);
                                 _qAry[x] = newItem;
                                 break;
                             }
@@ -1682,7 +1686,8 @@ namespace BaseCode6
                             {
                                 fID += 1;
                                 string newItem = "";
-                                var chkItems = (CheckedListBox)Panel1.Controls["CheckedListBox" + fID.ToString()];
+                                // the list only when it is the control shown (a list with no values shows the text box)
+                                var chkItems = Panel1.Controls["CheckedListBox" + fID.ToString()] is CheckedListBox shownList && shownList.Visible ? shownList : null;
                                 if (chkItems is null)
                                 {
                                     var myCCBOR1 = (TextBox)Panel1.Controls["TextBox" + fID.ToString()];
@@ -1705,6 +1710,14 @@ namespace BaseCode6
                                     newItem = Operators.CompareString(_qAry[x - 1].Trim().ToUpper(), "LIKE", false) == 0 ? "'%" + newItem + "%'" : !item.ToUpper().Contains("DATE") ? "'" + newItem + "'" : !Information.IsDate(newItem) ? "'" + newItem + "'" : mData.TranslateDateToQueryString(newItem);
                                     _qAry[x] = newItem;
                                     break;
+                                }
+
+                                if (chkItems.CheckedItems.Count == 0)
+                                {
+                                    MessageBox.Show("Please check at least one item.", "Invalid Entry", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    chkItems.Select();
+                                    retValue = false;
+                                    return retValue;
                                 }
 
                                 string equalsText = _qAry[x - 1];
@@ -1749,6 +1762,7 @@ namespace BaseCode6
                                 saveSel = saveSel.TrimEnd(',');
                                 gPrefs.UserPrefSave(chkItems.Tag.ToString(), chkItems.AccessibleDescription + "Prompt", saveSel, false);
                                 Panel1.Controls.Remove(chkItems);
+                                listsTaken.Add(chkItems);
                                 chkItems = null;
                                 _userSelections += " " + newItem + ", ";
                                 _qAry[x] = newItem;
@@ -1782,7 +1796,7 @@ namespace BaseCode6
                                 string endStr = mData.TranslateDateToQueryString(tmpEndDate, isNotSQL, true);
                                 _qAry[x - 1] = "";
                                 _qAry[x] = " >= " + beginStr + " AND " + _qAry[x - 2] + " <= " + endStr;
-                                _userSelections += lastTblName.Replace("_", " ") + " in " + string.Format(item.Replace("@", ""), VbStrConv.ProperCase) + ", ";
+                                _userSelections += lastTblName.Replace("_", " ") + " in " + Strings.StrConv(item.Replace("@", ""), VbStrConv.ProperCase) + ", ";
                                 break;
                             }
 
@@ -2091,7 +2105,7 @@ namespace BaseCode6
                                 }
 
                                 firstDate = mData.TranslateDateToQueryString(curWeek, isNotSQL, true);
-                                curWeek = DateAndTime.DateAdd(DateInterval.Day, 7d, curWeek);
+                                curWeek = DateAndTime.DateAdd(DateInterval.Day, 6d, curWeek);
                                 secondDate = mData.TranslateDateToQueryString(curWeek, isNotSQL, true);
                                 _qAry[x] = firstDate + " AND " + _qAry[x - 2] + " <= " + secondDate;
                                 string curAnd = _qAry[x - 3].ToUpper();
@@ -2124,6 +2138,15 @@ namespace BaseCode6
             {
                 retValue = false;
                 gLogs.WriteToLog(ref ex);
+            }
+            finally
+            {
+                if (!retValue)
+                {
+                    _qAry = qAryAsAsked;
+                    _userSelections = selectionsAsAsked;
+                    Panel1.Controls.AddRange(listsTaken.ToArray());
+                }
             }
 
             return retValue;

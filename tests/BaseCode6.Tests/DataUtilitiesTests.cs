@@ -258,6 +258,125 @@ namespace BaseCode6.Tests
             Assert.Equal(new[] { "Garage" }, gData.ReadDataTable(conn, query).Rows.Cast<DataRow>().Select(r => r["Location_Name"].ToString()).ToArray());
         }
 
+        // the prompt as the Script Manager opens it; fill runs posted, so that the message boxes it raises are
+        // answered, and a prompt that fill leaves open is cancelled. The query filled in, or null.
+        private static string AskPrompt(string conn, string query, Action<dlgQryPrompt> fill, out List<string> captions)
+        {
+            bool ok = false;
+            captions = TestEnv.WithUser(() =>
+            {
+                using (var dlg = new dlgQryPrompt())
+                    ok = dlg.PromptUserWithQuery(ref query, conn, mData.FileTypeSQLite, "");
+            }, DialogResult.OK, f =>
+            {
+                if (!(f is dlgQryPrompt qp)) return false;
+                qp.BeginInvoke((Action)(() =>
+                {
+                    fill(qp);
+                    if (qp.DialogResult != DialogResult.OK) Click(qp, "btnCancel_Click");
+                }));
+                return true;
+            });
+            return ok ? query : null;
+        }
+
+        private static string[] Locations(string conn, string query)
+        {
+            Assert.NotNull(query);
+            return gData.ReadDataTable(conn, query).Rows.Cast<DataRow>().Select(r => r["Location_Name"].ToString()).ToArray();
+        }
+
+        [Fact]
+        public void QueryPromptTakesAFieldCorrectedAfterARefusedOk()
+        {
+            string conn = NewDatabase();
+            string query = AskPrompt(conn, "SELECT * FROM Inventory WHERE Category_1 = '@TEXT-OR' AND Number_of_Items > @NUMBER", qp =>
+            {
+                var number = (TextBox)qp.Panel1.Controls["TextBox2"];
+                number.Text = "x";
+                Click(qp, "btnOK_Click");
+                number.Text = "2";
+                Click(qp, "btnOK_Click");
+            }, out List<string> captions);
+            Assert.Equal(1, captions.Count(c => c == "Invalid Entry"));
+            Assert.Equal(new[] { "Garage", "Basement" }, Locations(conn, query));
+        }
+
+        [Fact]
+        public void QueryPromptListWantsACheckedItemAndWithoutValuesTakesTheTextBox()
+        {
+            string conn = NewDatabase();
+            string query = AskPrompt(conn, "SELECT * FROM Inventory WHERE Category_1 = '@TEXT-OR'", qp =>
+            {
+                for (int i = 0; i < qp.CheckedListBox1.Items.Count; i++)
+                    qp.CheckedListBox1.SetItemChecked(i, false);
+                Click(qp, "btnOK_Click");
+                qp.CheckedListBox1.SetItemChecked(qp.CheckedListBox1.Items.IndexOf("Books"), true);
+                Click(qp, "btnOK_Click");
+            }, out List<string> captions);
+            Assert.Equal(1, captions.Count(c => c == "Invalid Entry"));
+            Assert.Equal(new[] { "Attic" }, Locations(conn, query));
+            // a table with no values yet: the text box is shown instead of the list, and read
+            gData.ExecuteUpdateQuery(conn, "DELETE FROM Inventory");
+            query = AskPrompt(conn, "SELECT * FROM Inventory WHERE Category_1 = '@TEXT-OR'", qp =>
+            {
+                qp.TextBox1.Text = "Tools";
+                Click(qp, "btnOK_Click");
+            }, out captions);
+            Assert.Equal("SELECT * FROM Inventory WHERE Category_1 = 'Tools'", query);
+        }
+
+        [Fact]
+        public void QueryPromptReadsValuesOfBracketedFieldAndMinMaxOfAnotherDatabase()
+        {
+            string conn = NewDatabase();
+            var choices = new List<string>();
+            string query = AskPrompt(conn, "SELECT * FROM Inventory WHERE [Category_1] = '@TEXT'", qp =>
+            {
+                choices.AddRange(qp.ComboBox1.Items.Cast<object>().Select(o => o.ToString()));
+                qp.ComboBox1.Text = "Books";
+                Click(qp, "btnOK_Click");
+            }, out List<string> captions);
+            Assert.Equal(new[] { "Books", "Tools" }, choices);
+            Assert.Equal(new[] { "Attic" }, Locations(conn, query));
+            // a database other than the one open, whose table has no IsDeleted: the range is filled with its MIN and MAX
+            string other = mData.CreateConnectionString(Path.Combine(_folder, "other.db"));
+            gData.ExecuteUpdateQuery(other, "CREATE TABLE Items (Qty INT)");
+            gData.ExecuteUpdateQuery(other, "INSERT INTO Items (Qty) VALUES (4), (2), (9)");
+            var range = new List<string>();
+            query = AskPrompt(other, "SELECT * FROM Items WHERE Qty >= @NUMBER AND Qty <= @NUMBER", qp =>
+            {
+                range.Add(qp.Panel1.Controls["TextBox1"].Text);
+                range.Add(qp.Panel1.Controls["TextBox2"].Text);
+                Click(qp, "btnOK_Click");
+            }, out captions);
+            Assert.Equal(new[] { "2", "9" }, range);
+            Assert.Equal("SELECT * FROM Items WHERE Qty >= 2 AND Qty <= 9", query);
+        }
+
+        [Fact]
+        public void QueryPromptDatesWeekWithoutTablePrefixAndDateTextOnSqlite()
+        {
+            string conn = NewDatabase();
+            gData.ExecuteUpdateQuery(conn, "CREATE TABLE Purchases (KeyID VARCHAR(50), IsDeleted VARCHAR(4), Location_Name VARCHAR(50), Purchase_Date DATETIME)");
+            gData.ExecuteUpdateQuery(conn, "INSERT INTO Purchases VALUES ('P1', 'No', 'Garage', '2026-12-05 00:00:00'), ('P2', 'No', 'Attic', '2026-12-06 00:00:00'), " +
+                "('P3', 'No', 'Basement', '2026-12-12 00:00:00'), ('P4', 'No', 'Shed', '2026-12-13 00:00:00')");
+            // the week (Sun-Sat) of Wednesday 9 December 2026 on a field written without its table
+            string query = AskPrompt(conn, "SELECT * FROM Purchases WHERE Purchase_Date >= @WEEK-SUNDAY", qp =>
+            {
+                qp.TextBox1.Text = "2026-12-09";
+                Click(qp, "btnOK_Click");
+            }, out List<string> captions);
+            Assert.Equal(new[] { "Attic", "Basement" }, Locations(conn, query));
+            query = AskPrompt(conn, "SELECT * FROM Purchases WHERE Purchase_Date = '@DATETEXT'", qp =>
+            {
+                qp.ComboBox1.Text = new DateTime(2026, 12, 12).ToShortDateString();
+                Click(qp, "btnOK_Click");
+            }, out captions);
+            Assert.Equal("SELECT * FROM Purchases WHERE Purchase_Date = '2026-12-12 00:00:00'", query);
+            Assert.Equal(new[] { "Basement" }, Locations(conn, query));
+        }
+
         [Fact]
         public void CopySqlDatabaseWritesScriptsAndChecksTarget()
         {
