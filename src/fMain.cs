@@ -1080,7 +1080,7 @@ namespace BaseCode6
                 // This starts as true and is passed by reference, so UserAccessByTable may
                 // overwrite it. The button follows the return value, not this variable.
                 bool hasReadAccess = true;
-                invHasReadAccess = gBase.UserAccessByTable(ref hasWriteAccess, ref hasDeleteAccess, ref hasReadAccess, gApp._tblContacts);
+                invHasReadAccess = gBase.UserAccessByTable(ref hasWriteAccess, ref hasDeleteAccess, ref hasReadAccess, gApp._tblInventory);
                 // If the access check throws, the catch leaves the button in whatever state it had
                 // before.
                 btnInventory.Enabled = invHasReadAccess;

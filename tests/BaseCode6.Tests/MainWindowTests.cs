@@ -128,6 +128,27 @@ namespace BaseCode6.Tests
         }
 
         [Fact]
+        public void NonAdminGetsTheInventoryButtonByTheInventoryRights()
+        {
+            NewDatabase(TestEnv.NewFolder());
+            string conn = mData.CurrentConnectionString;
+            const string add = "INSERT INTO Sys_Security (KeyID, IsDeleted, User_Name, Is_Admin, Table_Name, Can_Read) VALUES (@p0, 'No', @p1, 'No', @p2, @p3)";
+            gData.ExecuteQuery(conn, add, "s1", Environment.UserName, "Inventory", "Yes");
+            using (var frm = new fMain())
+            {
+                frm._isLoggedIn = true;
+                frm.SetSecurity();
+                Assert.False(frm._userIsAdmin);
+                Assert.True(frm.btnInventory.Enabled);
+                // a right on every table does not outweigh no right on Inventory
+                gData.ExecuteQuery(conn, add, "s2", Environment.UserName, "*", "Yes");
+                gData.ExecuteQuery(conn, "UPDATE Sys_Security SET Can_Read = 'No' WHERE KeyID = 's1'");
+                frm.SetSecurity();
+                Assert.False(frm.btnInventory.Enabled);
+            }
+        }
+
+        [Fact]
         public void PreferencesSurviveReloadFromFile()
         {
             string folder = TestEnv.NewFolder();
