@@ -386,6 +386,8 @@ namespace BaseCode6
             catch (System.Exception ex)
             {
                 ProjectData.SetProjectError(ex);
+                System.Exception exc = ex;
+                gLogs.WriteToLog(ref exc, true, "");
                 ret = false;
                 ProjectData.ClearProjectError();
             }
@@ -652,9 +654,9 @@ namespace BaseCode6
                                 nY = checked(nY + nOffset);
                                 nX = checked(nX + nOffset);
                                 nCnt = checked(nCnt + 1);
-                                // Markers are numbered by count, not by the stored Marker_No
-                                // value. The third numeric row becomes marker 3 at (60,60).
-                                this._cFlds.AddMarker("Image_1", nCnt, nX, nY);
+                                // Markers take the stored Marker_No value; the third numeric row
+                                // is placed at (60,60).
+                                this._cFlds.AddMarker("Image_1", Conversions.ToInteger(dR["Marker_No"].ToString()), nX, nY);
                             }
                         }
                     }

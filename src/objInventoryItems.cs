@@ -344,7 +344,8 @@ namespace BaseCode6
             catch (Exception projectError)
             {
                 ProjectData.SetProjectError(projectError);
-
+                Exception ex2 = projectError;
+                gLogs.WriteToLog(ref ex2, true, "");
                 result = false;
 
                 ProjectData.ClearProjectError();
@@ -487,9 +488,8 @@ namespace BaseCode6
                 ProjectData.SetProjectError(ex);
                 Exception ex2 = ex;
 
-                // On an exception the method still returns true, so callers cannot tell a failure
-                // from a success by the result; the error only goes to the log.
-                result = true;
+                // On an exception the method returns false; the error goes to the log.
+                result = false;
                 gLogs.WriteErrorLog("AddEditByImageMarker:\r\n" + ex2.Message, ex2.ToString(), false);
                 ProjectData.ClearProjectError();
             }

@@ -451,7 +451,6 @@ internal partial class objTbl
                                 if (Operators.CompareString(strArrays3[num], "lst-link", false) == 0 | Operators.CompareString(strArrays3[num], "lst-link-lg", false) == 0)
                                 {
                                     this._crossLinkFld = strArrays1[num];
-                                    break;
                                 }
                             }
                             if (Operators.CompareString(this._storageField, "", false) != 0 && Operators.CompareString(strArrays1[num], this._storageField, false) == 0)

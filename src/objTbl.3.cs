@@ -541,9 +541,9 @@ namespace BaseCode6
                 if (filterText.Length > 0)
                 {
                     DataRow row1 = this.ReadDataRowByFilter(filterText, false);
-                    this._origRow = row1.Table.NewRow();
                     if (row1 != null)
                     {
+                        this._origRow = row1.Table.NewRow();
                         string str2 = "";
                         if (this._autoNumField.Length > 0)
                             str2 = this.NextAutoNumber("IsDeleted = 'No'", "", -1);
@@ -571,13 +571,13 @@ namespace BaseCode6
                             {
                                 string str3 = this._newTbl.Rows[0][this._keyFld].ToString();
                                 str1 = this._newTbl.Rows[0][this._navigatorFld].ToString();
-                                ArrayList arrayList = new ArrayList();
+                                ArrayList arrayList = new ArrayList { str3 };
                                 if (this._isParentTable)
                                 {
                                     foreach (string str4 in this._childTbls)
                                     {
                                         gWait.ShowProgressBar("Copying " + str4 + " records...");
-                                        num5 = gBase.ChildCopyRecords(str4, str3, arrayList);
+                                        num5 = gBase.ChildCopyRecords(str4, row1[this._keyFld].ToString(), arrayList);
                                         if (num5 > -1)
                                             num2 = checked(num2 + num5);
                                     }
@@ -620,9 +620,10 @@ namespace BaseCode6
                 if (selectedKey.Length <= 0)
                     return;
                 DataRow row1 = this.ReadDataRow(selectedKey, "", "", false);
-                this._origRow = row1.Table.NewRow();
+                flag = row1 == null;
                 if (row1 != null)
                 {
+                    this._origRow = row1.Table.NewRow();
                     string str4 = "";
                     if (this._autoNumField.Length > 0)
                     {
@@ -821,6 +822,8 @@ namespace BaseCode6
                     dRow = this.ReadDataRow(selectedKey, navigatorValue, "", false);
                     if (dRow != null)
                     {
+                        // A row found by its navigator value alone is deleted by its own key.
+                        selectedKey = dRow[mData.FLD_KEYID].ToString();
                         // Tells whether the row is already flagged as deleted, which turns a plain
                         // delete into a permanent one.
                         flag2 = Operators.CompareString(dRow[mData.FLD_DELETE].ToString(), "Yes", false) == 0;
@@ -839,7 +842,7 @@ namespace BaseCode6
                                 {
                                     if (this.StorageFolderVerify(false))
                                     {
-                                        string path = this._storageFolder + this._tableName + "\\";
+                                        string path = this._storageFolder + this._tableName + "\\" + selectedKey + "\\";
                                         if (Directory.Exists(path))
                                             gFiles.DeleteDirectoryContents(path);
                                     }
@@ -862,7 +865,7 @@ namespace BaseCode6
                                 // The children follow the parent: flagged, unflagged or purged
                                 // with it.
                                 if (this._isParentTable)
-                                    this.ChildDeleteUndeleteRecords(selectedKey, str1, purgeRecord);
+                                    this.ChildDeleteUndeleteRecords(selectedKey, str1, flag2 | purgeRecord && !unDeleteRecord);
                                 if (this._frmIsOpen)
                                 {
                                     // Tries an in-place navigator update first and falls back to a

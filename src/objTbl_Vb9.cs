@@ -505,11 +505,11 @@ namespace BaseCode6
                                 fLabels[i] = "";
                             }
                             // A field that keeps its own label is narrowed to the smallest of its
-                            // own width and both neighbours' widths. For example, widths 120, 80
-                            // and 100 give 80.
+                            // own width and both neighbours' widths (the last field has only the
+                            // one before). For example, widths 120, 80 and 100 give 80.
                             if (fLabels[i].Length > 0)
                             {
-                                double _w = Conversions.ToDouble(fWidths[i]), _w2 = Conversions.ToDouble(fWidths[i - 1]), _w3 = Conversions.ToDouble(fWidths[i + 1]);
+                                double _w = Conversions.ToDouble(fWidths[i]), _w2 = Conversions.ToDouble(fWidths[i - 1]), _w3 = i < count ? Conversions.ToDouble(fWidths[i + 1]) : _w;
                                 if (_w2 < _w) { _w = _w2; }
                                 if (_w3 < _w) { _w = _w3; }
                                 fWidths[i] = Conversions.ToString(_w);
@@ -631,7 +631,7 @@ namespace BaseCode6
                                                         // empty-looking field from overwriting the target.
                                                         if (fCtrls[i].Contains("rtf-"))
                                                         {
-                                                            RichTextBox rtb = new RichTextBox() { Rtf = dRow[fNames[i]].ToString() };
+                                                            using (RichTextBox rtb = new RichTextBox() { Rtf = dRow[fNames[i]].ToString() })
                                                             if (rtb.Text.Length > 0)
                                                             {
                                                                 dRow2[fNames[i]] = RuntimeHelpers.GetObjectValue(dRow[fNames[i]]);
@@ -941,8 +941,8 @@ namespace BaseCode6
                 // built, and the same text is reused for the child tables and the display.
                 dTbl = gTextSearch.RunTextSearchByTable(ref filterTxt, _connString, _tableName, _fldNames, _fldTypes, _fldLengths, _navFlds, returnAllFields, "");
 
-                // search all child tables,
-                if (_isParentTable)
+                // search all child tables, when the main search ran
+                if (_isParentTable && dTbl != null)
                 {
                     int lastIndex = _childTbls.GetUpperBound(0);
                     for (i = 0; i <= lastIndex; i++)
@@ -1081,6 +1081,7 @@ namespace BaseCode6
             fEdit thisView = new fEdit();
             ctrlFlds cFlds = new ctrlFlds();
             string msg = _optionBtns;
+            DataRow origRow = _origRow;
             string formPageMode = "edit";  // if new record on the view frame... add
             try
             {
@@ -1114,7 +1115,7 @@ namespace BaseCode6
                     if (dRow != null)
                     {
                         // The view also replaces the stored original row that SaveFormChanges
-                        // compares against.
+                        // compares against, until finally puts back the one of the record on the page.
                         _origRow = dRow.Table.NewRow();
                         _origRow.ItemArray = dRow.ItemArray;
                     }
@@ -1141,6 +1142,7 @@ namespace BaseCode6
             finally
             {
                 _optionBtns = msg;
+                _origRow = origRow;
             }
         }
 

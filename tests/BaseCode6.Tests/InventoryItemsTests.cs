@@ -199,6 +199,28 @@ namespace BaseCode6.Tests
             Assert.Equal(0L, Convert.ToInt64(Read(_inv, key)["Number_of_Items"]));
         }
 
+
+        [Fact]
+        public void RedrawnMarkersKeepTheItemsMarkerNumbers()
+        {
+            Open();
+            DataRow rec = NewPhotoRecord("Counter");
+            string key = rec["KeyID"].ToString();
+            NewItem(rec, 1, "Lamp", 1, 0);
+            NewItem(rec, 2, "Chair", 1, 0);
+            NewItem(rec, 3, "Rug", 1, 0);
+            Assert.True(_items.AddEditByImageMarker("2", false, true, rec["Inventory_ID"].ToString(), key));
+            try
+            {
+                _inv.OpenFormPage("", key);
+                Application.DoEvents();
+                ToolStripItem redraw = _inv._fPage.btnOptions.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Redraw Markers");
+                Assert.Equal(new[] { "Rebuild Markers?" }, TestEnv.WithUser(() => redraw.PerformClick(), DialogResult.Yes));
+                Assert.Equal("1,20,20;3,40,40", _inv._cFlds.GetImageMarkers("Image_1"));
+            }
+            finally { _inv.CloseFormPage(); }
+        }
+
         [Fact]
         public void RenumberFollowsListOrderAndSwapExchangesItemNumbers()
         {
@@ -231,6 +253,20 @@ namespace BaseCode6.Tests
             Assert.True(ok);
             Assert.Equal(new[] { "Lighting", "", "Lighting" }, new[] { a, b, c }.Select(r => Read(_items, r["KeyID"])["Item_Category"].ToString()).ToArray());
             Assert.Equal(new[] { "Lamp", "Chair", "Rug" }, new[] { a, b, c }.Select(r => Read(_items, r["KeyID"])["Item_Name"].ToString()).ToArray());
+        }
+
+
+        [Fact]
+        public void BatchEditRunsWhenTheLastFieldIsALabelledCheckBox()
+        {
+            Open();
+            DataRow rec = NewPhotoRecord("Counter");
+            DataRow a = NewItem(rec, 1, "Lamp", 1, 0), b = NewItem(rec, 2, "Chair", 1, 0);
+            _items._fldControls = _items._fldControls.Substring(0, _items._fldControls.LastIndexOf('|')) + "|chktxt";
+            bool ok = false;
+            EditAndSave(() => ok = _items.BatchEditRecord(Keys(a, b), false), flds => flds.SetFieldValue("Lighting", "Item_Category"));
+            Assert.True(ok);
+            Assert.Equal(new[] { "Lighting", "Lighting" }, new[] { a, b }.Select(r => Read(_items, r["KeyID"])["Item_Category"].ToString()).ToArray());
         }
 
         [Fact]
@@ -286,6 +322,22 @@ namespace BaseCode6.Tests
                 Assert.Equal(0, _items._sheet.CurrentData.Rows.Count);
             }
             finally { _inv.CloseFormPage(); }
+        }
+
+
+        [Fact]
+        public void RecordCopiedByFilterTakesCopiesOfItsItems()
+        {
+            Open();
+            DataRow rec = NewPhotoRecord("Counter");
+            NewItem(rec, 1, "Lamp", 2, 25);
+            NewItem(rec, 2, "Chair", 1, 10);
+            string copy = _inv.CopyRecordByFilter("Photo_Title = 'Counter'", null, null);
+            Assert.Equal("Kitchen - Counter (Copy) (100002)", copy);
+            DataRow row = _inv.ReadDataRow("", copy, "", false);
+            DataTable items = gData.ReadDataTable(mData.CurrentConnectionString, "SELECT Item_Name FROM Inventory_Items WHERE Inventory_KeyID = '" + row["KeyID"] + "' ORDER BY Marker_No");
+            Assert.Equal(new[] { "Lamp", "Chair" }, items.Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray());
+            Assert.Equal(2, gData.ReadDataTable(mData.CurrentConnectionString, "SELECT KeyID FROM Inventory_Items WHERE Inventory_KeyID = '" + rec["KeyID"] + "'").Rows.Count);
         }
 
         [Fact]

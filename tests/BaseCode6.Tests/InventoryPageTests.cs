@@ -283,6 +283,74 @@ namespace BaseCode6.Tests
             finally { _inv.CloseFormPage(); }
         }
 
+        private static void AddItem(string parentKey, string keyID, string isDeleted) =>
+            gData.ExecuteQuery(mData.CurrentConnectionString, "INSERT INTO Inventory_Items (KeyID, Inventory_KeyID, IsDeleted, Item_Name, Item_Quantity) VALUES (@p0, @p1, @p2, @p0, 1)", keyID, parentKey, isDeleted);
+
+        private static string ItemsOf(string parentKey) => string.Join(",", gData.ReadDataTable(mData.CurrentConnectionString,
+            "SELECT KeyID, IsDeleted FROM Inventory_Items WHERE Inventory_KeyID = '" + parentKey + "' ORDER BY KeyID").Rows.Cast<DataRow>().Select(r => r[0] + "=" + r[1]));
+
+        [Fact]
+        public void DeletedAgainIsPurgedWithItsItemsAndANavigatorValueAloneFindsTheRecord()
+        {
+            Open();
+            string key = SaveRow("Kitchen", "Toaster")["KeyID"].ToString(), none = "";
+            AddItem(key, "i1", "No");
+            Assert.True(_inv.DeleteRecord(ref key, false));
+            Assert.Equal("i1=Yes", ItemsOf(key));
+            Assert.True(_inv.DeleteRecord(ref key, false));      // already marked: purged, and its items with it
+            Assert.Null(_inv.ReadDataRow(key, "", "", false));
+            Assert.Equal("", ItemsOf(key));
+            DataRow lamp = SaveRow("Office", "Lamp");
+            key = lamp["KeyID"].ToString();
+            AddItem(key, "i2", "No");
+            Assert.True(_inv.DeleteRecord(ref none, false, true, false, lamp["Inventory_ID"].ToString()));
+            Assert.Null(_inv.ReadDataRow(key, "", "", false));
+            Assert.Equal("", ItemsOf(key));
+        }
+
+        [Fact]
+        public void PurgedRecordTakesOnlyItsOwnFilesFromTheDataFolder()
+        {
+            _inv = TestEnv.OpenInventory(out string folder);
+            string data = Path.Combine(folder, "data");
+            gPrefs.SaveSetting("Inventory", "StorageFolder", data);
+            _inv._storageField = "Comments";
+            string[] keys = { SaveRow("Kitchen", "Toaster")["KeyID"].ToString(), SaveRow("Office", "Lamp")["KeyID"].ToString() };
+            string[] files = keys.Select(k => Path.Combine(data, "Inventory", k, "photo.jpg")).ToArray();
+            foreach (string f in files)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(f));
+                File.WriteAllText(f, "jpg");
+            }
+            string key = keys[0];
+            Assert.True(_inv.DeleteRecord(ref key, false, true));
+            Assert.False(File.Exists(files[0]));
+            Assert.True(File.Exists(files[1]));
+        }
+
+        [Fact]
+        public void RecordViewedWhileAnotherIsEditedLeavesTheEditedRecordsItemsAlone()
+        {
+            Open();
+            string key = SaveRow("Kitchen", "Toaster")["KeyID"].ToString();
+            AddItem(key, "i1", "No");
+            AddItem(key, "i2", "Yes");
+            string gone = SaveRow("Office", "Lamp")["KeyID"].ToString();
+            Assert.True(_inv.DeleteRecord(ref gone, false));
+            try
+            {
+                _inv.OpenFormPage();
+                Select("Kitchen - Toaster (100001)");
+                Page.btnEdit.PerformClick();
+                TestEnv.WithUser(() => _inv.ViewRecord(gone), DialogResult.Cancel);   // View Record on the deleted one
+                Flds.SetFieldValue("Toaster Oven", "Photo_Title");
+                Page.btnSave.PerformClick();
+                Assert.Equal("Toaster Oven", _inv.ReadDataRow(key, "", "", false)["Photo_Title"]);
+                Assert.Equal("i1=No,i2=Yes", ItemsOf(key));
+            }
+            finally { _inv.CloseFormPage(); }
+        }
+
         [Fact]
         public void UserFilterNarrowsTheListIsKeptAndSurvivesReopening()
         {
@@ -430,6 +498,31 @@ namespace BaseCode6.Tests
                 _inv._cNav.txtSearch.Text = "kit";
                 Assert.True(_inv._cNav.txtSearch.Focused);
                 Assert.Equal("Toaster", Flds.GetFieldValue("Photo_Title"));
+            }
+            finally { _inv.CloseFormPage(); }
+        }
+
+        [Fact]
+        public void TextSearchFindsRecordsByTheirItemsAndCancelAsksOnce()
+        {
+            Open();
+            AddItem(SaveRow("Kitchen", "Toaster")["KeyID"].ToString(), "Brass lamp", "No");
+            SaveRow("Office", "Desk");
+            try
+            {
+                _inv.OpenFormPage();
+                var answers = new Queue<string>(new[] { "", "lamp", "lamp", "lamp" });
+                Func<Form, bool> type = f =>
+                {
+                    string text = answers.Dequeue();
+                    All(f).OfType<TextBox>().First().Text = text;
+                    All(f).OfType<Button>().First(b => b.Text == (text.Length > 0 ? "OK" : "Cancel")).PerformClick();
+                    return true;
+                };
+                Assert.Single(TestEnv.WithUser(() => Page.miTextSearch.PerformClick(), DialogResult.Cancel, type));
+                Assert.Equal(2, Listed.Length);
+                TestEnv.WithUser(() => Page.miTextSearch.PerformClick(), DialogResult.Cancel, type);
+                Assert.Equal(new[] { "Kitchen - Toaster (100001)" }, Listed);
             }
             finally { _inv.CloseFormPage(); }
         }
