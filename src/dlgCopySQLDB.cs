@@ -1655,6 +1655,13 @@ namespace BaseCode6{
                 // Being non-zero, num lets the exception filter below catch any failure in this
                 // block.
                 num = -2;
+                // No entry until a target database was created with the Browse button.
+                if (_targetDBName.Length == 0)
+                {
+                    MessageBox.Show("Please click the 'Browse' button to define a new SQL Database.", "No Target Database", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
+
                 // Stored as server, SQL_DELIM, then database, the same shape used to build the
                 // target connection. An existing entry is not added twice.
                 string item = _serverName + mData.SQL_DELIM + _targetDBName;
@@ -1767,7 +1774,8 @@ namespace BaseCode6{
                         for (num = 0; num <= num3; num++)
                         {
                             checkedListBox.SetItemChecked(num, false);
-                            string text = checkedListBox.Items[num].ToString();
+                            // the item's table name, without a filter given to it in the box
+                            string text = checkedListBox.Items[num].ToString().Split(':')[0].Trim();
                             int upperBound = array.GetUpperBound(0);
                             num2 = 0;
                             while (num2 <= upperBound)

@@ -112,8 +112,7 @@ internal partial class dlgScriptMgr : baseDlg
 			if (query.Length > 0)
 			{
 				// @NOW is replaced with the current UTC time as an OLE Automation day count, such
-				// as 45000.5 for noon. ToString uses the current culture, so a comma decimal
-				// separator can end up in the SQL.
+				// as 45000.5 for noon, written with a dot whatever the culture.
 				if (query.Contains("@NOW"))
 				{
 					// replace @NOW with the current UTC date as an OLE Automation date
@@ -121,7 +120,7 @@ internal partial class dlgScriptMgr : baseDlg
 					string OADateTimeString;
 					var dt = DateTime.Now;
 					dt = dt.ToUniversalTime();
-					OADateTimeString = dt.ToOADate().ToString();
+					OADateTimeString = dt.ToOADate().ToString(System.Globalization.CultureInfo.InvariantCulture);
 					query = query.Replace("@NOW", OADateTimeString);
 				}
 
@@ -393,9 +392,8 @@ internal partial class dlgScriptMgr : baseDlg
 				{
 					// try to run as is
 					recordsAffected = gData.ExecuteUpdateQuery(this._currentConn, query);
-					// Unlike the other action branches, a count of zero is also reported as an
-					// error, so statements that affect no rows read as failures here.
-					scriptResults = recordsAffected <= 0 ? "Results = ERROR!" : recordsAffected.ToString() + " Record(s) Affected";
+					// Only a negative count is an error; a statement that affects no rows still ran.
+					scriptResults = recordsAffected < 0 ? "Results = ERROR!" : recordsAffected.ToString() + " Record(s) Affected";
 				}
 
 			}
@@ -618,8 +616,7 @@ internal partial class dlgScriptMgr : baseDlg
 	{
 		try
 		{
-			// OK needs a non-empty script, but here the check is on the untrimmed text, so
-			// whitespace alone passes.
+			// OK needs a script that is more than whitespace.
 			if (this.ValidateInput() == true)
 			{
 				this._isClosing = true;
@@ -656,7 +653,7 @@ internal partial class dlgScriptMgr : baseDlg
 		try
 		{
 			// check script length
-			if (this.txtScript.Text.Length > 0)
+			if (this.txtScript.Text.Trim().Length > 0)
 			{
 				retVal = true;
 			}

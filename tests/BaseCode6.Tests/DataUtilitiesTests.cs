@@ -416,6 +416,66 @@ namespace BaseCode6.Tests
                 File.ReadAllText(Path.Combine(_folder, "SourceDB_ConvertDBScripts.txt")));
         }
 
+        // the user types path into a file dialog (Mono's) and clicks Open
+        private static bool PickFile(Form f, string path)
+        {
+            var all = new List<Control>();
+            void Walk(Control c) { foreach (Control k in c.Controls) { all.Add(k); Walk(k); } }
+            Walk(f);
+            ComboBox name = all.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.Text == "");
+            if (name == null) return false;
+            name.Text = path;
+            all.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            return true;
+        }
+
+        [Fact]
+        public void CopySqlDatabaseOpenedTableListChecksItsTables()
+        {
+            NewDatabase();
+            string list = Path.Combine(_folder, "list.txt");
+            File.WriteAllText(list, "Inventory\r\n");
+            string[] checkedItems = null;
+            List<string> captions = TestEnv.WithUser(() => new dlgCopySQLDB().ShowCopySQLDatabase(), DialogResult.Yes, f =>
+            {
+                if (!(f is dlgCopySQLDB dlg))
+                    return PickFile(f, list);
+                dlg.BeginInvoke((Action)(() =>
+                {
+                    // the box is filled and Inventory has a filter given since the list was saved
+                    Click(dlg, "btnAll_Click");
+                    dlg.lstTables.Items[dlg.lstTables.Items.IndexOf("Inventory")] = "Inventory : Number_of_Items > 1";
+                    Click(dlg, "btnOpen_Click");
+                    checkedItems = dlg.lstTables.CheckedItems.Cast<object>().Select(o => o.ToString()).ToArray();
+                    Click(dlg, "btnOK_Click");
+                }));
+                return true;
+            });
+            Assert.Equal(new[] { "Copy SQL Database", "Choose Table List", "Update Table Selections?" }, captions);
+            Assert.Equal(new[] { "Inventory" }, checkedItems);
+        }
+
+        [Fact]
+        public void ScriptManagerNowTokenUnderCommaDecimalCulture()
+        {
+            string conn = NewDatabase();
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            List<string> captions;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                using (dlgScriptMgr dlg = NewScriptManager(conn))
+                    captions = TestEnv.WithUser(() => RunScript(dlg, "UPDATE Inventory SET EditDate = @NOW WHERE KeyID = 'K2'"), DialogResult.Yes);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(new[] { "Run Query?" }, captions);
+            double saved = Convert.ToDouble(gData.ReadDataTable(conn, "SELECT EditDate FROM Inventory WHERE KeyID = 'K2'").Rows[0][0], CultureInfo.InvariantCulture);
+            Assert.InRange(DateTime.FromOADate(saved), DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddSeconds(1));
+        }
+
         [Fact]
         public void ReadTableNameFromQuery()
         {
