@@ -1032,10 +1032,11 @@ namespace BaseCode6
 					LookupProfileLoginInfo();
 				}
 				var my = lstFiles;
-				// The upper bound is fixed before the loop. Files go in list order, which is
-				// sorted order, not the order they were added.
+				// The upper bound is fixed before the loop, but the loop stops early when the list
+				// was cleared meanwhile. Files go in list order, which is sorted order, not the
+				// order they were added.
 				int num = my.Items.Count - 1;
-				for (int i = 0; i <= num; i++)
+				for (int i = 0; i <= num && i < my.Items.Count; i++)
 				{
 					string text2 = my.Items[i].ToString();
 					gWait.ShowProgressBar("Uploading " + Path.GetFileName(text2) + "...");
@@ -1065,8 +1066,9 @@ namespace BaseCode6
 				}
 				my = null;
 				gWait.ShowProgressBar("");
-				// The list has at least one item here, as checked above.
-				lstFiles.SelectedIndex = 0;
+				// The list is empty here only when it was cleared during the uploads.
+				if (lstFiles.Items.Count > 0)
+					lstFiles.SelectedIndex = 0;
 				Interaction.Beep();
 			}
 			catch (Exception ex)

@@ -751,9 +751,9 @@ namespace BaseCode6
                 else
                 {
                     // In plain mode no format menu is shown and the mailbox event is raised at
-                    // once with true.
+                    // once with false, as the email event is.
                     if (StoreInMailboxEvent != null)
-                        StoreInMailboxEvent(true);
+                        StoreInMailboxEvent(false);
                 }
             }
             catch (Exception ex)

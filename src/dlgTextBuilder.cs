@@ -590,9 +590,10 @@ internal class dlgTextBuilder : baseDlg
 	{
 		try
 		{
-			// This appends on every selection change, including the blank item, which adds "[]".
+			// This appends on every selection change except to the blank item, which adds nothing.
 			// The token is added at the end of the text, not at the caret.
-			txt0.Text += "[" + cboFields.Text + "]";
+			if (cboFields.Text.Length > 0)
+				txt0.Text += "[" + cboFields.Text + "]";
 			ShowPreview();
 		}
 		catch (Exception ex)

@@ -226,7 +226,7 @@ namespace BaseCode6
         /// <summary>
         /// Rebuilds _keyValues and _updateList from the list boxes, so both reflect the screen at
         /// the moment of saving. An empty file name writes to the per-table preferences. Any other
-        /// name appends four labelled lines to that file.
+        /// name writes four labelled lines to that file, replacing what it held.
         /// </summary>
         private bool SaveSettings(string saveAsFileName = "")
         {
@@ -261,7 +261,7 @@ namespace BaseCode6
                 {
                     // The TableName line is written first, so a later load can stop at a mismatch
                     // before any other line is applied.
-                    File.AppendAllText(saveAsFileName, "TableName: " + _targetTable + "\r\n");
+                    File.WriteAllText(saveAsFileName, "TableName: " + _targetTable + "\r\n");
                     File.AppendAllText(saveAsFileName, "KeyValues: " + sValues + "\r\n");
                     File.AppendAllText(saveAsFileName, "SourceFilter: " + _sourceFilter + "\r\n");
                 }
