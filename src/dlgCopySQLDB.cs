@@ -1774,7 +1774,7 @@ namespace BaseCode6{
                         for (num = 0; num <= num3; num++)
                         {
                             checkedListBox.SetItemChecked(num, false);
-                            // the item's table name, without a filter given to it in the box
+                            // The item's table name, without a filter given to it in the box.
                             string text = checkedListBox.Items[num].ToString().Split(':')[0].Trim();
                             int upperBound = array.GetUpperBound(0);
                             num2 = 0;
