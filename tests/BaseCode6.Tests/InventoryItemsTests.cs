@@ -199,7 +199,6 @@ namespace BaseCode6.Tests
             Assert.Equal(0L, Convert.ToInt64(Read(_inv, key)["Number_of_Items"]));
         }
 
-
         [Fact]
         public void RedrawnMarkersKeepTheItemsMarkerNumbers()
         {
